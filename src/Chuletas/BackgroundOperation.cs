@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace Chuletas
@@ -25,6 +26,99 @@ namespace Chuletas
         public new T UserState
         {
             get { return _userState; }
+        }
+    }
+
+    internal delegate void DoOperationEventHandler<TArgument, TResult>(object sender, DoOperationEventArgs<TArgument, TResult> e);
+
+    /// <summary>
+    /// A running job that can be asked to stop.
+    /// </summary>
+    internal interface ICancelableOperation : IDisposable
+    {
+        bool IsBusy { get; }
+        void Cancel();
+    }
+
+    /// <summary>
+    /// Runs DoWork on a worker thread, after waiting Delay milliseconds when asked. BeforeDoWork
+    /// runs on the caller's thread, and OperationCompleted comes back to it once for every run. A
+    /// new run cancels the one before, so a run still waiting its delay never does its work.
+    /// </summary>
+    internal class BackgroundOperation<TArgument, TResult> : ICancelableOperation
+    {
+        private DoOperationEventArgs<TArgument, TResult> _current;
+        private int _running;
+
+        public int Delay { get; set; }
+
+        public bool IsBusy
+        {
+            get { return _running > 0; }
+        }
+
+        public event DoOperationEventHandler<TArgument, TResult> BeforeDoWork;
+        public event DoOperationEventHandler<TArgument, TResult> DoWork;
+        public event EventHandler<OperationCompletedEventArgs<TResult>> OperationCompleted;
+
+        public void Run(TArgument argument, bool useDelay)
+        {
+            Cancel();
+            var e = new DoOperationEventArgs<TArgument, TResult>(this, argument);
+            _current = e;
+            Interlocked.Increment(ref _running);
+
+            if (BeforeDoWork != null)
+                BeforeDoWork(this, e);
+
+            // Without a synchronization context (no message loop) the completion is raised on the
+            // worker thread.
+            SynchronizationContext context = SynchronizationContext.Current;
+            ThreadFactory.Create(() =>
+            {
+                Exception error = null;
+                try
+                {
+                    if (useDelay && Delay > 0)
+                        Thread.Sleep(Delay);
+                    if (!e.CancellationPending && DoWork != null)
+                        DoWork(this, e);
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+
+                SendOrPostCallback complete = state =>
+                {
+                    Interlocked.Decrement(ref _running);
+                    if (OperationCompleted != null)
+                        OperationCompleted(this, new OperationCompletedEventArgs<TResult>(e.CancellationPending, error, e.Result));
+                };
+                if (context != null)
+                    context.Post(complete, null);
+                else
+                    complete(null);
+            }, "Background operation").Start();
+        }
+
+        public void Cancel()
+        {
+            if (_current != null)
+                _current.CancellationPending = true;
+        }
+
+        public void ClearSubscriptions()
+        {
+            BeforeDoWork = null;
+            DoWork = null;
+            OperationCompleted = null;
+        }
+
+        public void Dispose()
+        {
+            Cancel();
+            ClearSubscriptions();
         }
     }
 

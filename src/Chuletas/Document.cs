@@ -455,7 +455,8 @@ namespace Chuletas
 
                 case ".doc":
                 case ".docx":
-                    doc = FormatWord.Load(path);
+                    // A conversion that gives no file yields an empty document.
+                    doc = FormatWord.Load(path) ?? new Document();
                     break;
 
                 case ".htm":

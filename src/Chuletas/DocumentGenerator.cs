@@ -6,7 +6,7 @@ namespace Chuletas
 {
     enum GenerationMode
     {
-        Help,
+        Preview,
         Print,
         Rtf,
         StyledHtml,
@@ -84,7 +84,7 @@ namespace Chuletas
             // Section numbers are shown only when the number colour is not fully transparent and
             // there is more than one section.
             bool showSectionNumber = _doc.SectionNumberColor.A != 0 && _doc.Sections.Count > 1;
-            if (_mode == GenerationMode.Help)
+            if (_mode == GenerationMode.Preview)
             {
                 html = @"
 <div class=""section-%section%"">

@@ -212,7 +212,9 @@ namespace System.Html
                     try
                     {
                         var stringImage = image.Attributes["src"].Value;
-                        if (stringImage.StartsWith("file:///", StringComparison.CurrentCultureIgnoreCase))
+                        // The third slash of file:/// goes only before a Windows drive; elsewhere
+                        // it starts the absolute path.
+                        if (stringImage.StartsWith("file:///", StringComparison.CurrentCultureIgnoreCase) && Path.DirectorySeparatorChar == '\\')
                             stringImage = stringImage.Substring(8);
                         else if (stringImage.StartsWith("file://", StringComparison.CurrentCultureIgnoreCase))
                             stringImage = stringImage.Substring(7);

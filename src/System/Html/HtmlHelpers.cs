@@ -65,7 +65,7 @@ namespace System.Html {
         /// back to a string. Null or empty input is returned unchanged and the handler is not
         /// called. Entities are decoded before parsing.
         /// </summary>
-        public static string ProcessStringHtml(string html, ProcessDocumentHandler process) {
+        public static string ProcessStringHtml(this string html, ProcessDocumentHandler process) {
             if (string.IsNullOrEmpty(html)) {
                 return html;
             }

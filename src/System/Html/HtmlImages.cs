@@ -68,7 +68,7 @@ namespace System.Html {
         /// </summary>
         /// <param name="html"></param>
         /// <param name="optimize">Optimize weight</param>
-        public static string EncodeBase64Images(string html, bool optimize = false) {
+        public static string EncodeBase64Images(this string html, bool optimize = false) {
             return HtmlHelpers.ProcessStringHtml(html,
                 delegate(HtmlDocument document) {
                     HtmlImages.EncodeBase64Images(document, optimize);
@@ -87,7 +87,9 @@ namespace System.Html {
             }
             foreach (HtmlNode node in images) {
                 string srcAttribute = node.Attributes["src"].Value;
-                if (srcAttribute.StartsWith("file:///", StringComparison.CurrentCultureIgnoreCase)) {
+                // The third slash of file:/// goes only before a Windows drive; elsewhere it
+                // starts the absolute path.
+                if (srcAttribute.StartsWith("file:///", StringComparison.CurrentCultureIgnoreCase) && System.IO.Path.DirectorySeparatorChar == '\\') {
                     srcAttribute = srcAttribute.Substring(8);
                 }
                 else if (srcAttribute.StartsWith("file://", StringComparison.CurrentCultureIgnoreCase)) {

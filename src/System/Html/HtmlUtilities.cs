@@ -13,7 +13,7 @@ namespace System.Html {
         /// </summary>
         /// <param name="rtf">RTF text</param>
         /// <param name="imagePath">File path prefix for images, if null embedded base64 encoding images are generated</param>
-        public static string Rtf2Html(string rtf, string imagePath = null) {
+        public static string Rtf2Html(this string rtf, string imagePath = null) {
 
             try {
                 // RichTextBox supports more tags than rtf2html
@@ -51,7 +51,7 @@ namespace System.Html {
         /// </summary>
         /// <param name="html"></param>
         /// <returns></returns>
-        public static bool HasText(string html) {
+        public static bool HasText(this string html) {
             if (string.IsNullOrEmpty(html)) {
                 return false;
             }
@@ -144,7 +144,7 @@ namespace System.Html {
         /// </summary>
         /// <param name="html"></param>
         /// <returns></returns>
-        public static string CleanXSS(string html) {
+        public static string CleanXSS(this string html) {
             if (string.IsNullOrEmpty(html)) {
                 return html;
             }

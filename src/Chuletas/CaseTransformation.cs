@@ -1,0 +1,9 @@
+namespace Chuletas
+{
+    internal enum CaseTransformation
+    {
+        AllUpper,
+        AllLower,
+        AlternateUpperLower
+    }
+}
