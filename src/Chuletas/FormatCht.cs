@@ -99,9 +99,8 @@ namespace Chuletas
             int i = 0;
             while (true)
             {
-                string section = isRtf
-                    ? config.GetString("Texto" + (i + 1), null).Rtf2Html()
-                    : config.GetString("Texto" + (i + 1), null).CleanXSS();
+                string raw = config.GetString("Texto" + (i + 1), null);
+                string section = raw == null ? null : isRtf ? raw.Rtf2Html() : raw.CleanXSS();
 
                 // Texto1 is always processed even when absent, so the document keeps at least one
                 // section. Reading stops at the first missing key after that, so Texto1 followed
