@@ -114,5 +114,13 @@ namespace Chuletas.Properties
             get { return ((System.Collections.Specialized.StringCollection)(this["RecentDocuments"])); }
             set { this["RecentDocuments"] = value; }
         }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Office2007Blue")]
+        public global::ComponentFactory.Krypton.Toolkit.PaletteModeManager UserTheme
+        {
+            get { return ((global::ComponentFactory.Krypton.Toolkit.PaletteModeManager)(this["UserTheme"])); }
+            set { this["UserTheme"] = value; }
+        }
     }
 }

@@ -101,9 +101,12 @@ namespace Chuletas.UI {
                         BodyHTML = textChecker.RemoveSpellMarks(BodyHTML);
                     }
                     // Adding or removing marks rewrites BodyHTML; discarding that one undo step
-                    // keeps the user from undoing into marked or unmarked markup.
-                    UndoManager history = new UndoManager(this);
-                    history.DiscardUndo(1);
+                    // keeps the user from undoing into marked or unmarked markup. There is no
+                    // history before the page has loaded.
+                    if(WebBrowser.IsInitialized) {
+                        UndoManager history = new UndoManager(this);
+                        history.DiscardUndo(1);
+                    }
                     OnUpdateUI(this, EventArgs.Empty);
                 }
             }
@@ -169,9 +172,7 @@ namespace Chuletas.UI {
             if(String.IsNullOrEmpty(html)) { return html; }
 
             HtmlFormatter f = new HtmlFormatter();
-            // Formats BodyHTML rather than the html argument; the argument only decides whether
-            // anything is returned.
-            return "<pre>" + f.ProcessHtml(BodyHTML) + "</pre>";
+            return "<pre>" + f.ProcessHtml(html) + "</pre>";
         }
 
         private void OnDoingOperation(Operation operation) {
@@ -209,9 +210,11 @@ namespace Chuletas.UI {
                 // counts it on top of the preview steps.
                 _restoreState(_beforePreview);
                 if(undo) {
-                    UndoManager history = new UndoManager(this);
                     // Evitar que se pueda deshacer la vista previa del cambio
-                    history.DiscardUndo(1 + _previewOperations);
+                    if(WebBrowser.IsInitialized) {
+                        UndoManager history = new UndoManager(this);
+                        history.DiscardUndo(1 + _previewOperations);
+                    }
                     OnUpdateUI(this, EventArgs.Empty);
                 }
                 // Cleared last so IsInLivePreview stays true while the restorer runs.
@@ -423,9 +426,8 @@ namespace Chuletas.UI {
                 InsertHtml(HtmlUtilities.CleanXSS(html), replaceSelection);
             } else if(dataObject.ContainsText()) {
                 string text = dataObject.GetText();
-                // In AsText mode the text is inserted as given; otherwise it is escaped and line
-                // breaks become br tags.
-                InsertHtml(mode == PasteMode.AsText ? text : EscapeHTML(text).Replace("\n", "<br />"), replaceSelection);
+                // The text is escaped and line breaks become br tags.
+                InsertHtml(EscapeHTML(text).Replace("\n", "<br />"), replaceSelection);
             }
         }
     }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Html;
 using System.Windows.Forms;
-using Chuletas.DataModel;
 using Chuletas.Properties;
 using Chuletas.Translator;
 using Chuletas.Web;
@@ -32,8 +31,8 @@ namespace Chuletas.UI
          Items.Clear();
          var ele = _editor.ActiveElement;
 
-         //Are we editing a misspelled word?
-         if (string.Compare(ele.TagName, "span", true) == 0 && ele.GetAttribute("className") == "spellerror")
+         //Are we editing a misspelled word? There is no element until the page has loaded.
+         if (ele != null && string.Compare(ele.TagName, "span", true) == 0 && ele.GetAttribute("className") == "spellerror")
          {
             // Suggestions for a marked misspelling go at the top, ahead of the standard edit
             // commands.
@@ -97,8 +96,8 @@ namespace Chuletas.UI
                   });
          }
 
-         // Shows the menu at the mouse position, converted to the editor's client coordinates.
-         Show(_editor, _editor.PointToClient(Cursor.Position));
+         // The menu opens now that it has items; an empty menu is opened cancelled.
+         cancelEventArgs.Cancel = false;
       }
 
       private void LoadSpellSuggestionsForError(HtmlElement activeElement)
@@ -275,7 +274,7 @@ namespace Chuletas.UI
          var list = new List<ToolStripItem>(10);
          // Uses the document's language when it has one and the configured default language
          // otherwise.
-         var origLang = _editor.Document.Language != null ? _editor.Document.Language.Value : Settings.Default.DefaultLanguage;
+         var origLang = _editor.Document.Language != null ? _editor.Document.Language.Value : Properties.Settings.Default.DefaultLanguage;
          var origWebLang = WebLanguage.GetByValue(origLang);
          if (origWebLang == null)
          {

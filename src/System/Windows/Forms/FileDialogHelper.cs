@@ -64,8 +64,8 @@ namespace System.Windows.Forms
         /// Returns the codec matching the chosen 1-based FilterIndex, or null if cancelled. The
         /// filter list and codec array share one order.
         /// </summary>
-        public static ImageCodecInfo ShowSaveImage(SaveFileDialog dialog) {
-            var codecs = ImageCodecInfo.GetImageDecoders();
+        public static ImageCodecInfo ShowSaveImage(this SaveFileDialog dialog) {
+            var codecs = ImageCodecInfo.GetImageEncoders();
             var filter = new List<string>();
             var pngFilePos = 0;
             foreach (var encoder in codecs) {

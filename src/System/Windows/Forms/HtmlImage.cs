@@ -20,7 +20,8 @@ namespace System.Windows.Forms {
                 string url = _element.GetAttribute("src");
                 if (url.StartsWith("file://", StringComparison.CurrentCultureIgnoreCase)) {
                     url = url.Substring(7);
-                    if (url.StartsWith("/"))
+                    // The slash before a Windows drive goes; elsewhere it starts the path.
+                    if (url.StartsWith("/") && IO.Path.DirectorySeparatorChar == '\\')
                         url = url.Substring(1);
 
                     return System.Html.HtmlUtilities.UrlDecode(url);

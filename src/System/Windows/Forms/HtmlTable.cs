@@ -122,9 +122,11 @@ namespace System.Windows.Forms {
                 // considered.
                 var trs = _element.GetElementsByTagName("tr");
                 if (trs.Count > 0) {
+                    // A row inserted at the top is not the one to count.
+                    HtmlElement first = trs.Count > 1 && trs[0] == tr ? trs[1] : trs[0];
                     cellCount =
-                        trs[0].GetElementsByTagName("td").Count +
-                        trs[0].GetElementsByTagName("th").Count;
+                        first.GetElementsByTagName("td").Count +
+                        first.GetElementsByTagName("th").Count;
 
                     if (cellCount == 0)
                         cellCount = 5;

@@ -263,8 +263,9 @@ namespace System.Windows.Forms
         [DefaultValue(null)]
         public override string Text
         {
-            // Text is hidden and always null because the control has no caption to show.
-            get { return null; }
+            // Text is hidden and always empty because the control has no caption to show; a null
+            // caption stops the window from being created under Mono.
+            get { return string.Empty; }
             set { }
         }
     }
