@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Chuletas.UI;
@@ -39,6 +40,14 @@ namespace Chuletas.Tests
                 action();
             }
             return closed;
+        }
+
+        private static string MakePng()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".png");
+            using (var bitmap = new Bitmap(3, 2))
+                bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+            return path;
         }
 
         private static void WaitFor(Func<bool> done)
@@ -131,6 +140,82 @@ namespace Chuletas.Tests
 
             Assert.Contains("<b>Ohm</b>", editor.BodyHTML);
             Assert.Matches(@"^\s*<p>\s*Ley de <b>Ohm</b>\s*</p>\s*$", doc.Sections[0]);
+        }
+
+        private static string Paste(DataObject data, PasteMode mode)
+        {
+            var doc = TwoSections();
+            var editor = new DocumentEditor(doc);
+            Clipboard.SetDataObject(data, true);
+
+            editor.Paste(mode);
+
+            Assert.StartsWith("<p>Primera parte</p>", doc.Sections[0]);
+            return doc.Sections[0].Substring("<p>Primera parte</p>".Length);
+        }
+
+        [Fact]
+        public void PastedContentIsCleaned()
+        {
+            string png = Convert.ToBase64String(File.ReadAllBytes(MakePng()));
+            var html = new DataObject();
+            html.SetData("HTML Format", "<html><body><p style=\"font-size:20px\" class=\"MsoNormal\">Hola <b>mundo</b></p>" +
+                "<script>alert(1)</script><img src=\"data:image/png;base64," + png + "\"></body></html>");
+            html.SetText("Hola mundo");
+
+            string normal = Paste(html, PasteMode.Normal);
+            Assert.Contains("font-size:20px", normal);
+            Assert.Contains("<strong>mundo</strong>", normal);
+            Assert.DoesNotContain("script", normal);
+            Assert.DoesNotContain("MsoNormal", normal);
+            var image = System.Text.RegularExpressions.Regex.Match(normal, "<img src=\"([^\"]+)\"");
+            Assert.True(File.Exists(new Uri(image.Groups[1].Value).LocalPath));
+
+            Assert.DoesNotContain("font-size", Paste(html, PasteMode.IgnoreFontSizes));
+
+            var text = new DataObject();
+            text.SetData("HTML Format", "<html><body><b>no</b></body></html>");
+            text.SetText("a < b\ny & c");
+            Assert.Equal("a &lt; b<br />y &amp; c", Paste(text, PasteMode.AsText));
+
+            var rtf = new DataObject();
+            rtf.SetData("Rich Text Format", @"{\rtf1\ansi Ley de {\b Ohm}\par}");
+            Assert.Matches("Ley de <strong>Ohm</strong>", Paste(rtf, PasteMode.Normal));
+        }
+
+        [Fact]
+        public void RightClickMenuOffersEditingAndFillsItsSubmenus()
+        {
+            var editor = new DocumentEditor(TwoSections()) { Dock = DockStyle.Fill };
+            using (var form = new Form())
+            {
+                form.Controls.Add(editor);
+                form.Show();
+                var menu = editor.ContextMenuStrip;
+
+                menu.Show(editor, new Point(10, 10));
+
+                Assert.True(menu.Visible);
+                var texts = new System.Collections.Generic.List<string>();
+                foreach (ToolStripItem item in menu.Items)
+                    texts.Add(item.Text);
+                Assert.Equal(new[] { "Deshacer", "Rehacer", "", "Cortar", "Copiar", "Pegar", "Seleccionar todo", "Borrar", "",
+                    "Ortografía", "Sinónimos", "Traducir" }, texts);
+
+                var translate = (ToolStripMenuItem)menu.Items[11];
+                translate.ShowDropDown();
+                WaitFor(() => translate.Tag != null);
+                Assert.Equal("Español - Inglés", translate.DropDownItems[0].Text);
+                Assert.Equal("Inglés - Español", translate.DropDownItems[1].Text);
+
+                var synonyms = (ToolStripMenuItem)menu.Items[10];
+                synonyms.ShowDropDown();
+                WaitFor(() => synonyms.Tag != null);
+                Assert.Equal("No se han encontrado sinónimos", synonyms.DropDownItems[0].Text);
+
+                menu.Close();
+                Assert.Empty(menu.Items);
+            }
         }
     }
 }
