@@ -74,5 +74,23 @@ namespace Chuletas.Tests
             Assert.Contains(results, e => e.Success && e.Result == 20);
             Assert.False(operation.IsBusy);
         }
+
+        [Fact]
+        public void DictionariesAnswerByLanguage()
+        {
+            var spanish = SpellChecker.Load("ES");
+
+            Assert.Equal("es", spanish.Language);
+            Assert.True(spanish.Spell("ventana"));
+            Assert.False(spanish.Spell("ventanaz"));
+            Assert.Contains("ventana", spanish.Suggest("ventanaz"));
+            Assert.Null(SpellChecker.Load("de"));
+            Assert.Null(SpellChecker.Load(null));
+
+            Assert.Contains("hogar", Synonyms.Load("es").FindSynonyms("Casa"));
+            Assert.Empty(Synonyms.Load("es").FindSynonyms("ventanaz"));
+            Assert.Contains("en", Synonyms.AvailableLanguages);
+            Assert.Null(Synonyms.Load("de"));
+        }
     }
 }
