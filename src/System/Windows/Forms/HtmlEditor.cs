@@ -208,7 +208,11 @@ namespace System.Windows.Forms
                     return Range.item(0).outerHTML;
                 return _browser.IsInitialized ? (string)Range.htmlText ?? string.Empty : string.Empty;
             }
-            set { InsertHtml(value, true); }
+            set
+            {
+                if (_browser.IsInitialized)
+                    InsertHtml(value, true);
+            }
         }
 
         /// <summary>
@@ -425,7 +429,11 @@ namespace System.Windows.Forms
                     return 0;
                 return (int)Math.Round(size.EndsWith("px") ? value * 0.75f : value);
             }
-            set { InsertHtml(string.Format("<span style=\"font-size:{0}pt\">{1}</span>", value, SelectedHTML), true); }
+            set
+            {
+                if (_browser.IsInitialized)
+                    InsertHtml(string.Format("<span style=\"font-size:{0}pt\">{1}</span>", value, SelectedHTML), true);
+            }
         }
 
         /// <summary>
