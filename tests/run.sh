@@ -10,4 +10,4 @@ dotnet build tests/Chuletas.Tests/Chuletas.Tests.csproj -nologo
 OUT=tests/Chuletas.Tests/bin/Debug/net48
 cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/* $OUT/
 cd $OUT
-MONO_IOMAP=all xvfb-run -a mono xunit.console.exe Chuletas.Tests.dll -noshadow -noappdomain
+MONO_IOMAP=all xvfb-run -a mono xunit.console.exe Chuletas.Tests.dll -noshadow -noappdomain -parallel none

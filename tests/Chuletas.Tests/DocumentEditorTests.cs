@@ -186,6 +186,8 @@ namespace Chuletas.Tests
         [Fact]
         public void RightClickMenuOffersEditingAndFillsItsSubmenus()
         {
+            // Background results come back through the window thread's context, as in the program.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var editor = new DocumentEditor(TwoSections()) { Dock = DockStyle.Fill };
             using (var form = new Form())
             {
