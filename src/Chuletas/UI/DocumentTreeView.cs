@@ -94,10 +94,10 @@ namespace Chuletas.UI
         public void Update()
         {
             // Passes every element of the document in document order. Headings rely on that order
-            // to find their parent.
+            // to find their parent. There are no elements until the page has loaded.
             if (_editor == null)
                 this.Nodes.Clear();
-            else
+            else if (_editor.WebBrowser.IsInitialized)
                 _navigationTreeWorker.Run(_editor.WebBrowser.Document.All, true);
         }
 
