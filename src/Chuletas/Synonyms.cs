@@ -23,9 +23,9 @@ namespace Chuletas
         private Synonyms(string path)
         {
             _dataPath = path + ".dat";
-            string[] index = File.ReadAllLines(path + ".idx", Encoding.ASCII);
-            _encoding = Encoding.GetEncoding(index[0].Trim().Replace("ISO8859", "iso-8859"));
-            index = File.ReadAllLines(path + ".idx", _encoding);
+            using (var reader = new StreamReader(path + ".idx", Encoding.ASCII))
+                _encoding = Encoding.GetEncoding(reader.ReadLine().Trim().Replace("ISO8859", "iso-8859"));
+            string[] index = File.ReadAllLines(path + ".idx", _encoding);
             // The first two lines are the encoding and the number of words.
             for (int i = 2; i < index.Length; i++)
             {

@@ -87,10 +87,74 @@ namespace ComponentFactory.Krypton.Ribbon
         }
     }
 
-    public class KryptonRibbonGroupButton : KryptonRibbonGroupItem, INotifyPropertyChanged
+    /// <summary>
+    /// Base of the button-like items: the image, tooltip and view they share through ButtonCore.
+    /// </summary>
+    public abstract class RibbonButtonItem : KryptonRibbonGroupItem
     {
-        private readonly ButtonCore _core;
+        internal ButtonCore _core;
 
+        public Image ImageSmall
+        {
+            get { return _core.ImageSmall; }
+            set { _core.ImageSmall = value; _core.Refresh(); }
+        }
+
+        public string ToolTipTitle
+        {
+            get { return _core.TipTitle; }
+            set { _core.TipTitle = value ?? ""; _core.Refresh(); }
+        }
+
+        public string ToolTipBody
+        {
+            get { return _core.TipBody; }
+            set { _core.TipBody = value ?? ""; _core.Refresh(); }
+        }
+
+        internal override Control CreateView(GroupItemSize size)
+        {
+            return _core.CreateView(size);
+        }
+    }
+
+    /// <summary>
+    /// Base of the colour buttons: the chosen colour shows as a bar, and the drop-down picks it.
+    /// </summary>
+    public abstract class RibbonColorButtonItem : RibbonButtonItem
+    {
+        private Color _selectedColor = Color.Red;
+
+        public Color[] RecentColors { get; set; }
+
+        public Color SelectedColor
+        {
+            get { return _selectedColor; }
+            set
+            {
+                if (_selectedColor != value)
+                {
+                    _selectedColor = value;
+                    _core.Bar = value;
+                    _core.Refresh();
+                    SelectedColorChanged?.Invoke(this, new ColorEventArgs(value));
+                }
+            }
+        }
+
+        public event EventHandler<ColorEventArgs> SelectedColorChanged;
+
+        internal void PickColor(RibbonButtonView view)
+        {
+            if (view == null)
+                return;
+            view.Dropped = true;
+            ColorPicker.Show(view, view.ClientRectangle, _selectedColor, null, c => SelectedColor = c, (s, e) => view.Dropped = false);
+        }
+    }
+
+    public class KryptonRibbonGroupButton : RibbonButtonItem, INotifyPropertyChanged
+    {
         public KryptonRibbonGroupButton()
         {
             _core = new ButtonCore(MainClicked, ArrowClicked);
@@ -108,12 +172,6 @@ namespace ComponentFactory.Krypton.Ribbon
             set { _core.ImageLarge = value; _core.Refresh(); }
         }
 
-        public Image ImageSmall
-        {
-            get { return _core.ImageSmall; }
-            set { _core.ImageSmall = value; _core.Refresh(); }
-        }
-
         public Image ToolTipImage { get; set; }
 
         public string TextLine1
@@ -126,18 +184,6 @@ namespace ComponentFactory.Krypton.Ribbon
         {
             get { return _core.Text2; }
             set { _core.Text2 = value; _core.Refresh(); }
-        }
-
-        public string ToolTipTitle
-        {
-            get { return _core.TipTitle; }
-            set { _core.TipTitle = value ?? ""; _core.Refresh(); }
-        }
-
-        public string ToolTipBody
-        {
-            get { return _core.TipBody; }
-            set { _core.TipBody = value ?? ""; _core.Refresh(); }
         }
 
         public bool Checked
@@ -197,17 +243,10 @@ namespace ComponentFactory.Krypton.Ribbon
             view.Dropped = true;
             OnDropDown((s, e) => view.Dropped = false);
         }
-
-        internal override Control CreateView(GroupItemSize size)
-        {
-            return _core.CreateView(size);
-        }
     }
 
-    public class KryptonRibbonGroupClusterButton : KryptonRibbonGroupItem
+    public class KryptonRibbonGroupClusterButton : RibbonButtonItem
     {
-        private readonly ButtonCore _core;
-
         public KryptonRibbonGroupClusterButton()
         {
             _core = new ButtonCore(MainClicked, ArrowClicked);
@@ -219,28 +258,10 @@ namespace ComponentFactory.Krypton.Ribbon
             set { _core.Type = value; _core.Refresh(); }
         }
 
-        public Image ImageSmall
-        {
-            get { return _core.ImageSmall; }
-            set { _core.ImageSmall = value; _core.Refresh(); }
-        }
-
         public string TextLine
         {
             get { return _core.Text1; }
             set { _core.Text1 = value; _core.Refresh(); }
-        }
-
-        public string ToolTipTitle
-        {
-            get { return _core.TipTitle; }
-            set { _core.TipTitle = value ?? ""; _core.Refresh(); }
-        }
-
-        public string ToolTipBody
-        {
-            get { return _core.TipBody; }
-            set { _core.TipBody = value ?? ""; _core.Refresh(); }
         }
 
         public bool Checked
@@ -289,14 +310,11 @@ namespace ComponentFactory.Krypton.Ribbon
     /// <summary>
     /// Large or small button whose drop-down picks a colour, shown as a bar over its image.
     /// </summary>
-    public class KryptonRibbonGroupColorButton : KryptonRibbonGroupItem
+    public class KryptonRibbonGroupColorButton : RibbonColorButtonItem
     {
-        private readonly ButtonCore _core;
-        private Color _selectedColor = Color.Red;
-
         public KryptonRibbonGroupColorButton()
         {
-            _core = new ButtonCore(() => ArrowClicked(_core.View), ArrowClicked) { Type = GroupButtonType.Split, Bar = _selectedColor };
+            _core = new ButtonCore(() => PickColor(_core.View), PickColor) { Type = GroupButtonType.Split, Bar = SelectedColor };
         }
 
         public GroupButtonType ButtonType
@@ -311,12 +329,6 @@ namespace ComponentFactory.Krypton.Ribbon
             set { _core.ImageLarge = value; _core.Refresh(); }
         }
 
-        public Image ImageSmall
-        {
-            get { return _core.ImageSmall; }
-            set { _core.ImageSmall = value; _core.Refresh(); }
-        }
-
         public string TextLine1
         {
             get { return _core.Text1; }
@@ -329,20 +341,6 @@ namespace ComponentFactory.Krypton.Ribbon
             set { _core.Text2 = value; _core.Refresh(); }
         }
 
-        public string ToolTipTitle
-        {
-            get { return _core.TipTitle; }
-            set { _core.TipTitle = value ?? ""; _core.Refresh(); }
-        }
-
-        public string ToolTipBody
-        {
-            get { return _core.TipBody; }
-            set { _core.TipBody = value ?? ""; _core.Refresh(); }
-        }
-
-        public Color[] RecentColors { get; set; }
-
         public Rectangle SelectedRectLarge
         {
             get { return _core.BarLarge; }
@@ -354,55 +352,16 @@ namespace ComponentFactory.Krypton.Ribbon
             get { return _core.BarSmall; }
             set { _core.BarSmall = value; _core.Refresh(); }
         }
-
-        public Color SelectedColor
-        {
-            get { return _selectedColor; }
-            set
-            {
-                if (_selectedColor != value)
-                {
-                    _selectedColor = value;
-                    _core.Bar = value;
-                    _core.Refresh();
-                    SelectedColorChanged?.Invoke(this, new ColorEventArgs(value));
-                }
-            }
-        }
-
-        public event EventHandler<ColorEventArgs> SelectedColorChanged;
-
-        private void ArrowClicked(RibbonButtonView view)
-        {
-            if (view == null)
-                return;
-            view.Dropped = true;
-            ColorPicker.Show(view, view.ClientRectangle, _selectedColor, null, c => SelectedColor = c, (s, e) => view.Dropped = false);
-        }
-
-        internal override Control CreateView(GroupItemSize size)
-        {
-            return _core.CreateView(size);
-        }
     }
 
     /// <summary>
     /// Small split colour button in a cluster: the main part raises Click, the arrow picks a colour.
     /// </summary>
-    public class KryptonRibbonGroupClusterColorButton : KryptonRibbonGroupItem
+    public class KryptonRibbonGroupClusterColorButton : RibbonColorButtonItem
     {
-        private readonly ButtonCore _core;
-        private Color _selectedColor = Color.Red;
-
         public KryptonRibbonGroupClusterColorButton()
         {
-            _core = new ButtonCore(() => Click?.Invoke(this, EventArgs.Empty), ArrowClicked) { Type = GroupButtonType.Split, Bar = _selectedColor, BarSmall = new Rectangle(0, 12, 16, 4) };
-        }
-
-        public Image ImageSmall
-        {
-            get { return _core.ImageSmall; }
-            set { _core.ImageSmall = value; _core.Refresh(); }
+            _core = new ButtonCore(() => Click?.Invoke(this, EventArgs.Empty), PickColor) { Type = GroupButtonType.Split, Bar = SelectedColor, BarSmall = new Rectangle(0, 12, 16, 4) };
         }
 
         public string TextLine
@@ -411,50 +370,13 @@ namespace ComponentFactory.Krypton.Ribbon
             set { _core.Text1 = value; _core.Refresh(); }
         }
 
-        public string ToolTipTitle
-        {
-            get { return _core.TipTitle; }
-            set { _core.TipTitle = value ?? ""; _core.Refresh(); }
-        }
-
-        public string ToolTipBody
-        {
-            get { return _core.TipBody; }
-            set { _core.TipBody = value ?? ""; _core.Refresh(); }
-        }
-
-        public Color[] RecentColors { get; set; }
-
         public bool Enabled
         {
             get { return _core.Enabled; }
             set { _core.Enabled = value; _core.Refresh(); }
         }
 
-        public Color SelectedColor
-        {
-            get { return _selectedColor; }
-            set
-            {
-                if (_selectedColor != value)
-                {
-                    _selectedColor = value;
-                    _core.Bar = value;
-                    _core.Refresh();
-                    SelectedColorChanged?.Invoke(this, new ColorEventArgs(value));
-                }
-            }
-        }
-
         public event EventHandler Click;
-
-        public event EventHandler<ColorEventArgs> SelectedColorChanged;
-
-        private void ArrowClicked(RibbonButtonView view)
-        {
-            view.Dropped = true;
-            ColorPicker.Show(view, view.ClientRectangle, _selectedColor, null, c => SelectedColor = c, (s, e) => view.Dropped = false);
-        }
 
         internal override Control CreateView(GroupItemSize size)
         {

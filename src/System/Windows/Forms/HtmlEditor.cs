@@ -179,14 +179,14 @@ namespace System.Windows.Forms
                 dynamic range = Range;
                 if (range == null)
                     return null;
-                return FindElementByDomObject(IsControlSelection ? range.item(0) : range.parentElement());
+                return FindElementByDomObject(HasTextSelection ? range.parentElement() : range.item(0));
             }
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public string SelectedText
         {
-            get { return IsControlSelection ? string.Empty : (string)Range.text ?? string.Empty; }
+            get { return HasTextSelection ? (string)Range.text ?? string.Empty : string.Empty; }
             set
             {
                 if (!_browser.IsInitialized)
@@ -204,9 +204,9 @@ namespace System.Windows.Forms
         {
             get
             {
-                if (_browser.IsInitialized && IsControlSelection)
-                    return Range.item(0).outerHTML;
-                return _browser.IsInitialized ? (string)Range.htmlText ?? string.Empty : string.Empty;
+                if (!_browser.IsInitialized)
+                    return string.Empty;
+                return HasTextSelection ? (string)Range.htmlText ?? string.Empty : (string)Range.item(0).outerHTML;
             }
             set
             {
@@ -222,7 +222,7 @@ namespace System.Windows.Forms
         {
             get
             {
-                if (!_browser.IsInitialized || IsControlSelection)
+                if (!HasTextSelection)
                     return 0;
                 dynamic before = BodyRange;
                 before.setEndPoint("EndToStart", Range);
@@ -270,7 +270,7 @@ namespace System.Windows.Forms
 
         public void ExpandSelection(ExpansionType type)
         {
-            if (!_browser.IsInitialized || IsControlSelection)
+            if (!HasTextSelection)
                 return;
             dynamic range = Range;
             range.expand(type.ToString().ToLowerInvariant());
@@ -285,7 +285,7 @@ namespace System.Windows.Forms
             if (!_browser.IsInitialized || string.IsNullOrEmpty(text))
                 return false;
 
-            dynamic range = IsControlSelection ? BodyRange : Range;
+            dynamic range = HasTextSelection ? Range : BodyRange;
             range.collapse(searchUp);
             int flags = (wholeWord ? 2 : 0) | (caseInsensitive ? 0 : 4);
             if (!(bool)range.findText(text, searchUp ? -1000000 : 1000000, flags))
@@ -585,7 +585,7 @@ namespace System.Windows.Forms
             }
 
             dynamic dom = Document.DomDocument;
-            if (IsControlSelection)
+            if (!HasTextSelection)
             {
                 if (replaceSelection)
                     Document.ExecCommand("Delete", false, null);
@@ -747,9 +747,13 @@ namespace System.Windows.Forms
             get { return ((dynamic)Document.DomDocument).body.createTextRange(); }
         }
 
-        private bool IsControlSelection
+        /// <summary>
+        /// False before the page has loaded, and while an element such as an image is selected
+        /// whole.
+        /// </summary>
+        private bool HasTextSelection
         {
-            get { return !_browser.IsInitialized || (string)((dynamic)Document.DomDocument).selection.type == "Control"; }
+            get { return _browser.IsInitialized && (string)((dynamic)Document.DomDocument).selection.type != "Control"; }
         }
 
         private bool State(string command)
