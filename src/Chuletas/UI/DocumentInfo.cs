@@ -57,7 +57,7 @@ namespace Chuletas.UI
         }
         /// <summary>
         /// StrictMode affects only the whole-document analysis on load. Per-section re-checks use
-        /// Settings.Default.UseDocumentAnalyzer instead.
+        /// Properties.Settings.Default.UseDocumentAnalyzer instead.
         /// </summary>
         public bool StrictMode { get; set; }
 
@@ -461,7 +461,7 @@ namespace Chuletas.UI
                     _document,
                     e.Argument,
                     GetValueForSection(e.Argument),
-                    Settings.Default.UseDocumentAnalyzer
+                    Properties.Settings.Default.UseDocumentAnalyzer
                     );
             };
             worker.OperationCompleted += (sender, e) =>

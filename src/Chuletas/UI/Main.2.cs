@@ -58,7 +58,7 @@ namespace Chuletas.UI
             UIHelpers.SelectMenuItem(bLanguage.KryptonContextMenu, value);
             KryptonMessageBox.Show(this, ml.ml_string(568, "El cambio de idioma se aplicará la próxima vez que inicies la aplicación."), ml.ml_string(567, "Aviso"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-            Settings.Default.Save();
+            Properties.Settings.Default.Save();
         }
 
         void ChangePalette(KryptonContextMenuItem sender, PaletteModeManager value)
@@ -67,7 +67,7 @@ namespace Chuletas.UI
             UIHelpers.SelectMenuItem(bWindowColors.KryptonContextMenu, value);
             // The theme goes into the settings without an explicit save here. It is written when
             // the main form closes.
-            Settings.Default.UserTheme = value;
+            Properties.Settings.Default.UserTheme = value;
         }
 
         void cShowPreview_CheckedChanged(object sender, EventArgs e)
@@ -82,7 +82,7 @@ namespace Chuletas.UI
         {
             using (DocumentInfo documentWindow = new DocumentInfo(_document))
             {
-                documentWindow.StrictMode = Settings.Default.UseDocumentAnalyzer;
+                documentWindow.StrictMode = Properties.Settings.Default.UseDocumentAnalyzer;
                 documentWindow.Owner = this;
                 documentWindow.ShowDialog();
             }
@@ -92,7 +92,7 @@ namespace Chuletas.UI
         {
             if (!CheckDocumentHasText()) return;
 
-            Translator.Translator translator = Translator.Translator.Default;
+            Chuletas.Translator.Translator translator = Chuletas.Translator.Translator.Default;
             // A new handler is added to the shared default translator on every click and is never
             // removed. Repeated detections therefore raise every handler that has been added so
             // far.
@@ -106,7 +106,7 @@ namespace Chuletas.UI
 
                     // A detected language with no matching web language gives null. That case
                     // falls to the "not supported" message below instead of changing the document.
-                    WebLanguage language = detection.DetectedLanguage == null ? null : WebLanguages.GetByValue(detection.DetectedLanguage.ISO);
+                    WebLanguage language = detection.DetectedLanguage == null ? null : WebLanguage.GetByValue(detection.DetectedLanguage.ISO);
                     if (language != null)
                     {
                         _document.Language = language;
@@ -424,7 +424,7 @@ namespace Chuletas.UI
         {
             // Settings are saved here, which also stores the theme and the print warning flag
             // changed elsewhere.
-            Settings.Default.Save();
+            Properties.Settings.Default.Save();
             Dispose();
         }
 
@@ -683,7 +683,7 @@ namespace Chuletas.UI
             // The warning is skipped in international mode, when it has already been accepted
             // once, or in the plain text layout. Accepting it sets the flag, so it is shown at
             // most once.
-            if (LanguageManager.InternationalMode || Settings.Default.PrintWarningShowed || CurrentLayout.Type == LayoutType.TextEditor)
+            if (LanguageManager.InternationalMode || Properties.Settings.Default.PrintWarningShowed || CurrentLayout.Type == LayoutType.TextEditor)
                 return true;
 
             using (PrintWarning window = new PrintWarning())
@@ -691,7 +691,7 @@ namespace Chuletas.UI
                 window.Owner = this;
                 if (window.ShowDialog(this) == DialogResult.OK)
                 {
-                    Settings.Default.PrintWarningShowed = true;
+                    Properties.Settings.Default.PrintWarningShowed = true;
                     return true;
                 }
             }

@@ -619,7 +619,7 @@ namespace Chuletas.UI
 
 			// The language must be in the compressor's supported list; otherwise the user is told
 			// and no dialog opens.
-			if (Array.IndexOf(Chuletas.TextProcessing.TextCompressor.AvailableLanguages, _document.Language.Value) < 0) {
+			if (Array.IndexOf(TextCompressor.AvailableLanguages, _document.Language.Value) < 0) {
 				KryptonMessageBox.Show(this, ml.ml_string(572, "Lo sentimos, el servicio de compresión de textos no está disponible para el idioma actual del documento."),
 				                       ml.ml_string(567, "Aviso"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 				return;
@@ -640,7 +640,7 @@ namespace Chuletas.UI
 				return;
 
 			// Same language check as text compression, against the synonym service's own list.
-			if (Array.IndexOf(Chuletas.TextProcessing.Synonyms.AvailableLanguages, _document.Language.Value) < 0) {
+			if (Array.IndexOf(Synonyms.AvailableLanguages, _document.Language.Value) < 0) {
 				KryptonMessageBox.Show(this, ml.ml_string(571, "Lo sentimos, el servicio de reemplazado por sinónimos no está disponible para el idioma actual del documento."),
 				                       ml.ml_string(567, "Aviso"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 				return;

@@ -16,14 +16,14 @@ namespace Chuletas.UI
         public static void Add(string path)
         {
             // inicializa la lista si hace falta
-            if (Settings.Default.RecentDocuments == null) Settings.Default.RecentDocuments = new System.Collections.Specialized.StringCollection();
+            if (Properties.Settings.Default.RecentDocuments == null) Properties.Settings.Default.RecentDocuments = new System.Collections.Specialized.StringCollection();
 
             // lo añade a la lista de recientes
-            if (Settings.Default.RecentDocuments.Contains(path)) Settings.Default.RecentDocuments.Remove(path);
+            if (Properties.Settings.Default.RecentDocuments.Contains(path)) Properties.Settings.Default.RecentDocuments.Remove(path);
             // Newest first. Any earlier copy is removed before inserting, so a path is listed once
             // under exact, case-sensitive string matching.
-            Settings.Default.RecentDocuments.Insert(0, path);
-            while (Settings.Default.RecentDocuments.Count > 15) Settings.Default.RecentDocuments.RemoveAt(15);
+            Properties.Settings.Default.RecentDocuments.Insert(0, path);
+            while (Properties.Settings.Default.RecentDocuments.Count > 15) Properties.Settings.Default.RecentDocuments.RemoveAt(15);
         }
 
         /// <summary>
@@ -36,8 +36,8 @@ namespace Chuletas.UI
             // Cleared first so that calling Load again rebuilds the list instead of appending
             // duplicates.
             appButton.AppButtonRecentDocs.Clear();
-            if (Settings.Default.RecentDocuments != null)
-                foreach (string path in Settings.Default.RecentDocuments)
+            if (Properties.Settings.Default.RecentDocuments != null)
+                foreach (string path in Properties.Settings.Default.RecentDocuments)
                 {
                     // Only the file name is shown. The full path goes in Tag, which the click
                     // handler reads back.

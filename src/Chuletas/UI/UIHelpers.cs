@@ -10,11 +10,13 @@ namespace Chuletas.UI
 
     static class UIHelpers
     {
+        public static readonly string AppName = Program.ProgramName;
+
         /// <summary>
         /// Runs the delegate on the control's thread. It is skipped entirely when the control has
         /// no handle or is already disposed.
         /// </summary>
-        public static void UpdateUI(Control c, Func @delegate)
+        public static void UpdateUI(Control c, Action @delegate)
         {
             if (c.IsHandleCreated && !c.IsDisposed)
             {

@@ -69,10 +69,10 @@ namespace Chuletas.UI
             cLanguage.Items.AddRange(NameValueCollection<string, WebLanguage>.Available);
             cLayout.Items.AddRange(NameCollection<Layout>.Available);
 
-            string language = Settings.Default.ProgramLanguage;
+            string language = Properties.Settings.Default.ProgramLanguage;
             // Once a layout is selected, SelectedIndexChanged runs UpdateLayoutDescription, so the
             // first description shown comes from this default.
-            UIHelpers.SelectComboBoxItem(cLayout, Layout.GetByType(LayoutType.Chuletas6));
+            UIHelpers.SelectComboBoxItem(cLayout, Chuletas.UI.Layout.GetByType(LayoutType.Chuletas6));
             // With no ProgramLanguage saved, the system culture's two-letter code, such as "es",
             // picks the starting language.
             UIHelpers.SelectComboBoxItem(cLanguage, NameValueCollection<string, WebLanguage>.GetByValue(string.IsNullOrEmpty(language) ? CultureInfo.CurrentCulture.TwoLetterISOLanguageName : language));
@@ -89,15 +89,15 @@ namespace Chuletas.UI
             // setting already saved.
             if (cCourse.SelectedItem != null)
             {
-                Settings.Default.DefaultCourse = ((WebCourse)cCourse.SelectedItem).Value;
+                Properties.Settings.Default.DefaultCourse = ((WebCourse)cCourse.SelectedItem).Value;
             }
 
             if (cLanguage.SelectedItem != null)
             {
-                Settings.Default.DefaultLanguage = ((WebLanguage)cLanguage.SelectedItem).Value;
+                Properties.Settings.Default.DefaultLanguage = ((WebLanguage)cLanguage.SelectedItem).Value;
                 // The language chosen here is applied to the interface only when LanguageManager
                 // knows the same code; otherwise only the setting changes.
-                var language = NameValueCollection<string, LanguageManager>.GetByValue(Settings.Default.DefaultLanguage);
+                var language = NameValueCollection<string, LanguageManager>.GetByValue(Properties.Settings.Default.DefaultLanguage);
                 if (language != null)
                 {
                     LanguageManager.SetDefaultLanguage(language.Value);
@@ -108,13 +108,13 @@ namespace Chuletas.UI
             if (cLayout.SelectedItem != null)
             {
                  // The layout is stored as the integer value of its LayoutType.
-                 Settings.Default.LastLayout = (int)((Layout)cLayout.SelectedItem).Type;
+                 Properties.Settings.Default.LastLayout = (int)((Layout)cLayout.SelectedItem).Type;
             }
 
             this.loginData.SaveCredentials();
             // Settings are persisted once, after every value above and the credentials are
             // handled.
-            Settings.Default.Save();
+            Properties.Settings.Default.Save();
 
             this.Close();
         }
@@ -160,7 +160,7 @@ namespace Chuletas.UI
             // This also runs after bAccept_Click, but then DefaultLanguage is already saved and
             // the block is skipped. Otherwise the choice becomes the manager's default without
             // being written to Settings or loaded.
-            if (string.IsNullOrEmpty(Settings.Default.DefaultLanguage) && cLanguage.SelectedItem != null)
+            if (string.IsNullOrEmpty(Properties.Settings.Default.DefaultLanguage) && cLanguage.SelectedItem != null)
             {
                 LanguageManager.SetDefaultLanguage(((WebLanguage)cLanguage.SelectedItem).Value);
             }

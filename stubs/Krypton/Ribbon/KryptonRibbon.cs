@@ -518,6 +518,15 @@ namespace ComponentFactory.Krypton.Ribbon
 
         public bool AllowButtonSpecToolTips { get; set; }
 
+        /// <summary>
+        /// Only the tab headers show; the groups are cut off.
+        /// </summary>
+        public bool MinimizedMode
+        {
+            get { return Height <= HeaderHeight + 4; }
+            set { Height = value ? HeaderHeight + 4 : HeaderHeight + RibbonLayout.ContentHeight + RibbonLayout.CaptionHeight + 14; }
+        }
+
         public bool InDesignHelperMode { get; set; }
 
         public KryptonRibbonTab SelectedTab
