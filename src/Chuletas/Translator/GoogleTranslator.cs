@@ -74,8 +74,8 @@ namespace Chuletas.Translator
 
         protected override string getDetectionUrl(Detection detection)
         {
-            // The text fills the q parameter of DetectionUrl.
-            return string.Format(DetectionUrl, detection.Text);
+            // The escaped text fills the q parameter of DetectionUrl.
+            return string.Format(DetectionUrl, Uri.EscapeDataString(detection.Text ?? string.Empty));
         }
 
         protected override void processDetection(Detection detection, byte[] response)
