@@ -318,7 +318,7 @@ namespace Chuletas.UI
          // back as HTML.
          var selectText = GetSelection(true);
          Translation text;
-         using (var translator = Translator.Translator.Default)
+         using (var translator = Chuletas.Translator.Translator.Default)
          {
             text = translator.Translate(selectText, t[0], t[1], ContentType.Html);
          }
