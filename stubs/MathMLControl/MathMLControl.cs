@@ -149,6 +149,8 @@ namespace MathMLControl
                     fonts[style] = new Font(FontFamily.GenericSerif, pixels, style, GraphicsUnit.Pixel);
                 return fonts[style];
             };
+            var layout = (StringFormat)StringFormat.GenericTypographic.Clone();
+            layout.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
             var widths = new List<float>();
             float width = 0, height = pixels;
             using (var measure = new Bitmap(1, 1))
@@ -156,7 +158,7 @@ namespace MathMLControl
             {
                 foreach (var run in runs)
                 {
-                    var s = g.MeasureString(run.Text, fontOf(run), PointF.Empty, StringFormat.GenericTypographic);
+                    var s = g.MeasureString(run.Text, fontOf(run), PointF.Empty, layout);
                     widths.Add(s.Width);
                     width += s.Width;
                     height = Math.Max(height, s.Height);
@@ -173,12 +175,13 @@ namespace MathMLControl
                 for (int i = 0; i < runs.Count; i++)
                 {
                     using (var brush = new SolidBrush(runs[i].Color ?? fore))
-                        g.DrawString(runs[i].Text, fontOf(runs[i]), brush, x, margin, StringFormat.GenericTypographic);
+                        g.DrawString(runs[i].Text, fontOf(runs[i]), brush, x, margin, layout);
                     x += widths[i];
                 }
             }
             foreach (var font in fonts.Values)
                 font.Dispose();
+            layout.Dispose();
             return bitmap;
         }
 
@@ -318,7 +321,7 @@ namespace MathMLControl
             if (Array.IndexOf(Tokens, element.LocalName) >= 0)
             {
                 string text = element.InnerText.Trim().Replace('\u00A0', ' ');
-                if (element.LocalName == "mo" && "=+-−<>≤≥".Contains(text) && text.Length == 1)
+                if (element.LocalName == "mo" && text.Length == 1 && "=+<>≤≥".Contains(text))
                     text = " " + text + " ";
                 else if (element.LocalName == "mtext")
                     text = element.InnerText.Replace('\u00A0', ' ');
