@@ -36,12 +36,6 @@ namespace Chuletas.UI
         Chuletator
     }
 
-    internal delegate void DocumentHandler(object sender, EventArgs<Document> e);
-
-    internal delegate void DocumentClosingHandler(object sender, CancelEventArgs<Document> e);
-
-    internal delegate void LoadExternalFileEventHandler(object sender, EventArgs<string> e);
-
     internal delegate void LoadRecentDocumentHandler(string path);
 
     internal delegate void KryptonMenuItemHandler<T>(KryptonContextMenuItem sender, T value);
