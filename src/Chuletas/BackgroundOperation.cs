@@ -29,6 +29,8 @@ namespace Chuletas
         }
     }
 
+    internal delegate void AsyncCompletedEventHandler<T>(object sender, AsyncCompletedEventArgs<T> e);
+
     internal delegate void DoOperationEventHandler<TArgument, TResult>(object sender, DoOperationEventArgs<TArgument, TResult> e);
 
     /// <summary>

@@ -31,6 +31,8 @@ namespace System
         public T Data { get; private set; }
     }
 
+    delegate void ProgressChangedEventHandler<T>(object sender, ProgressChangedEventArgs<T> e);
+
     class ProgressChangedEventArgs<T> : EventArgs
     {
         private readonly int _progressPercentage;

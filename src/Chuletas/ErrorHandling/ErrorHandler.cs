@@ -9,6 +9,11 @@ using System.Windows.Forms;
 namespace Chuletas.ErrorHandling
 {
     /// <summary>
+    /// Adds the caller's own context (open window, editor) to a report before it is shown.
+    /// </summary>
+    internal delegate void AddContextInfoCallback(ErrorInfo errorInfo);
+
+    /// <summary>
     /// Hooks the global handlers for unhandled exceptions and keeps the tracker address and
     /// optional callback for every later report.
     /// </summary>

@@ -200,3 +200,8 @@ namespace Chuletas.Update
         
     }
 }
+
+namespace Chuletas.Update.Forms
+{
+    // The update's windows; DownloadProgressWindow itself is declared in Chuletas.Update.
+}

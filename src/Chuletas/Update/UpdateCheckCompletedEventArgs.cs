@@ -2,6 +2,13 @@ using System;
 
 namespace Chuletas.Update
 {
+    enum UpdateCheckResult
+    {
+        NewVersionAvailable,
+        CurrentVersionIsUpdated,
+        Error
+    }
+
     class UpdateCheckCompletedEventArgs : EventArgs
     {
         public UpdateCheckCompletedEventArgs(UpdateManager updateManager)

@@ -271,7 +271,7 @@ namespace Chuletas.Web
 			                                      	}
 			                                      };
 			_webClient.DownloadStringCompleted += DownloadCompletedHandler;
-			_webClient.DownloadStringAsync(new Uri(string.Format(DocumentDownloadUrl, document.ID, Program.VersionString)), document);
+			_webClient.DownloadStringAsync(new Uri(string.Format(DocumentDownloadUrl, document.ID, Program.Version)), document);
 		}
 
 		private void DownloadCompletedHandler(object sender, DownloadStringCompletedEventArgs e)
@@ -518,7 +518,7 @@ namespace Chuletas.Web
 			           	{"curso", (doc.Course != null ? doc.Course.Value.ToString() : string.Empty)},
 			           	{"idioma", (doc.Language != null ? doc.Language.Value : string.Empty)},
 			           	{"cultura", System.Globalization.CultureInfo.CurrentCulture.Name},
-			           	{"versionChuletas", "Chuletas " + Program.VersionString},
+			           	{"versionChuletas", "Chuletas " + Program.Version},
 			           	{"calidad", quality.ToString(System.Globalization.NumberFormatInfo.InvariantInfo)}
 			           };
 			// Añadiendo las etiquetas
