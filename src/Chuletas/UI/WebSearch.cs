@@ -111,7 +111,7 @@ namespace Chuletas.UI
             linkWebResult.Visible = searchText.TextLength > 0;
             // The link is rebuilt on every keystroke, with the text URL-encoded, so it always
             // matches the current query.
-            linkWebResult.Url = String.Format("http://www.wikiteka.com/global-search.php?s={0}", HtmlUtilities.UrlEncode(searchText.Text));
+            linkWebResult.Url = String.Format(WebSync.SearchUrl, HtmlUtilities.UrlEncode(searchText.Text));
         }
 
         private void DoSearch(object sender, EventArgs e)

@@ -441,9 +441,6 @@ namespace Chuletas.Web
 				var statusCode = int.Parse(xml.SelectSingleNode("//status").InnerText);
 				var message = xml.SelectSingleNode("//metadata").InnerText;
 				var renvivoUrl = xml.SelectSingleNode("//url").InnerText;
-				doc.SetMetaData("OriginalText", HtmlUtilities.RemoveTags(doc.FullText));
-				doc.SetMetaData("OriginalTextTitle", doc.Title);
-				doc.SetMetaData("OriginalTextUrl", renvivoUrl);
 				// Detecta errores en el servidor
 				if (statusCode != 0)
 				{
@@ -451,6 +448,9 @@ namespace Chuletas.Web
 					error = Enum.IsDefined(typeof (ErrorType), statusCode) ? (ErrorType)statusCode : ErrorType.None;
 					throw new UploadDocumentException(error, message, renvivoUrl);
 				}
+				doc.SetMetaData("OriginalText", HtmlUtilities.RemoveTags(doc.FullText));
+				doc.SetMetaData("OriginalTextTitle", doc.Title);
+				doc.SetMetaData("OriginalTextUrl", renvivoUrl);
 				if (_uploadCompleted != null)
 				{
 					_uploadCompleted(this, new UploadDocumentCompletedEventArgs(null, doc){DocumentUrl = renvivoUrl});
