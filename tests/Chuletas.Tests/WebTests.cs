@@ -1,0 +1,307 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Chuletas.ErrorHandling;
+using Chuletas.Update;
+using Chuletas.UI;
+using Chuletas.Web;
+using ComponentFactory.Krypton.Toolkit;
+using Xunit;
+
+namespace Chuletas.Tests
+{
+    public class WebTests
+    {
+        public WebTests()
+        {
+            ServicesProgram.Start();
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        }
+
+        private static void WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 500 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>
+        /// Runs the action while a timer hands every window that opens to the given handler (by default it
+        /// closes it); returns the titles of the windows seen.
+        /// </summary>
+        private static List<string> WithWindows(Action action, Action<Form> handle = null)
+        {
+            var seen = new List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 150 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        if (form.Tag as string == "host")
+                            continue;
+                        if (!seen.Contains(form.Text))
+                            seen.Add(form.Text);
+                        (handle ?? Answer)(form);
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return seen;
+        }
+
+        /// <summary>
+        /// Presses a dialog's last button (OK, or "No" when it asks), or closes it.
+        /// </summary>
+        private static void Answer(Form dialog)
+        {
+            var button = All<Button>(dialog).LastOrDefault(b => b.Visible);
+            if (button != null && !(dialog is DownloadProgressWindow))
+                button.PerformClick();
+            else
+                dialog.Close();
+        }
+
+        private static IEnumerable<T> All<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T)
+                    yield return (T)child;
+                foreach (var inner in All<T>(child))
+                    yield return inner;
+            }
+        }
+
+        private static UploadDocumentCompletedEventArgs Upload(Action<UploadQueue> start)
+        {
+            var queue = new UploadQueue();
+            UploadDocumentCompletedEventArgs result = null;
+            queue.UploadCompleted += (s, e) => result = e;
+            start(queue);
+            WaitFor(() => result != null);
+            return result;
+        }
+
+        private static Document Sheet(string title, string html)
+        {
+            return new Document(html) { Title = title, Language = WebLanguage.GetByValue("es") };
+        }
+
+        private static string Unique(string title)
+        {
+            return title + " " + Guid.NewGuid().ToString("N").Substring(0, 6);
+        }
+
+        [Theory]
+        [InlineData("termodinámica ENTROPÍA", 1)]
+        [InlineData("calor", 2)]
+        [InlineData("astronomía", 0)]
+        [InlineData("", -1)]
+        public void SearchesThePortalFromThePanelAndOpensAResult(string query, int hits)
+        {
+            var tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            Upload(q => q.UploadDocument(Sheet(Unique("Termodinámica"), "<p>La entropía y el calor " + tag + "</p>")));
+            Upload(q => q.UploadDocument(Sheet(Unique("Motores"), "<p>El calor se vuelve trabajo " + tag + "</p>")));
+            var panel = new WebSearch { Dock = DockStyle.Fill };
+            Document opened = null;
+            panel.OpenDocument += (s, e) => opened = e.Data;
+            using (var form = new Form { Tag = "host", Width = 300, Height = 520 })
+            {
+                form.Controls.Add(panel);
+                form.Show();
+                var box = All<KryptonCueTextBox>(panel).Single();
+                box.Text = query.Length > 0 ? query + " " + tag : "";
+                All<Button>(box).Single().PerformClick();
+
+                var results = panel.Controls[0].Controls.OfType<KryptonGroup>().Single().Panel.Controls;
+                if (hits < 0)
+                {
+                    Application.DoEvents();
+                    Assert.Empty(results);
+                    Assert.False(All<PictureBox>(panel).Single().Visible);
+                    return;
+                }
+                WaitFor(() => results.Count > 0);
+                var rows = results.OfType<WebSearchResult>().ToList();
+                Assert.Equal(hits, rows.Count);
+                if (hits == 0)
+                {
+                    Assert.Equal("No hay resultados para la búsqueda especificada", results[0].Text);
+                    return;
+                }
+                var first = All<KryptonWrapLabel>(rows[0]).Last().Text;
+                var download = All<KryptonLinkLabel>(rows[0]).Single(l => l.Text == "Descargar");
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(download, new object[] { EventArgs.Empty });
+                WaitFor(() => opened != null);
+                Assert.Equal(first, opened.Title);
+                Assert.Contains(tag, opened.Sections[0]);
+                Assert.Equal("es", opened.Language.Value);
+            }
+        }
+
+        [Fact]
+        public void UploadsWithTheLoginAndShowsTheReasonOfARefusal()
+        {
+            LoginData.WebUser = "ana@example.com";
+            LoginData.WebPassword = LoginData.md5("secreto");
+            try
+            {
+                var title = Unique("Leyes de Newton");
+                var done = Upload(q => q.UploadDocument(Sheet(title, "<p>Inercia, fuerza y acción-reacción</p>")));
+                Assert.Null(done.Error);
+                var id = done.DocumentUrl.Split('/')[4];
+                var stored = File.ReadAllText(Path.Combine(ServicesProgram.DataFolder, "portal", id + ".xml"));
+                Assert.Contains("<mail>ana@example.com</mail>", stored);
+                Assert.Contains("<pass>" + LoginData.md5("secreto") + "</pass>", stored);
+
+                // The portal already holds that title: it says which document has it, and the refused
+                // sheet is not taken for published, so a new title goes through.
+                var again = Sheet(title.ToUpper(), "<p>Otro texto sobre las leyes</p>");
+                var refused = (UploadDocumentException)Upload(q => q.UploadDocument(again)).Error;
+                Assert.Equal(ErrorType.DuplicatedDocument, refused.ErrorType);
+                Assert.Equal(title, refused.Metadata);
+                Assert.Equal(done.DocumentUrl, refused.Url);
+                again.Title = Unique("Leyes de Newton, segunda parte");
+                Assert.Null(Upload(q => q.UploadDocument(again)).Error);
+
+                var shortTitle = (UploadDocumentException)Upload(q => q.UploadDocument(Sheet("Ley", "<p>Texto</p>"))).Error;
+                Assert.Equal(ErrorType.TooShort, shortTitle.ErrorType);
+                Assert.False(UploadQueue.PendingDocuments);
+            }
+            finally
+            {
+                LoginData.WebUser = LoginData.WebPassword = "";
+            }
+        }
+
+        [Fact]
+        public void AFailedUploadWaitsInTheQueueAndIsSentLater()
+        {
+            UploadQueue.Clear();
+            var proxy = WebRequest.DefaultWebProxy;
+            var title = Unique("Óptica geométrica");
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
+            try
+            {
+                Assert.IsType<WebException>(Upload(q => q.UploadDocument(Sheet(title, "<p>Reflexión y refracción</p>"))).Error);
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+            }
+            Assert.True(UploadQueue.PendingDocuments);
+
+            var sent = Upload(q => q.SendPending());
+            Assert.Null(sent.Error);
+            Assert.Equal(title, sent.Document.Title);
+            Assert.False(UploadQueue.PendingDocuments);
+        }
+
+        [Theory]
+        [InlineData("6.1.0.16", new[] { "Chuletas está actualizado" })]
+        [InlineData("6.2.0.0", new[] { "Disponible Chuletas 6.2" })]
+        [InlineData("6.2.0.0\n6.2", new[] { "Disponible Chuletas 6.2", "Descargando actualización", "Error al actualizar" })]
+        [InlineData("", new[] { "Error" })]
+        public void ChecksForUpdates(string release, string[] windows)
+        {
+            File.WriteAllText(Path.Combine(ServicesProgram.DataFolder, "release.txt"), release);
+            var started = DateTime.Now;
+            var manager = new UpdateManager();
+            bool handled = false;
+            manager.UpdateCheckCompleted += (s, e) =>
+            {
+                manager.HandleUpdateCheck(null, e, true);
+                handled = true;
+            };
+
+            var progress = new List<string>();
+            var seen = WithWindows(() =>
+            {
+                manager.CheckUpdateAsync(WebSync.UpdateManifest);
+                WaitFor(() => handled);
+            }, f =>
+            {
+                if (f is DownloadProgressWindow)
+                    progress.Add(((DownloadProgressWindow)f).StatusText);
+                Answer(f);
+            });
+
+            Assert.Equal(windows, seen);
+            Assert.Equal(windows.Length > 1, progress.Any(p => p.StartsWith("Descargados ")));
+            // Only the forced update downloads the installer (closing the question answers "no"); the
+            // downloaded Windows program can't be started here, which the last window reports.
+            var setups = new DirectoryInfo(Path.GetTempPath()).GetFiles("*_setup*.exe").Where(f => f.LastWriteTime >= started.AddSeconds(-1)).ToList();
+            Assert.Equal(windows.Length > 1 ? 1 : 0, setups.Count);
+            foreach (var setup in setups)
+            {
+                Assert.Equal(400 * 1024, setup.Length);
+                Assert.StartsWith("MZ Chuletas 6.2.0.0 setup", File.ReadAllText(setup.FullName));
+                setup.Delete();
+            }
+        }
+
+        private static ErrorInfo reported;
+        private static bool errorHandlerStarted;
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AnUnhandledErrorOpensTheReportAndSendsIt(bool send)
+        {
+            reported = null;
+            if (!errorHandlerStarted)
+                ErrorHandler.Start(Program.BugTracker, info =>
+                {
+                    reported = info;
+                    info.Exception.Data.Add("Documento", "apuntes.cht");
+                });
+            errorHandlerStarted = true;
+            using (var form = new Form { Tag = "host" })
+            {
+                form.Show();
+                var seen = WithWindows(() =>
+                {
+                    bool thrown = false;
+                    form.Paint += (s, e) =>
+                    {
+                        if (thrown)
+                            return;
+                        thrown = true;
+                        throw new InvalidOperationException("Fallo de prueba " + send);
+                    };
+                    form.Invalidate();
+                    WaitFor(() => reported != null && Application.OpenForms.Count == 1);
+                }, report =>
+                {
+                    All<KryptonCheckBox>(report).Single().Checked = send;
+                    All<KryptonButton>(report).Single().PerformClick();
+                });
+                Assert.Equal(new[] { "Error" }, seen);
+            }
+
+            var signature = Application.ProductName + Application.ProductVersion + reported.Exception;
+            var id = string.Concat(SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes(signature)).Select(b => b.ToString("x2")));
+            var folder = Path.Combine(ServicesProgram.DataFolder, "bugs", id);
+            Assert.Equal(send, Directory.Exists(folder));
+            if (send)
+            {
+                var text = File.ReadAllText(Path.Combine(folder, "1.html"));
+                Assert.Contains("InvalidOperationException", text);
+                Assert.Contains("Fallo de prueba", text);
+                Assert.Contains("apuntes.cht", text);
+            }
+        }
+    }
+}
