@@ -80,8 +80,9 @@ namespace Chuletas
         private void LoadReplacements()
         {
             var doc = new XmlDocument();
-            // Reads DictionariesPath/<Language>.xml; a missing or malformed file throws here.
-            doc.Load(Path.Combine(DictionariesPath, _language + ".xml"));
+            // Reads DictionariesPath/<Language>.xml, Galician from the Spanish one (see
+            // AvailableLanguages); a missing or malformed file throws here.
+            doc.Load(Path.Combine(DictionariesPath, (_language == "gl" ? "es" : _language) + ".xml"));
 
             _replacements = new Dictionary<string, string>();
 
@@ -188,9 +189,9 @@ namespace Chuletas
             }
         }
 
-        public static string CompressText(string text, CompressionLevel level)
+        public static string CompressText(string text, CompressionLevel level, string language)
         {
-            var compressor = new TextCompressor {Level = level};
+            var compressor = new TextCompressor {Level = level, Language = language};
             return compressor.CompressText(text);
         }
     }

@@ -527,4 +527,10 @@ namespace Chuletas.UI
         #endregion
 
     }
+
+    internal delegate void DocumentHandler(object sender, EventArgs<Document> e);
+
+    internal delegate void DocumentClosingHandler(object sender, CancelEventArgs<Document> e);
+
+    internal delegate void LoadExternalFileEventHandler(object sender, EventArgs<string> e);
 }

@@ -385,7 +385,8 @@ namespace System.Windows.Forms
         [Browsable(false)]
         public override string Text
         {
-            get { return Document.Body.InnerText; }
+            // Until the page is there, the text of the pending body.
+            get { return IsInitialized ? Document.Body.InnerText : System.Html.HtmlUtilities.RemoveTagsFormat(_body ?? string.Empty); }
             set { Document.Body.InnerText = value; }
         }
 

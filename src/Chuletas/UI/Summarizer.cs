@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using AutoSummarize;
 using ComponentFactory.Krypton.Toolkit;
 using Chuletas.Properties;
 
@@ -66,7 +65,7 @@ namespace Chuletas.UI
 		{
 			// The slider gives the amount to remove, so Percent is what is kept: slider 30 gives
 			// Percent 70, and the maximum of 99 gives Percent 1.
-			var summarizer = new HtmlSummarizer
+			var summarizer = new SweSum
 			                 	{
 			                 		Percent = 100 - percentage.Value,
 			                 		Language = (_editor.CurrentDocument.Language != null) ? _editor.CurrentDocument.Language.Value : null

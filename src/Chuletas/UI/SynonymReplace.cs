@@ -39,7 +39,7 @@ namespace Chuletas.UI
                                        _synonyms = Synonyms.Load (_editor.CurrentDocument.Language.Value);
                                        if (e.CancellationPending) return;
                                        _words = new List<string>();
-                                       var doc = new HtmlDocument();
+                                       var doc = new HtmlAgilityPack.HtmlDocument();
                                        doc.LoadHtml (html);
                                        // HtmlAgilityPack returns null rather than an empty
                                        // collection when no text node matches.
