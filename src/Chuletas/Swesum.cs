@@ -21,7 +21,7 @@ namespace Chuletas
         {
             get
             {
-                switch (Language.ToLower())
+                switch ((Language ?? string.Empty).ToLower())
                 {
                     case "es":
                         return "spa";
@@ -93,7 +93,7 @@ namespace Chuletas
             }
 
             Regex textInNyckelord = new Regex(@"^(.*)Lexikon:", RegexOptions.Singleline | RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
-			Regex keywordsInNyckelord = new Regex(@"Nyckelord:(.*)<br>", RegexOptions.Singleline | RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
+			Regex keywordsInNyckelord = new Regex(@"Nyckelord:(.*?)<br>", RegexOptions.Singleline | RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
 
             HtmlSummarizationResult result = new HtmlSummarizationResult();
             string htmlKeywords;
