@@ -176,9 +176,9 @@ namespace Chuletas
             if (string.IsNullOrEmpty(text))
                 return new DocumentSectionQualityReport(section, ErrorType.Empty);
 
-            // Text with no a-z letter, such as digits or symbols only, is reported as empty.
+            // Text with no a-z letter, such as digits or symbols only, is reported as letterless.
             if (!Regex.IsMatch(text, "[a-z]", RegexOptions.Compiled | RegexOptions.CultureInvariant))
-                return new DocumentSectionQualityReport(section, ErrorType.Empty);
+                return new DocumentSectionQualityReport(section, ErrorType.Letterless);
 
             // Check for inappropriate words
             if (!_tests.DoTest(TestType.Insults, text))
