@@ -145,7 +145,7 @@ namespace Chuletas.UI
             get { return _textElement.InnerHtml; }
             set
             {
-                if (_textElement == null)
+                if (_textElement == null && IsInitialized)
                     _textElement = base.Document.GetElementById("text");
 
                 if (_textElement != null)
