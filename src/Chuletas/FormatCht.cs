@@ -28,6 +28,8 @@ namespace Chuletas
             config.SetProperty("Interlineado", doc.Spacing);
             config.SetProperty("Recuadro", doc.ContourBox);
             config.SetProperty("TamañoFijo", doc.FixedSize);
+            config.SetProperty("DobleCara", doc.DoubleSide);
+            config.SetProperty("ColorNumeros", doc.SectionNumberColor);
             config.SetProperty("ColorFondo", doc.BackColor);
             config.SetProperty("Tema", (doc.Style != null ? doc.Style.Name : null));
             config.SetProperty("Plantilla", (doc.Template == null ? null : doc.Template.Name));
@@ -75,6 +77,8 @@ namespace Chuletas
             doc.Spacing = config.GetFloat("Interlineado", 0.9f);
             doc.ContourBox = config.GetBool("Recuadro", true);
             doc.FixedSize = config.GetBool("TamañoFijo", false);
+            doc.DoubleSide = config.GetBool("DobleCara", false);
+            doc.SectionNumberColor = config.GetColor("ColorNumeros", Color.LightGray);
             doc.SectionsByPage = config.GetInt("SectionsByPage", 5);
             doc.BackColor = config.GetColor("ColorFondo", Color.White);
             doc.Style = NameCollection<Style>.GetByName(config.GetString("Tema", "Renvivo"));

@@ -24,6 +24,7 @@ namespace Chuletas.Tests
             // A returning user: the welcome window stays closed.
             Properties.Settings.Default.LastExecution = DateTime.Now.AddDays(-1);
             Properties.Settings.Default.UploadDocuments = false;
+            Properties.Settings.Default.LastLayout = (int)LayoutType.Chuletas6;
         }
 
         private static T Get<T>(Main main, string field)
@@ -87,6 +88,7 @@ namespace Chuletas.Tests
         public void TheFirstRunShowsTheWelcomeWindowAndThenTheWelcomeDocument()
         {
             Properties.Settings.Default.LastExecution = DateTime.MinValue;
+            Properties.Settings.Default.ConfigReset = true;
             Main main = null;
 
             var windows = WithWindows(() => main = new Main(SavedCht("No se abre", "<p>x</p>")));
@@ -246,6 +248,126 @@ namespace Chuletas.Tests
             Assert.IsType<TextCompression>(WithWindows(() => Call(main, "bCompressText_Click", null, EventArgs.Empty)).Single());
             Assert.IsType<Summarizer>(WithWindows(() => Call(main, "bSummarizer_Click", null, EventArgs.Empty)).Single());
             Assert.IsType<SynonymReplace>(WithWindows(() => Call(main, "bReplaceSynonyms_Click", null, EventArgs.Empty)).Single());
+        }
+            private static void Click(ComponentFactory.Krypton.Toolkit.KryptonContextMenuItem item)
+        {
+            typeof(ComponentFactory.Krypton.Toolkit.KryptonContextMenuItem).GetMethod("PerformClick", Private).Invoke(item, null);
+        }
+
+        private static ComponentFactory.Krypton.Toolkit.KryptonContextMenuItem MenuItem(ComponentFactory.Krypton.Toolkit.KryptonContextMenu menu, string text)
+        {
+            return menu.Items.OfType<ComponentFactory.Krypton.Toolkit.KryptonContextMenuItems>().SelectMany(i => i.Items.Cast<object>())
+                .OfType<ComponentFactory.Krypton.Toolkit.KryptonContextMenuItem>().First(i => i.Text == text);
+        }
+
+        [Fact]
+        public void PageOptionsReachTheDocumentAndItsSavedFile()
+        {
+            string path = SavedCht("Tema 5", "<p>Fórmulas</p>");
+            var main = new Main(path);
+
+            Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupNumericUpDown>(main, "docWidth").Value = 12;
+            Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupNumericUpDown>(main, "docHeight").Value = 20;
+            Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButtonEx>(main, "bZoom").ContextMenuStrip.Items.Cast<ToolStripMenuItem>().First(i => (float)i.Tag == 0.8f).PerformClick();
+            Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButtonEx>(main, "bSpacing").ContextMenuStrip.Items.Cast<ToolStripMenuItem>().First(i => 1.5f.Equals(i.Tag)).PerformClick();
+            Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupCheckBox>(main, "cDoubleSide").Checked = true;
+            Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupCheckBox>(main, "cContourBox").Checked = false;
+            Get<ComponentFactory.Krypton.Toolkit.KryptonContextMenuCheckBox>(main, "cShowWatermark").Checked = false;
+            Click(Get<ComponentFactory.Krypton.Toolkit.KryptonContextMenuItem>(main, "menuDocumentSectionsPrintSettings").Items.OfType<ComponentFactory.Krypton.Toolkit.KryptonContextMenuItems>().Single().Items.Cast<ComponentFactory.Krypton.Toolkit.KryptonContextMenuItem>().First(i => i.Text == "3"));
+            Call(main, "SaveDocument", main.CurrentDocument, false);
+
+            var saved = FormatCht.Load(path);
+            Assert.Equal(new System.Drawing.SizeF(12, 20), saved.Size);
+            Assert.Equal(0.8f, saved.Zoom);
+            Assert.Equal(1.5f, saved.Spacing);
+            Assert.True(saved.DoubleSide);
+            Assert.False(saved.ShowSectionNumber);
+            Assert.False(saved.ContourBox);
+            Assert.Equal(3, saved.SectionsByPage);
+
+            // A preset size comes from the size menu.
+            var preset = NameCollection<DocumentSize>.Available[1];
+            Click(MenuItem(Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButton>(main, "bSize").KryptonContextMenu, preset.Name));
+            Assert.Equal(preset.Size, main.CurrentDocument.Size);
+        }
+
+        [Fact]
+        public void ACustomSectionNumberColourSurvivesSwitchingDocuments()
+        {
+            var hidden = new Document("<p>a</p>") { ShowSectionNumber = false };
+            var coloured = new Document("<p>b</p>") { SectionNumberColor = System.Drawing.Color.Red };
+            var main = new Main(null);
+
+            Call(main, "LoadDocument", hidden);
+            Call(main, "LoadDocument", coloured);
+
+            Assert.Equal(System.Drawing.Color.Red, coloured.SectionNumberColor);
+            Assert.False(hidden.ShowSectionNumber);
+        }
+
+        [Fact]
+        public void PresentationStyleBackgroundAndTemplate()
+        {
+            var main = new Main(null);
+            var style = NameCollection<Style>.Available.Last();
+
+            Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButtonEx>(main, "bDocStyle").ContextMenuStrip.Items.Cast<ToolStripMenuItem>().First(i => i.Tag == style).PerformClick();
+            Click(MenuItem(Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButtonEx>(main, "bDocTemplate").KryptonContextMenu, "Cuaderno"));
+
+            Assert.Same(style, main.CurrentDocument.Style);
+            Assert.Equal(Style.GetCSS(style), main.CurrentEditor.Style);
+            Assert.Equal("Cuaderno", main.CurrentDocument.Template.Name);
+        }
+
+        [Fact]
+        public void LayoutsPalettesAndTheLanguageMenu()
+        {
+            var main = new Main(null);
+            var ribbon = Get<ComponentFactory.Krypton.Ribbon.KryptonRibbon>(main, "kryptonRibbon");
+            var docking = Get<ComponentFactory.Krypton.Docking.KryptonDockingManager>(main, "kryptonDockingManager");
+            var layouts = Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButtonEx>(main, "bLayout").KryptonContextMenu;
+
+            Click(MenuItem(layouts, "Chuletator"));
+            Assert.True(ribbon.MinimizedMode);
+            Assert.True(docking.ContainsPage("Keyword") && docking.ContainsPage("Preview"));
+            Assert.Equal((int)LayoutType.Chuletator, Properties.Settings.Default.LastLayout);
+
+            Click(MenuItem(layouts, "Editor de texto"));
+            Assert.False(ribbon.MinimizedMode);
+            Assert.False(docking.ContainsPage("Keyword") || docking.ContainsPage("Preview"));
+            Assert.False(Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroup>(main, "groupPrinting").Visible);
+
+            Click(MenuItem(Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButtonEx>(main, "bWindowColors").KryptonContextMenu, "Office2010Black"));
+            Assert.Equal(ComponentFactory.Krypton.Toolkit.PaletteModeManager.Office2010Black, Properties.Settings.Default.UserTheme);
+
+            Assert.Single(WithWindows(() => Click(MenuItem(Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButtonEx>(main, "bLanguage").KryptonContextMenu, "Español"))));
+            Assert.Equal("es", Properties.Settings.Default.ProgramLanguage);
+        }
+
+        [Fact]
+        public void ThePrintWarningIsAskedOnceAndTheDockPanelsComeAndGo()
+        {
+            Properties.Settings.Default.PrintWarningShowed = false;
+            var main = new Main(null);
+
+            Assert.Single(WithWindows(() => Assert.False((bool)Call(main, "ShowPrintWarning"))));
+            Assert.False(Properties.Settings.Default.PrintWarningShowed);
+            using (var timer = new System.Windows.Forms.Timer { Interval = 150 })
+            {
+                timer.Tick += (s, e) => Application.OpenForms.OfType<PrintWarning>().ToList().ForEach(f => ((Button)typeof(PrintWarning).GetField("bAccept", Private).GetValue(f)).PerformClick());
+                timer.Start();
+                Assert.True((bool)Call(main, "ShowPrintWarning"));
+            }
+            Assert.Empty(WithWindows(() => Assert.True((bool)Call(main, "ShowPrintWarning"))));
+
+            var docking = Get<ComponentFactory.Krypton.Docking.KryptonDockingManager>(main, "kryptonDockingManager");
+            foreach (DockControls panel in Enum.GetValues(typeof(DockControls)))
+            {
+                Call(main, "ShowDockControl", panel, DockPosition.Left);
+                Assert.True(docking.ContainsPage(panel.ToString()));
+                Call(main, "HideDockControl", panel);
+                Assert.False(docking.ContainsPage(panel.ToString()));
+            }
         }
     }
 }

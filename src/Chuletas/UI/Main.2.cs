@@ -203,7 +203,10 @@ namespace Chuletas.UI
 
         void cShowWatermark_CheckedChanged(object sender, EventArgs e)
         {
-            _document.ShowSectionNumber = cShowWatermark.Checked;
+            // Ignored while the document's own values are shown, or a custom number colour would be
+            // reset when switching documents.
+            if (!_disableUpdates)
+                _document.ShowSectionNumber = cShowWatermark.Checked;
         }
 
         void bSectionNumber_SelectedColorChanged(object sender, ColorEventArgs e)
