@@ -25,6 +25,7 @@ namespace Chuletas.Tests
             Properties.Settings.Default.LastExecution = DateTime.Now.AddDays(-1);
             Properties.Settings.Default.UploadDocuments = false;
             Properties.Settings.Default.LastLayout = (int)LayoutType.Chuletas6;
+            Properties.Settings.Default.DefaultLanguage = "es";
         }
 
         private static T Get<T>(Main main, string field)
@@ -368,6 +369,49 @@ namespace Chuletas.Tests
                 Call(main, "HideDockControl", panel);
                 Assert.False(docking.ContainsPage(panel.ToString()));
             }
+        }
+            [Fact]
+        public void HomeTabCommandsOnTheSectionText()
+        {
+            var main = new Main(SavedCht("Tema 6", "<p>- primero</p><p>- segundo</p>"));
+            var editor = main.CurrentEditor;
+
+            Call(main, "bAutoList_Click", null, EventArgs.Empty);
+            Assert.Contains("<li>", editor.BodyHTML);
+
+            Call(main, "menuTextCaseAllUpper_Click", null, EventArgs.Empty);
+            Assert.Contains("PRIMERO", editor.BodyHTML);
+
+            Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupClusterButton>(main, "bEditHtml").Checked = true;
+            Call(main, "bEditHtml_Click", null, EventArgs.Empty);
+            Assert.True(editor.HtmlCodeEditor);
+
+            // Spell marks switch the code view off: one modifier at a time.
+            var spell = Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButton>(main, "bSpellChecker");
+            spell.Checked = true;
+            Call(main, "bSpellChecker_Click", null, EventArgs.Empty);
+            Assert.True(editor.SpellChecker);
+            Assert.False(editor.HtmlCodeEditor);
+            Assert.False(Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupClusterButton>(main, "bEditHtml").Checked);
+
+            Call(main, "CurrentEditorDoingOperation", null, new EventArgs<Operation>(Operation.Pasting));
+            Assert.Equal("Pegando texto", Get<MainStatusStrip>(main, "mainStatusStrip").StatusText);
+        }
+
+        [Fact]
+        public void TheSettingsWindowStoresWhatIsChosen()
+        {
+            Properties.Settings.Default.UploadDocuments = false;
+            using (var settings = new UI.Settings())
+            {
+                var fields = typeof(UI.Settings);
+                ((CheckBox)fields.GetField("cAutoUpload", Private).GetValue(settings)).Checked = true;
+                ((ComboBox)fields.GetField("cLanguage", Private).GetValue(settings)).SelectedItem = WebLanguage.GetByValue("en");
+                fields.GetMethod("bAccept_Click", Private).Invoke(settings, new object[] { null, EventArgs.Empty });
+            }
+
+            Assert.True(Properties.Settings.Default.UploadDocuments);
+            Assert.Equal("en", Properties.Settings.Default.DefaultLanguage);
         }
     }
 }
