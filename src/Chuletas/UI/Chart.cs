@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using GoogleChartSharp;
 using System.Globalization;
-using Chuletas.Classes;
 using MultiLang;
 
 namespace Chuletas.UI
@@ -169,7 +168,15 @@ namespace Chuletas.UI
 			// Update the URL and the preview
 			chartUrl.Url = _chart.GetUrl();
 			pictureBox.Image = null;
-			pictureBox.LoadAsync(chartUrl.Url);
+			try
+			{
+				pictureBox.LoadAsync(chartUrl.Url);
+			}
+			catch (NotSupportedException)
+			{
+				// Mono's PictureBox refuses a second load while one is running: try again later.
+				updateChartTimer.Enabled = true;
+			}
 		}
 
 		private void UpdateChartEventHander(object sender, EventArgs e)

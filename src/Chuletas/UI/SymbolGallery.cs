@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using ComponentFactory.Krypton.Ribbon;
 
 namespace Chuletas.UI {
+    delegate void SymbolSelectedHandler(string symbol);
+
     class SymbolGallery: KryptonRibbonGroupTooltipGallery {
         private string[] _symbols;
 
