@@ -69,7 +69,7 @@ namespace System.Windows.Forms
         /// <summary>
         /// Closes the open editor, keeping its text unless told not to.
         /// </summary>
-        public void EndEditing(bool acceptChanges)
+        private void EndEditing(bool acceptChanges)
         {
             if (_editor == null)
                 return;
