@@ -249,6 +249,19 @@ namespace Chuletas.Tests
             Assert.IsType<TextCompression>(WithWindows(() => Call(main, "bCompressText_Click", null, EventArgs.Empty)).Single());
             Assert.IsType<Summarizer>(WithWindows(() => Call(main, "bSummarizer_Click", null, EventArgs.Empty)).Single());
             Assert.IsType<SynonymReplace>(WithWindows(() => Call(main, "bReplaceSynonyms_Click", null, EventArgs.Empty)).Single());
+
+            // The Insert tab's windows and the translator open on the current document.
+            var opened = WithWindows(() =>
+            {
+                foreach (var handler in new[] { "InsertTable", "InsertChart", "ShowEquationEditor", "ShowTranslator" })
+                    Call(main, handler, null, EventArgs.Empty);
+                WaitFor(() => Application.OpenForms.Count == 0 || Application.OpenForms.Cast<Form>().All(f => f is Main));
+            });
+            Assert.Equal(new[] { typeof(Table), typeof(Chart), typeof(EquationEditor), typeof(UI.Translator) }, opened.Select(f => f.GetType()).Distinct());
+            Call(main, "InsertKeyword", null, EventArgs.Empty);
+            Assert.True(Get<ComponentFactory.Krypton.Docking.KryptonDockingManager>(main, "kryptonDockingManager").ContainsPage("Keyword"));
+            Call(main, "HideDockControl", DockControls.Keyword);
+            WaitFor(() => !Application.OpenForms.OfType<ComponentFactory.Krypton.Docking.KryptonFloatingWindow>().Any());
         }
             private static void Click(ComponentFactory.Krypton.Toolkit.KryptonContextMenuItem item)
         {
