@@ -48,9 +48,11 @@ namespace Chuletas.Tests
         /// <summary>
         /// Runs the action while a timer closes every window other than a main window; returns the windows seen.
         /// </summary>
+        private static List<Form> seen;
+
         private static List<Form> WithWindows(Action action)
         {
-            var seen = new List<Form>();
+            seen = new List<Form>();
             using (var timer = new System.Windows.Forms.Timer { Interval = 150 })
             {
                 timer.Tick += (s, e) =>
@@ -158,6 +160,30 @@ namespace Chuletas.Tests
             Assert.Single(windows);
             Assert.False(canClose);
             Assert.True((bool)Call(main, "CheckDocumentSaved", main.CurrentDocument));
+
+            // The recent list in the application menu, and a file dropped on the window.
+            Call(main, "AppButtonMenuOpening", null, new CancelEventArgs());
+            Assert.Equal(Path.GetFileName(path), Get<ComponentFactory.Krypton.Ribbon.KryptonRibbon>(main, "kryptonRibbon").RibbonAppButton.AppButtonRecentDocs[0].Text);
+            var drop = new DataObject();
+            drop.SetFileDropList(new System.Collections.Specialized.StringCollection { SavedCht("Tema 7", "<p>Arrastrado</p>") });
+            Call(main, "Main_DragDrop", null, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+            Assert.Equal("Tema 7", main.CurrentDocument.Title);
+        }
+
+        [Fact]
+        public void CheckForUpdatesSaysWhenTheProgramIsUpToDate()
+        {
+            ServicesProgram.Start();
+            File.WriteAllText(Path.Combine(ServicesProgram.DataFolder, "release.txt"), "6.1.0.16");
+            var main = new Main(null);
+
+            var windows = WithWindows(() =>
+            {
+                Call(main, "CheckUpdate", true);
+                WaitFor(() => seen.Count > 0);
+            });
+
+            Assert.Contains("está actualizado", windows.Single().Text);
         }
 
         [Fact]
@@ -255,7 +281,7 @@ namespace Chuletas.Tests
             {
                 foreach (var handler in new[] { "InsertTable", "InsertChart", "ShowEquationEditor", "ShowTranslator" })
                     Call(main, handler, null, EventArgs.Empty);
-                WaitFor(() => Application.OpenForms.Count == 0 || Application.OpenForms.Cast<Form>().All(f => f is Main));
+                WaitFor(() => seen.Count >= 4);
             });
             Assert.Equal(new[] { typeof(Table), typeof(Chart), typeof(EquationEditor), typeof(UI.Translator) }, opened.Select(f => f.GetType()).Distinct());
             Call(main, "InsertKeyword", null, EventArgs.Empty);
