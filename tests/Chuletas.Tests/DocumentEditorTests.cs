@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Chuletas.UI;
 using Chuletas.Web;
 using Xunit;
+using static Chuletas.Tests.Windows;
 
 namespace Chuletas.Tests
 {
@@ -48,16 +49,6 @@ namespace Chuletas.Tests
             using (var bitmap = new Bitmap(3, 2))
                 bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
             return path;
-        }
-
-        private static void WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 300 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
         }
 
         [Fact]

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Chuletas.UI;
 using ComponentFactory.Krypton.Toolkit;
 using Xunit;
+using static Chuletas.Tests.Windows;
 
 namespace Chuletas.Tests
 {
@@ -25,16 +26,6 @@ namespace Chuletas.Tests
             host.Show();
             workspace.AddDocument(doc);
             return host;
-        }
-
-        private static void WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 300 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
         }
 
         /// <summary>

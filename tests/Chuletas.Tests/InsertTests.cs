@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Chuletas.UI;
 using ComponentFactory.Krypton.Toolkit;
 using Xunit;
+using static Chuletas.Tests.Windows;
 
 namespace Chuletas.Tests
 {
@@ -35,16 +36,6 @@ namespace Chuletas.Tests
         private static T Find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();
-        }
-
-        private static void WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 500 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
         }
 
         private static string Inserted(Document doc)

@@ -11,6 +11,7 @@ using Chuletas.UI;
 using Chuletas.Web;
 using Microsoft.VisualBasic.ApplicationServices;
 using Xunit;
+using static Chuletas.Tests.Windows;
 
 namespace Chuletas.Tests
 {
@@ -67,16 +68,6 @@ namespace Chuletas.Tests
                 action();
             }
             return seen;
-        }
-
-        private static void WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 500 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
         }
 
         private static string SavedCht(string title, string html, string language = "es")

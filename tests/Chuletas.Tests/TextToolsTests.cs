@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Chuletas.UI;
 using Chuletas.Web;
 using Xunit;
+using static Chuletas.Tests.Windows;
 
 namespace Chuletas.Tests
 {
@@ -24,16 +25,6 @@ namespace Chuletas.Tests
         private static T Find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];
-        }
-
-        private static void WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 500 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
         }
 
         [Fact]

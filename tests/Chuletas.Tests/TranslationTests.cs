@@ -8,21 +8,12 @@ using Chuletas.UI;
 using Chuletas.Web;
 using ComponentFactory.Krypton.Toolkit;
 using Xunit;
+using static Chuletas.Tests.Windows;
 
 namespace Chuletas.Tests
 {
     public class TranslationTests
     {
-        private static void WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 500 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
-        }
-
         private static void Choose(ComboBox box, Func<object, bool> match)
         {
             box.SelectedIndex = box.Items.Cast<object>().ToList().FindIndex(item => match(item));

@@ -14,6 +14,7 @@ using Chuletas.UI;
 using Chuletas.Web;
 using ComponentFactory.Krypton.Toolkit;
 using Xunit;
+using static Chuletas.Tests.Windows;
 
 namespace Chuletas.Tests
 {
@@ -23,16 +24,6 @@ namespace Chuletas.Tests
         {
             ServicesProgram.Start();
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-        }
-
-        private static void WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 500 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
         }
 
         /// <summary>

@@ -107,17 +107,9 @@ namespace Chuletas.UI
             foreach (var menu in new[] { bZoom.ContextMenuStrip, bSpacing.ContextMenuStrip, bDocStyle.ContextMenuStrip })
                 menu.Closed += EndPreview;
 
-            var templateMenu = UIHelpers.CreateKryptonMenu(Template.Available, (item, value) => _document.Template = value, null, null, ml.ml_string(599, "Ninguna"));
-            var templateActions = new KryptonContextMenuItems();
-            var openTemplate = new KryptonContextMenuItem(ml.ml_string(1600, "Abrir plantilla..."));
-            openTemplate.Click += OpenTemplate;
-            var editTemplate = new KryptonContextMenuItem(ml.ml_string(1601, "Editor de plantillas..."));
-            editTemplate.Click += ShowTemplateEditor;
-            templateActions.Items.Add(openTemplate);
-            templateActions.Items.Add(editTemplate);
-            templateMenu.Items.Add(new KryptonContextMenuSeparator());
-            templateMenu.Items.Add(templateActions);
-            bDocTemplate.KryptonContextMenu = templateMenu;
+            bDocTemplate.KryptonContextMenu = WithActions(UIHelpers.CreateKryptonMenu(Template.Available, (item, value) => _document.Template = value, null, null, ml.ml_string(599, "Ninguna")),
+                new KryptonContextMenuItem(ml.ml_string(1600, "Abrir plantilla..."), null, OpenTemplate),
+                new KryptonContextMenuItem(ml.ml_string(1601, "Editor de plantillas..."), null, ShowTemplateEditor));
 
             LoadDocumentSizeMenu();
             docSizeUnit.Items.AddRange(SizeUnit.AvailableAbsoluteUnits);
@@ -136,17 +128,21 @@ namespace Chuletas.UI
 
         private void LoadDocumentSizeMenu()
         {
-            var menu = UIHelpers.CreateKryptonMenu(DocumentSize.Available, (item, value) => _document.ApplySize(value));
-            var actions = new KryptonContextMenuItems();
-            var save = new KryptonContextMenuItem(ml.ml_string(1605, "Guardar el tamaño actual..."));
-            save.Click += SaveCurrentDocumentSize;
-            var delete = new KryptonContextMenuItem(ml.ml_string(999, "Borrar tamaño personalizado"));
-            delete.Click += DeleteCusotmDocumentSize;
-            actions.Items.Add(save);
-            actions.Items.Add(delete);
+            bSize.KryptonContextMenu = WithActions(UIHelpers.CreateKryptonMenu(DocumentSize.Available, (item, value) => _document.ApplySize(value)),
+                new KryptonContextMenuItem(ml.ml_string(1605, "Guardar el tamaño actual..."), null, SaveCurrentDocumentSize),
+                new KryptonContextMenuItem(ml.ml_string(999, "Borrar tamaño personalizado"), null, DeleteCusotmDocumentSize));
+        }
+
+        /// <summary>
+        /// The menu's values, then a separator and the given commands.
+        /// </summary>
+        private static KryptonContextMenu WithActions(KryptonContextMenu menu, params KryptonContextMenuItem[] actions)
+        {
+            var items = new KryptonContextMenuItems();
+            items.Items.AddRange(actions);
             menu.Items.Add(new KryptonContextMenuSeparator());
-            menu.Items.Add(actions);
-            bSize.KryptonContextMenu = menu;
+            menu.Items.Add(items);
+            return menu;
         }
 
         /// <summary>
