@@ -193,6 +193,19 @@ namespace Chuletas.Tests
 
             string portal = Path.Combine(ServicesProgram.DataFolder, "portal");
             WaitFor(() => Directory.Exists(portal) && Directory.GetFiles(portal).Any(f => File.ReadAllText(f).Contains(title)));
+
+            // Publishing another document under that title by hand: the server refuses and says why (the
+            // text of Mono's message box).
+            var again = new Document("<p>Otro texto sobre la Revolución Francesa y sus causas.</p>") { Title = title, Language = WebLanguage.GetByValue("es") };
+            string message = null;
+            WithWindows(() =>
+            {
+                Call(main, "UploadDocument", again, true);
+                WaitFor(() => seen.Count > 0);
+                message = (string)seen[0].GetType().GetField("msgbox_text", Private).GetValue(seen[0]);
+            });
+            Assert.Contains("rechazado", message);
+            Assert.Contains(title, message);
         }
 
         [Fact]

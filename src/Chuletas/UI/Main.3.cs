@@ -72,9 +72,10 @@ namespace Chuletas.UI
                 kryptonRibbon.MinimizedMode = !value.ShowRibbon;
                 groupPrinting.Visible = groupSize.Visible = value.ShowCheatSheetTools;
                 _documentWorkspace.ShowSectionNavigator = value.ShowCheatSheetTools;
-                bShowPreview.Checked = value.PreviewControl != DockPosition.Hidden;
                 HideDockControl(DockControls.Preview);
                 HideDockControl(DockControls.Keyword);
+                // A change of the toggle shows the preview itself; showing it again does nothing.
+                bShowPreview.Checked = value.PreviewControl != DockPosition.Hidden;
                 if (bShowPreview.Checked)
                     ShowDockControl(DockControls.Preview, value.PreviewControl);
                 ShowDockControl(DockControls.Keyword, value.KeywordControl);
@@ -170,7 +171,6 @@ namespace Chuletas.UI
 
         private void LoadDocument(Document doc)
         {
-            _documentsCreated++;
             _documentWorkspace.AddDocument(doc);
         }
 
@@ -208,6 +208,10 @@ namespace Chuletas.UI
             return Save(doc, doc.Path, DocumentFormat.Cht);
         }
 
+        /// <summary>
+        /// Asks where to save the document in the given format (a folder for separated images) and
+        /// saves it there; false when cancelled or failed.
+        /// </summary>
         private bool SaveAs(Document doc, DocumentFormat format, bool askPath)
         {
             if (format == DocumentFormat.SeparatedImages)
@@ -301,8 +305,12 @@ namespace Chuletas.UI
             var queue = new UploadQueue();
             queue.UploadCompleted += (sender, e) => this.SafeControlInvoke(main =>
             {
+                var refused = e.Error as UploadDocumentException;
                 if (e.Error == null)
                     KryptonMessageBox.Show(this, string.Format(ml.ml_string(1609, "El documento se ha publicado en {0}"), e.DocumentUrl), UIHelpers.AppName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                else if (refused != null)
+                    // The server's reason, or the title of the document it already holds, and its address.
+                    ShowError(string.Format(ml.ml_string(1613, "El servidor ha rechazado el documento: {0} {1}"), refused.Metadata, refused.Url));
                 else
                     ShowError(string.Format(ml.ml_string(1610, "No se ha podido publicar el documento.\r\nMotivo: {0}"), e.Error.Message));
             });
