@@ -15,7 +15,7 @@ using static Chuletas.Tests.Windows;
 
 namespace Chuletas.Tests
 {
-    public class MainWindowTests
+    public class MainWindowTests : IDisposable
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
@@ -27,6 +27,24 @@ namespace Chuletas.Tests
             Properties.Settings.Default.UploadDocuments = false;
             Properties.Settings.Default.LastLayout = (int)LayoutType.Chuletas6;
             Properties.Settings.Default.DefaultLanguage = "es";
+        }
+
+        private readonly List<Main> mains = new List<Main>();
+
+        /// <summary>
+        /// A main window as the start makes it; closed with the test.
+        /// </summary>
+        private Main Open(string path)
+        {
+            var main = new Main(path);
+            mains.Add(main);
+            return main;
+        }
+
+        public void Dispose()
+        {
+            foreach (var main in mains)
+                main.Dispose();
         }
 
         private static T Get<T>(Main main, string field)
@@ -85,7 +103,7 @@ namespace Chuletas.Tests
             Properties.Settings.Default.ConfigReset = true;
             Main main = null;
 
-            var windows = WithWindows(() => main = new Main(SavedCht("No se abre", "<p>x</p>")));
+            var windows = WithWindows(() => main = Open(SavedCht("No se abre", "<p>x</p>")));
 
             Assert.Single(windows.OfType<Welcome>());
             Assert.Equal(FormatCht.LoadContent(Properties.Resources.WelcomeDocument).Title, main.CurrentDocument.Title);
@@ -97,8 +115,8 @@ namespace Chuletas.Tests
         {
             string path = SavedCht("Tema 1", "<p>La célula</p>");
 
-            var opened = new Main(path);
-            var empty = new Main(null);
+            var opened = Open(path);
+            var empty = Open(null);
 
             Assert.Equal("Tema 1", opened.CurrentDocument.Title);
             Assert.Equal(path, opened.CurrentDocument.Path);
@@ -120,7 +138,7 @@ namespace Chuletas.Tests
         {
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".cht");
             File.WriteAllText(path, "no es una chuleta");
-            var main = new Main(null);
+            var main = Open(null);
 
             var windows = WithWindows(() => main.LoadFile(path));
 
@@ -132,7 +150,7 @@ namespace Chuletas.Tests
         public void NewSaveAndCloseWithTheSavePrompt()
         {
             string path = SavedCht("Tema 2", "<p>Los ríos</p>");
-            var main = new Main(path);
+            var main = Open(path);
             var opened = main.CurrentDocument;
 
             Call(main, "bNewDocument_Click", null, EventArgs.Empty);
@@ -166,7 +184,7 @@ namespace Chuletas.Tests
         {
             ServicesProgram.Start();
             File.WriteAllText(Path.Combine(ServicesProgram.DataFolder, "release.txt"), "6.1.0.16");
-            var main = new Main(null);
+            var main = Open(null);
 
             var windows = WithWindows(() =>
             {
@@ -186,7 +204,7 @@ namespace Chuletas.Tests
             LoginData.WebPassword = LoginData.md5("clave");
             string title = "Resumen de la Revolución Francesa " + Path.GetRandomFileName();
             string path = SavedCht(title, "<p>La Revolución Francesa empezó en 1789 con la toma de la Bastilla.</p>");
-            var main = new Main(path);
+            var main = Open(path);
             main.CurrentDocument.Tags = "historia, francia";
 
             Call(main, "SaveDocument", main.CurrentDocument, false);
@@ -211,7 +229,7 @@ namespace Chuletas.Tests
         [Fact]
         public void SectionsCloseWithAQuestionOnlyWhenTheyHaveText()
         {
-            var main = new Main(null);
+            var main = Open(null);
             main.CurrentDocument.Sections.AddSection("<p>Con texto</p>");
             main.CurrentDocument.Sections.AddSection("");
 
@@ -225,7 +243,7 @@ namespace Chuletas.Tests
         [Fact]
         public void TheInformationTabFollowsTheDocumentAndWritesBack()
         {
-            var main = new Main(SavedCht("Tema 3", "<p>Las plantas</p>", "en"));
+            var main = Open(SavedCht("Tema 3", "<p>Las plantas</p>", "en"));
 
             Assert.Equal("Tema 3", Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupTextBox>(main, "docTitle").Text);
             var language = Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupComboBox>(main, "docLanguage");
@@ -245,7 +263,7 @@ namespace Chuletas.Tests
         public void GenerateKeywordsAndDetectLanguageFillTheirFields()
         {
             ServicesProgram.Start();
-            var main = new Main(SavedCht("Tema 4", "<p>The mitochondria produce energy for the cell. The cell uses that energy to grow, " +
+            var main = Open(SavedCht("Tema 4", "<p>The mitochondria produce energy for the cell. The cell uses that energy to grow, " +
                 "and the mitochondria divide when the cell needs more energy.</p>", "es"));
             main.CurrentEditor.EditingSection = 0;
             var tags = Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupTextBox>(main, "docTags");
@@ -264,7 +282,7 @@ namespace Chuletas.Tests
         [Fact]
         public void ToolsOpenTheirWindowsOnlyAfterTheTextAndLanguageChecks()
         {
-            var main = new Main(null);
+            var main = Open(null);
 
             // No text: a message and no window.
             var windows = WithWindows(() => Call(main, "bCompressText_Click", null, EventArgs.Empty));
@@ -308,7 +326,7 @@ namespace Chuletas.Tests
         public void PageOptionsReachTheDocumentAndItsSavedFile()
         {
             string path = SavedCht("Tema 5", "<p>Fórmulas</p>");
-            var main = new Main(path);
+            var main = Open(path);
 
             Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupNumericUpDown>(main, "docWidth").Value = 12;
             Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupNumericUpDown>(main, "docHeight").Value = 20;
@@ -340,7 +358,7 @@ namespace Chuletas.Tests
         {
             var hidden = new Document("<p>a</p>") { ShowSectionNumber = false };
             var coloured = new Document("<p>b</p>") { SectionNumberColor = System.Drawing.Color.Red };
-            var main = new Main(null);
+            var main = Open(null);
 
             Call(main, "LoadDocument", hidden);
             Call(main, "LoadDocument", coloured);
@@ -352,7 +370,7 @@ namespace Chuletas.Tests
         [Fact]
         public void PresentationStyleBackgroundAndTemplate()
         {
-            var main = new Main(null);
+            var main = Open(null);
             var style = NameCollection<Style>.Available.Last();
 
             Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButtonEx>(main, "bDocStyle").ContextMenuStrip.Items.Cast<ToolStripMenuItem>().First(i => i.Tag == style).PerformClick();
@@ -366,7 +384,7 @@ namespace Chuletas.Tests
         [Fact]
         public void LayoutsPalettesAndTheLanguageMenu()
         {
-            var main = new Main(null);
+            var main = Open(null);
             var ribbon = Get<ComponentFactory.Krypton.Ribbon.KryptonRibbon>(main, "kryptonRibbon");
             var docking = Get<ComponentFactory.Krypton.Docking.KryptonDockingManager>(main, "kryptonDockingManager");
             var layouts = Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButtonEx>(main, "bLayout").KryptonContextMenu;
@@ -392,7 +410,7 @@ namespace Chuletas.Tests
         public void ThePrintWarningIsAskedOnceAndTheDockPanelsComeAndGo()
         {
             Properties.Settings.Default.PrintWarningShowed = false;
-            var main = new Main(null);
+            var main = Open(null);
 
             Assert.Single(WithWindows(() => Assert.False((bool)Call(main, "ShowPrintWarning"))));
             Assert.False(Properties.Settings.Default.PrintWarningShowed);
@@ -416,7 +434,7 @@ namespace Chuletas.Tests
             [Fact]
         public void HomeTabCommandsOnTheSectionText()
         {
-            var main = new Main(SavedCht("Tema 6", "<p>- primero</p><p>- segundo</p>"));
+            var main = Open(SavedCht("Tema 6", "<p>- primero</p><p>- segundo</p>"));
             var editor = main.CurrentEditor;
 
             Call(main, "bAutoList_Click", null, EventArgs.Empty);
