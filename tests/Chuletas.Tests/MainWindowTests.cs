@@ -474,5 +474,41 @@ namespace Chuletas.Tests
             Assert.True(Properties.Settings.Default.UploadDocuments);
             Assert.Equal("en", Properties.Settings.Default.DefaultLanguage);
         }
+            [Fact]
+        public void ACustomSizeIsSavedInTheSizeMenuAndDeleted()
+        {
+            var main = Open(null);
+            main.CurrentDocument.Size = new System.Drawing.SizeF(9, 13);
+            string name = "Bolsillo " + Path.GetRandomFileName();
+
+            // The input box gets the name; the messages after it are closed.
+            using (var timer = new System.Windows.Forms.Timer { Interval = 150 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !(f is Main)).ToArray())
+                    {
+                        var box = form.Controls.OfType<TextBox>().FirstOrDefault();
+                        if (box == null)
+                            form.Close();
+                        else
+                        {
+                            box.Text = name;
+                            ((Button)form.AcceptButton).PerformClick();
+                        }
+                    }
+                };
+                timer.Start();
+
+                Call(main, "SaveCurrentDocumentSize", null, EventArgs.Empty);
+                main.CurrentDocument.Size = new System.Drawing.SizeF(5, 5);
+                Click(MenuItem(Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButton>(main, "bSize").KryptonContextMenu, name));
+                Assert.Equal(new System.Drawing.SizeF(9, 13), main.CurrentDocument.Size);
+
+                Call(main, "DeleteCusotmDocumentSize", null, EventArgs.Empty);
+            }
+
+            Assert.DoesNotContain(NameCollection<DocumentSize>.Available, size => size.Name == name);
+        }
     }
 }
