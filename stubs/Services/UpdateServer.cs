@@ -1,9 +1,10 @@
 // Stand-in for the program's update server (app.notes-portal.example): version_chuletas.xml is the manifest
 // computed from the release set in the data folder's release.txt (first line the latest version, second
 // line, if any, the minimum version still allowed); descargas/Chuletas_setup_<version>.exe is that
-// release's download, a stand-in installer of 400 KB that starts with the Windows "MZ" mark, sent in parts.
+// release's download, the stand-in installer (stubs/Installer) with that version appended, sent in parts.
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Xml.Linq;
@@ -38,15 +39,15 @@ namespace Services
             }
             else if (path == setup)
             {
-                var installer = new byte[400 * 1024];
-                var mark = Encoding.ASCII.GetBytes("MZ Chuletas " + latest + " setup");
-                Array.Copy(mark, installer, mark.Length);
+                // The stand-in installer (stubs/Installer), then the version it stands in for and this data folder.
+                var stamp = Encoding.UTF8.GetBytes(Installer.Program.Mark + latest + "\n" + Program.DataFolder);
+                var installer = File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Installer.exe")).Concat(stamp).ToArray();
                 // Sent in parts, as over a real line, so the program's progress moves.
                 context.Response.ContentType = "application/octet-stream";
                 context.Response.ContentLength64 = installer.Length;
-                for (int sent = 0; sent < installer.Length; sent += 25 * 1024)
+                for (int sent = 0; sent < installer.Length; sent += 1024)
                 {
-                    context.Response.OutputStream.Write(installer, sent, 25 * 1024);
+                    context.Response.OutputStream.Write(installer, sent, Math.Min(1024, installer.Length - sent));
                     context.Response.OutputStream.Flush();
                     System.Threading.Thread.Sleep(50);
                 }

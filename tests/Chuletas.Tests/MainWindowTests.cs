@@ -227,6 +227,24 @@ namespace Chuletas.Tests
         }
 
         [Fact]
+        public void ClosingWhileTheDocumentIsPublishedLetsTheUploadEnd()
+        {
+            ServicesProgram.Start();
+            Properties.Settings.Default.UploadDocuments = true;
+            var main = Open(SavedCht("Apuntes guardados al cerrar " + Path.GetRandomFileName(), "<p>La fotosíntesis transforma la luz en energía química.</p>"));
+            UploadDocumentCompletedEventArgs done = null;
+            Get<UploadQueue>(main, "_uploadQueue").UploadCompleted += (s, e) => done = e;
+
+            main.Show();
+            main.CurrentDocument.Tags = "biología";
+            Call(main, "SaveDocument", main.CurrentDocument, false);
+            main.Dispose();
+
+            WaitFor(() => done != null);
+            Assert.Null(done.Error);
+        }
+
+        [Fact]
         public void SectionsCloseWithAQuestionOnlyWhenTheyHaveText()
         {
             var main = Open(null);
@@ -372,13 +390,19 @@ namespace Chuletas.Tests
         {
             var main = Open(null);
             var style = NameCollection<Style>.Available.Last();
+            var templates = Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButtonEx>(main, "bDocTemplate").KryptonContextMenu;
+            // Only the chosen value is ticked, never the commands after the values.
+            Func<IEnumerable<string>> ticked = () => templates.Items.OfType<ComponentFactory.Krypton.Toolkit.KryptonContextMenuItems>()
+                .SelectMany(i => i.Items.OfType<ComponentFactory.Krypton.Toolkit.KryptonContextMenuItem>()).Where(i => i.Checked).Select(i => i.Text);
+            Assert.Equal(new[] { "Ninguna" }, ticked());
 
             Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButtonEx>(main, "bDocStyle").ContextMenuStrip.Items.Cast<ToolStripMenuItem>().First(i => i.Tag == style).PerformClick();
-            Click(MenuItem(Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButtonEx>(main, "bDocTemplate").KryptonContextMenu, "Cuaderno"));
+            Click(MenuItem(templates, "Cuaderno"));
 
             Assert.Same(style, main.CurrentDocument.Style);
             Assert.Equal(Style.GetCSS(style), main.CurrentEditor.Style);
             Assert.Equal("Cuaderno", main.CurrentDocument.Template.Name);
+            Assert.Equal(new[] { "Cuaderno" }, ticked());
         }
 
         [Fact]

@@ -110,11 +110,18 @@ namespace Chuletas.Tests
             panel.OpenDocument += (s, e) => opened = e.Data;
             using (var form = new Form { Tag = "host", Width = 300, Height = 520 })
             {
+                var elsewhere = new TextBox();
                 form.Controls.Add(panel);
+                form.Controls.Add(elsewhere);
                 form.Show();
+                // Typed as a user does: the focus takes the hint away and the keys go in after the caret;
+                // an empty box gets the hint back when the focus leaves.
                 var box = All<KryptonCueTextBox>(panel).Single();
-                box.Text = query.Length > 0 ? query + " " + tag : "";
+                box.Focus();
+                box.AppendText(query.Length > 0 ? query + " " + tag : "");
                 All<Button>(box).Single().PerformClick();
+                elsewhere.Focus();
+                Assert.Equal(query.Length == 0, box.IsCueTextShowed);
 
                 var results = panel.Controls[0].Controls.OfType<KryptonGroup>().Single().Panel.Controls;
                 if (hits < 0)
@@ -203,11 +210,13 @@ namespace Chuletas.Tests
         [Theory]
         [InlineData("6.1.0.16", new[] { "Chuletas está actualizado" })]
         [InlineData("6.2.0.0", new[] { "Disponible Chuletas 6.2" })]
-        [InlineData("6.2.0.0\n6.2", new[] { "Disponible Chuletas 6.2", "Descargando actualización", "Error al actualizar" })]
+        [InlineData("6.2.0.0\n6.2", new[] { "Disponible Chuletas 6.2", "Descargando actualización" })]
         [InlineData("", new[] { "Error" })]
         public void ChecksForUpdates(string release, string[] windows)
         {
             File.WriteAllText(Path.Combine(ServicesProgram.DataFolder, "release.txt"), release);
+            var installed = Path.Combine(ServicesProgram.DataFolder, "installed.txt");
+            File.Delete(installed);
             var started = DateTime.Now;
             var manager = new UpdateManager();
             bool handled = false;
@@ -231,25 +240,22 @@ namespace Chuletas.Tests
 
             Assert.Equal(windows, seen);
             Assert.Equal(windows.Length > 1, progress.Any(p => p.StartsWith("Descargados ")));
-            // Only the forced update downloads the installer (closing the question answers "no"); the
-            // downloaded Windows program can't be started here, which the last window reports.
+            // Only the forced update downloads the installer (closing the question answers "no") and starts
+            // it: the stand-in installer notes the version it stands in for.
             var setups = new DirectoryInfo(Path.GetTempPath()).GetFiles("*_setup*.exe").Where(f => f.LastWriteTime >= started.AddSeconds(-1)).ToList();
             Assert.Equal(windows.Length > 1 ? 1 : 0, setups.Count);
-            foreach (var setup in setups)
+            if (setups.Count > 0)
             {
-                Assert.Equal(400 * 1024, setup.Length);
-                Assert.StartsWith("MZ Chuletas 6.2.0.0 setup", File.ReadAllText(setup.FullName));
-                setup.Delete();
+                WaitFor(() => File.Exists(installed));
+                Assert.Equal("Chuletas 6.2.0.0 installed", File.ReadAllText(installed).Trim());
+                setups[0].Delete();
             }
         }
 
         private static ErrorInfo reported;
         private static bool errorHandlerStarted;
 
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void AnUnhandledErrorOpensTheReportAndSendsIt(bool send)
+        private static void StartErrorHandler()
         {
             reported = null;
             if (!errorHandlerStarted)
@@ -259,6 +265,41 @@ namespace Chuletas.Tests
                     info.Exception.Data.Add("Documento", "apuntes.cht");
                 });
             errorHandlerStarted = true;
+        }
+
+        [Fact]
+        public void AFatalErrorOnAWorkerThreadIsReportedAndTheReportCloses()
+        {
+            // The report opens on the failing thread while the UI thread no longer runs (the main window is
+            // gone): this thread waits without pumping messages.
+            StartErrorHandler();
+            var worker = new Thread(() =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 150 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var report in Application.OpenForms.OfType<ErrorReport>().ToArray())
+                    {
+                        timer.Stop();
+                        All<KryptonButton>(report).Single().PerformClick();
+                    }
+                };
+                timer.Start();
+                typeof(ErrorHandler).GetMethod("HandleException", BindingFlags.NonPublic | BindingFlags.Static)
+                    .Invoke(null, new object[] { new ErrorInfo(new InvalidOperationException("Fallo al publicar"), true) });
+            }) { IsBackground = true };
+            worker.Start();
+
+            Assert.True(worker.Join(10000));
+            Assert.Equal("Fallo al publicar", reported.Exception.Message);
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AnUnhandledErrorOpensTheReportAndSendsIt(bool send)
+        {
+            StartErrorHandler();
             using (var form = new Form { Tag = "host" })
             {
                 form.Show();

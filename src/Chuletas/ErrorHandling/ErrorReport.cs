@@ -70,14 +70,15 @@ namespace Chuletas.ErrorHandling
         void SendReportAsync(Action finishHandler)
         {
             var bw = new BackgroundWorker();
+            // The dialog closes when the send ends, whether or not it succeeded, because DoWork
+            // swallows every failure. It closes on its own thread: RunWorkerCompleted goes to the
+            // first UI thread (Mono), which no longer runs once the main window is gone.
             bw.DoWork += delegate
             {
                 try { ErrorHandler.SendReport(_errorInfo); }
                 catch { }
+                BeginInvoke(finishHandler);
             };
-            // The dialog closes when the worker finishes, whether or not the send succeeded,
-            // because DoWork swallows every failure.
-            bw.RunWorkerCompleted += (a, b) => finishHandler();
             bw.RunWorkerAsync();
         }
     }

@@ -121,8 +121,10 @@ namespace Chuletas.UI
             docCourse.Items.AddRange(WebCourse.Available);
             docLanguage.Items.AddRange(WebLanguage.Available);
 
-            _uploadQueue.UploadProgressChanged += (sender, e) => mainStatusStrip.SafeControlInvoke(s => s.UpdateStatusText(string.Format(ml.ml_string(1602, "Publicando {0}..."), e.UserState.Title), e.ProgressPercentage));
-            _uploadQueue.UploadCompleted += (sender, e) => mainStatusStrip.SafeControlInvoke(s => s.UpdateStatusText(e.Error == null ? ml.ml_string(1603, "Documento publicado") : ml.ml_string(1604, "No se ha podido publicar el documento"), e.DocumentUrl));
+            // The status bar shows the upload only while the window has its handle: a save made while
+            // closing ends its upload after the window is gone.
+            _uploadQueue.UploadProgressChanged += (sender, e) => { if (mainStatusStrip.IsHandleCreated) mainStatusStrip.SafeControlInvoke(s => s.UpdateStatusText(string.Format(ml.ml_string(1602, "Publicando {0}..."), e.UserState.Title), e.ProgressPercentage)); };
+            _uploadQueue.UploadCompleted += (sender, e) => { if (mainStatusStrip.IsHandleCreated) mainStatusStrip.SafeControlInvoke(s => s.UpdateStatusText(e.Error == null ? ml.ml_string(1603, "Documento publicado") : ml.ml_string(1604, "No se ha podido publicar el documento"), e.DocumentUrl)); };
 
             CurrentLayout = Chuletas.UI.Layout.GetByType(Properties.Settings.Default.LastLayout) ?? Chuletas.UI.Layout.GetByType(LayoutType.Chuletas6);
         }
@@ -135,14 +137,14 @@ namespace Chuletas.UI
         }
 
         /// <summary>
-        /// The menu's values, then a separator and the given commands.
+        /// The menu's values, then a separator and the given commands in the values' own group:
+        /// SelectMenuItem stops at the separator, so the commands are never ticked.
         /// </summary>
         private static KryptonContextMenu WithActions(KryptonContextMenu menu, params KryptonContextMenuItem[] actions)
         {
-            var items = new KryptonContextMenuItems();
+            var items = (KryptonContextMenuItems)menu.Items[menu.Items.Count - 1];
+            items.Items.Add(new KryptonContextMenuSeparator());
             items.Items.AddRange(actions);
-            menu.Items.Add(new KryptonContextMenuSeparator());
-            menu.Items.Add(items);
             return menu;
         }
 

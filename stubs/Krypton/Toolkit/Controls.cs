@@ -412,6 +412,26 @@ namespace ComponentFactory.Krypton.Toolkit
 
         public PaletteValues StateCommon { get; private set; }
 
+        /// <summary>
+        /// Mono's TextBoxBase skips a value equal to the virtual Text, which a derived box may report
+        /// other than what it holds (KryptonCueTextBox hides its hint); the suite's control sets an
+        /// inner text box, so such a value replaces the text here too.
+        /// </summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set
+            {
+                if (value == Text && value != base.Text)
+                {
+                    SelectAll();
+                    SelectedText = value;
+                }
+                else
+                    base.Text = value;
+            }
+        }
+
         private void ContentChanged(PaletteValues node)
         {
             if (node.Color1.IsEmpty)
