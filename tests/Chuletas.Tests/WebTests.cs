@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -219,10 +220,15 @@ namespace Chuletas.Tests
             File.Delete(installed);
             var started = DateTime.Now;
             var manager = new UpdateManager();
-            bool handled = false;
+            // The program's main window: the started installer closes it, once the download window's own
+            // loop has ended (under Mono a main window closed inside it leaves the program running).
+            var main = new Form { Tag = "host" };
+            bool handled = false, closedInsideTheDownload = false;
+            main.FormClosing += (s, e) => closedInsideTheDownload = new StackTrace().GetFrames().Any(f => f.GetMethod().Name == "ShowDialog");
+            main.Show();
             manager.UpdateCheckCompleted += (s, e) =>
             {
-                manager.HandleUpdateCheck(null, e, true);
+                manager.HandleUpdateCheck(main, e, true);
                 handled = true;
             };
 
@@ -238,6 +244,9 @@ namespace Chuletas.Tests
                 Answer(f);
             });
 
+            Assert.Equal(windows.Length > 1, main.IsDisposed);
+            Assert.False(closedInsideTheDownload);
+            main.Dispose();
             Assert.Equal(windows, seen);
             Assert.Equal(windows.Length > 1, progress.Any(p => p.StartsWith("Descargados ")));
             // Only the forced update downloads the installer (closing the question answers "no") and starts

@@ -134,7 +134,15 @@ namespace Chuletas.Update
             progress.SupportCancelation = supportCancelation;
             progress.DownloadCompleted += new AsyncCompletedEventHandler(DownloadUpdateCompleted);
             progress.DownloadFile(information.DownloadUrl, path);
+
+            // Once the download window's own loop has ended: under Mono, a main window closed inside
+            // another window's loop leaves the program running with no window.
+            if (_setupStarted)
+                for (int i = 0; i < Application.OpenForms.Count; i++)
+                    Application.OpenForms[i].Close();
         }
+
+        private bool _setupStarted;
 
         private void DownloadUpdateCompleted(object sender, AsyncCompletedEventArgs e)
         {
@@ -146,9 +154,7 @@ namespace Chuletas.Update
                     throw new Exception(ml.ml_string(770, "La descarga ha sido cancelada"));
 
                 Process.Start(e.UserState.ToString());
-
-                for (int i = 0; i < Application.OpenForms.Count; i++)
-                    Application.OpenForms[i].Close();
+                _setupStarted = true;
             }
             catch (Exception e2)
             {
