@@ -206,6 +206,15 @@ namespace Chuletas.Tests
                 WaitFor(() => synonyms.Tag != null);
                 Assert.Equal("No se han encontrado sinónimos", synonyms.DropDownItems[0].Text);
 
+                // The spelling submenu adds its command to the menu itself, on the window's thread.
+                var spell = (ToolStripMenuItem)menu.Items[9];
+                bool offThread = false;
+                menu.ItemAdded += (s, e) => offThread |= menu.InvokeRequired;
+                spell.ShowDropDown();
+                WaitFor(() => spell.Tag != null);
+                Assert.Equal("Añadir al diccionario", menu.Items[menu.Items.Count - 1].Text);
+                Assert.False(offThread);
+
                 menu.Close();
                 Assert.Empty(menu.Items);
             }

@@ -369,6 +369,14 @@ namespace Chuletas.Tests
             var preset = NameCollection<DocumentSize>.Available[1];
             Click(MenuItem(Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButton>(main, "bSize").KryptonContextMenu, preset.Name));
             Assert.Equal(preset.Size, main.CurrentDocument.Size);
+
+            // In a menu of plain numbers the empty entry passes 0.
+            int chosen = -1;
+            UIHelpers.CreateMenu(new[] { 1, 2 }, null, (item, value) => chosen = value, 0, "Ninguno").Items[0].PerformClick();
+            Assert.Equal(0, chosen);
+            chosen = -1;
+            Click((ComponentFactory.Krypton.Toolkit.KryptonContextMenuItem)UIHelpers.CreateKryptonMenuItems(new[] { 1, 2 }, (item, value) => chosen = value, 0, "Ninguno").Items[0]);
+            Assert.Equal(0, chosen);
         }
 
         [Fact]
@@ -454,6 +462,42 @@ namespace Chuletas.Tests
                 Call(main, "HideDockControl", panel);
                 Assert.False(docking.ContainsPage(panel.ToString()));
             }
+
+            // A panel without an icon docks with no image.
+            var page = new ComponentFactory.Krypton.Navigator.KryptonPage();
+            page.Controls.Add(new DockControl { DockTitle = "Panel" });
+            Assert.Equal("Panel", page.TextTitle);
+            Assert.Null(page.ImageSmall);
+        }
+
+        [Fact]
+        public void ThePreviewSizesThePageAndFollowsTheDocumentOnceAsked()
+        {
+            var doc = new Document("<p>Uno</p>") { SizeUnit = SizeUnit.GetByCssName("mm"), Size = new System.Drawing.SizeF(210, 297) };
+            using (var preview = new PreviewWebBrowser(GenerationMode.Preview) { Document = doc })
+            {
+                // Without a rendered page the size comes from the unit's factor.
+                Assert.Equal(new System.Drawing.Size(798, 1128), preview.DocumentSizePx);
+
+                preview.DynamicUpdate = true;
+                doc.Zoom = 2f;
+                Assert.Contains("zoom:2", preview.Style);
+            }
+        }
+
+        [Fact]
+        public void ShortcutKeysReachTheWindowsMenus()
+        {
+            var main = Open(null);
+            bool saved = false;
+            var menu = new MenuStrip();
+            menu.Items.Add(new ToolStripMenuItem("Guardar", null, (s, e) => saved = true) { ShortcutKeys = Keys.Control | Keys.G });
+            main.Controls.Add(menu);
+            main.Show();
+
+            var key = Message.Create(main.Handle, 0x100, (IntPtr)Keys.G, IntPtr.Zero);
+            Assert.True((bool)typeof(Main).GetMethod("ProcessCmdKey", Private).Invoke(main, new object[] { key, Keys.Control | Keys.G }));
+            Assert.True(saved);
         }
             [Fact]
         public void HomeTabCommandsOnTheSectionText()

@@ -59,7 +59,7 @@ namespace Chuletas.UI
                 KryptonPage page = (KryptonPage)Parent;
                 page.Text = DockTitle;
                 page.TextTitle = DockTitle;
-                page.ImageSmall = GetThumbnail(DockIcon, 16, 16);
+                page.ImageSmall = DockIcon == null ? null : GetThumbnail(DockIcon, 16, 16);
             }
         }
         /// <summary>

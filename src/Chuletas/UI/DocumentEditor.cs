@@ -102,8 +102,8 @@ namespace Chuletas.UI {
                     }
                     // Adding or removing marks rewrites BodyHTML; discarding that one undo step
                     // keeps the user from undoing into marked or unmarked markup. There is no
-                    // history before the page has loaded.
-                    if(WebBrowser.IsInitialized) {
+                    // history before the page has loaded, and no step when no dictionary loaded.
+                    if(WebBrowser.IsInitialized && _spellChecker == value) {
                         UndoManager history = new UndoManager(this);
                         history.DiscardUndo(1);
                     }

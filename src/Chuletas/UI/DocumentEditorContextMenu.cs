@@ -224,9 +224,13 @@ namespace Chuletas.UI
                   toolStripItems.Add(new ToolStripMenuItem(MultiLang.ml.ml_string(494, "No se pueden encontrar sugerencias de corrección")));
                }
 
-               // These two items go into the top-level menu, not into the returned submenu items.
-               Items.Add(new ToolStripSeparator());
-               Items.Add(new ToolStripMenuItem(MultiLang.ml.ml_string(493, "Añadir al diccionario"), null, (sender2, args) => spell.Add(selectedText)));
+               // These two items go into the top-level menu, not into the returned submenu items,
+               // and are added on the editor's thread, which owns the menu.
+               _editor.SafeControlInvoke(editor =>
+                  {
+                     Items.Add(new ToolStripSeparator());
+                     Items.Add(new ToolStripMenuItem(MultiLang.ml.ml_string(493, "Añadir al diccionario"), null, (sender2, args) => spell.Add(selectedText)));
+                  });
             }
             else
             {

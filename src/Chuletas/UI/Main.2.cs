@@ -93,9 +93,8 @@ namespace Chuletas.UI
             if (!CheckDocumentHasText()) return;
 
             Chuletas.Translator.Translator translator = Chuletas.Translator.Translator.Default;
-            // A new handler is added to the shared default translator on every click and is never
-            // removed. Repeated detections therefore raise every handler that has been added so
-            // far.
+            // Default gives a new translator on every read, so this handler answers this click's
+            // detection alone.
             translator.DetectionCompleted += delegate(Detection detection)
                 {
                     if (detection.Error)
@@ -440,15 +439,15 @@ namespace Chuletas.UI
             {
                 switch (keyData)
                 {
-                    // Ctrl+E selects all only when the editor has focus. Any other key returns
-                    // false without calling the base class.
+                    // Ctrl+E selects all only when the editor has focus. Any other key goes to
+                    // the base class, which runs the window's menu and tool strip shortcuts.
                     case Keys.Control | Keys.E:
                         _editor.SelectAll();
                         return true;
                 }
             }
 
-            return false;
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         #endregion

@@ -298,8 +298,8 @@ namespace System.Windows.Forms
             {
                 _charset = value;
 
-                // Before initialisation only the field is stored; the shell page is built with the
-                // charset at construction time.
+                // Before initialisation only the field is stored; OnInitialize applies it to the
+                // shell page.
                 if (!IsInitialized)
                     return;
 
@@ -355,7 +355,7 @@ namespace System.Windows.Forms
                     {
                         try
                         {
-                            element.InnerHtml += node.InnerHtml;
+                            element.InnerHtml += node.OuterHtml;
                         }
                         catch
                         {
@@ -376,7 +376,7 @@ namespace System.Windows.Forms
 
                     ex.Data.Add("NewHtml", html);
 
-                    throw;
+                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex).Throw();
                 }
             }
         }
@@ -479,6 +479,7 @@ namespace System.Windows.Forms
 
             ReadOnly = _readOnly;
             WrapText = _wrapText;
+            Charset = _charset;
 
             if (Initialized != null)
                 Initialized(this, EventArgs.Empty);

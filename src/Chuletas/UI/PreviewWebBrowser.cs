@@ -36,8 +36,14 @@ namespace Chuletas.UI
 
                 if (!_dynamicUpdate)
                     Unsubscribe();
-                else
-                    Document = _document;
+                else if (_document != null)
+                {
+                    // The Document setter skips an unchanged value, so the document already
+                    // assigned is followed and shown from here.
+                    Unsubscribe();
+                    _document.PropertyChanged += DocumentChanged;
+                    UpdatePreview();
+                }
             }
         }
 
@@ -117,7 +123,7 @@ namespace Chuletas.UI
                             scale = 38f;
                             break;
                         case "mm":
-                            scale = 380f;
+                            scale = 3.8f;
                             break;
                         case "in":
                             scale = 96.52f;
@@ -160,7 +166,9 @@ namespace Chuletas.UI
             // exists; HtmlText looks it up again.
             _textElement = null;
 
-            Document.Title = _document.Title;
+            // The rendered page takes the document's title once it has loaded.
+            if (IsInitialized)
+                DomDocument.Title = _document.Title;
 
             this.SafeControlInvoke(w => w.BodyHTML = _generator.GenerateBodyHtml());
         }

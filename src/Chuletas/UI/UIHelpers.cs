@@ -38,7 +38,7 @@ namespace Chuletas.UI
                 var b = (KryptonContextMenuItem)sender;
                 // Each item carries its value in Tag; the null entry has no Tag, so its handler
                 // gets default(T).
-                clickHandler(b, (T)b.Tag);
+                clickHandler(b, b.Tag == null ? default(T) : (T)b.Tag);
             };
 
             var menu = new KryptonContextMenuItems();
@@ -86,7 +86,7 @@ namespace Chuletas.UI
             EventHandler handler = (sender, e) =>
             {
                 var a = (ToolStripMenuItem)sender;
-                clickHandler(a, (T)a.Tag);
+                clickHandler(a, a.Tag == null ? default(T) : (T)a.Tag);
             };
 
             if (!string.IsNullOrEmpty(nullElementText))
