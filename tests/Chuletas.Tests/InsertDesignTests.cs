@@ -156,5 +156,36 @@ namespace Chuletas.Tests
                 Assert.Equal(missing, sources[2].Groups[1].Value);
             }
         }
+
+        /// <summary>
+        /// The image designer's size window with the aspect locked. For an image sized automatically,
+        /// which reads as 0 wide, there is no ratio to keep and the other side stays as it is.
+        /// </summary>
+        [Fact]
+        public void SizeWindowKeepsTheAspectWithinItsRange()
+        {
+            using (var window = new SizeEditor { SelectedSize = new SizeF(0, 40), Unit = SizeUnit.GetByCssName("px") })
+            {
+                window.Show();
+                ((CheckBox)window.Controls.Find("lockAspect", true)[0]).Checked = true;
+                ((NumericUpDown)window.Controls.Find("widthValue", true)[0]).Value = 60;
+                Click(window, "bAccept");
+
+                Assert.Equal(DialogResult.OK, window.DialogResult);
+                Assert.Equal(new SizeF(60, 40), window.SelectedSize);
+            }
+
+            // A long, thin image: with the aspect locked, the width stops at the largest value the
+            // window takes, and the height follows it.
+            using (var window = new SizeEditor { SelectedSize = new SizeF(1000, 10), Unit = SizeUnit.GetByCssName("px") })
+            {
+                window.Show();
+                ((CheckBox)window.Controls.Find("lockAspect", true)[0]).Checked = true;
+                ((NumericUpDown)window.Controls.Find("heightValue", true)[0]).Value = 200;
+
+                Assert.Equal(new SizeF(10000, 100), window.SelectedSize);
+                window.Close();
+            }
+        }
     }
 }

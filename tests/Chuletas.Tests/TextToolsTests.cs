@@ -57,6 +57,18 @@ namespace Chuletas.Tests
             Assert.Equal("<p>MxoDNada</p>", doc.Sections[1]);
             Assert.Equal(doc.Sections[0], workspace.CurrentEditor.BodyHTML);
             Assert.Equal(original, doc.GetMetaData("HtmlBeforeCompression"));
+
+            // Accepted at once after moving the slider, the level shown applies, not the last preview's.
+            workspace = Workspace("es", "<p>Lo hago porque es para ti</p>");
+            using (var form = new TextCompression(workspace))
+            {
+                form.Show();
+                WaitFor(() => Find<DynamicWebBrowser>(form, "previewWebBrowser").BodyHTML == "<p>lo hago xq es pa ti</p>");
+                Find<TrackBar>(form, "compressionLevel").Value = 0;
+                Find<Button>(form, "bAccept").PerformClick();
+                WaitFor(() => form.IsDisposed);
+            }
+            Assert.Equal("<p>lo hago porque es para ti</p>", workspace.CurrentDocument.Sections[0]);
         }
 
         [Theory]
@@ -134,6 +146,22 @@ namespace Chuletas.Tests
             }
             Assert.Equal(html.Replace("</p>", " y más</p>"), workspace.CurrentDocument.Sections[0]);
             Assert.Equal("<p>Otra</p>", workspace.CurrentDocument.Sections[1]);
+        }
+
+        [Fact]
+        public void SynonymDialogWithoutAThesaurusOffersNoSkip()
+        {
+            // A document with no language loads no thesaurus, so there are no words to step through.
+            var workspace = Workspace(null, "<p>La casa es bonita</p>");
+            using (var form = new SynonymReplace(workspace))
+            {
+                form.Show();
+                var skip = Find<Button>(form, "bSkip");
+                WaitFor(() => !skip.Enabled);
+                skip.PerformClick();
+                form.Close();
+            }
+            Assert.Equal("<p>La casa es bonita</p>", workspace.CurrentDocument.Sections[0]);
         }
 
         [Theory]

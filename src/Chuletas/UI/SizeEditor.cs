@@ -81,22 +81,23 @@ namespace Chuletas.UI
 
 		private void widthChanged(object sender, EventArgs e)
 		{
-			if (this.lockAspect.Checked)
+			// An original side of 0 (automatic size, or none given) has no ratio to keep.
+			if (this.lockAspect.Checked && _originalSize.Width > 0 && _originalSize.Height > 0)
 			{
 				// Shifts height by the width change over the ratio. Example: original 200x100
 				// gives aspect 2, and width 300 gives height 100 + 100/2 = 150. heightChanged then
 				// computes width 200 + 50*2 = 300, the value already there.
 				float aspect = _originalSize.Width / _originalSize.Height;
-				this.heightValue.Value = Math.Max(this.heightValue.Minimum, (decimal)(_originalSize.Height + ((float)this.widthValue.Value - _originalSize.Width) / aspect));
+				this.heightValue.Value = Math.Min(this.heightValue.Maximum, Math.Max(this.heightValue.Minimum, (decimal)(_originalSize.Height + ((float)this.widthValue.Value - _originalSize.Width) / aspect)));
 			}
 		}
 
 		private void heightChanged(object sender, EventArgs e)
 		{
-			if (this.lockAspect.Checked)
+			if (this.lockAspect.Checked && _originalSize.Width > 0 && _originalSize.Height > 0)
 			{
 				float aspect = _originalSize.Width / _originalSize.Height;
-				this.widthValue.Value = Math.Max(this.widthValue.Minimum, (decimal)(_originalSize.Width + ((float)this.heightValue.Value - _originalSize.Height) * aspect));
+				this.widthValue.Value = Math.Min(this.widthValue.Maximum, Math.Max(this.widthValue.Minimum, (decimal)(_originalSize.Width + ((float)this.heightValue.Value - _originalSize.Height) * aspect)));
 			}
 		}
 

@@ -104,6 +104,8 @@ namespace Chuletas.UI
             // An empty size marks the element for automatic sizing.
             _object.Size = System.Drawing.Size.Empty;
             UpdateValues();
+            if (ElementSizeChanged != null)
+                ElementSizeChanged(this, EventArgs.Empty);
         }
 
         void ShowSizeEditor(object sender, EventArgs e)
@@ -122,6 +124,8 @@ namespace Chuletas.UI
                     _object.SizeUnit = form.Unit.CssName;
                     _object.Size = form.SelectedSize;
                     UpdateValues();
+                    if (ElementSizeChanged != null)
+                        ElementSizeChanged(this, EventArgs.Empty);
                 }
             }
         }

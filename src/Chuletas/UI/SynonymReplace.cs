@@ -67,8 +67,13 @@ namespace Chuletas.UI
 
         private void StartReplacement (object sender1, OperationCompletedEventArgs<object> e)
         {
-            // On failure or cancellation the preview stays empty and no words are walked.
-            if (!e.Success) return;
+            // On failure or cancellation the preview stays empty and no words are walked, so Skip
+            // and the list are turned off as at the end of the text.
+            if (!e.Success)
+            {
+                bSkip.Enabled = synonymList.Enabled = false;
+                return;
+            }
             previewWebBrowser.BodyHTML = e.Result.ToString();
             _replacements = new Dictionary<string, string>();
             _index = -1;

@@ -153,9 +153,9 @@ namespace Chuletas.UI
                 }
                 else if (this.compressionLevel.Value == 3)
                 {
-                    // Level holds the level of the last run that reached CompressHtml, so it is
-                    // High only when sliding down from 4. Only then is the join that 4 forced
-                    // undone, and a manual tick survives moving up from 2.
+                    // Level still holds the level shown before this move, so it is High only
+                    // when sliding down from 4. Only then is the join that 4 forced undone, and a
+                    // manual tick survives moving up from 2.
                     if (_compresssor.Level == CompressionLevel.High)
                     {
                         cJoinWords.Checked = false;
@@ -163,8 +163,9 @@ namespace Chuletas.UI
                 }
             }
 
-            // JoinWords is set here on the UI thread, while Level is set only inside CompressHtml
-            // from the run argument.
+            // Level and JoinWords are set here on the UI thread, so they match what is shown even
+            // before the delayed preview run reaches CompressHtml.
+            _compresssor.Level = compressionLevel;
             _compresssor.JoinWords = cJoinWords.Checked;
             _worker.Run(compressionLevel, true);
         }
@@ -238,8 +239,9 @@ namespace Chuletas.UI
             // Hides the title-bar buttons while the document is being compressed.
             this.ControlBox = false;
 
-            // The document is compressed with whatever Level and JoinWords the preview runs left
-            // in _compresssor, so the applied result matches the last preview that started.
+            // The document is compressed with the Level and JoinWords shown in the window; a
+            // preview still waiting its delay is cancelled so it does not use _compresssor too.
+            _worker.Cancel();
             this.DoBackgroundOperation(
                     ml.ml_string(749, "Comprimiendo texto..."),
                     (a, b) => DocumentTextCompression.CompressDocument(this._workspace.CurrentDocument, _compresssor),
