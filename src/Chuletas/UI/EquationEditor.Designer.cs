@@ -54,7 +54,7 @@ namespace Chuletas.UI
             // bAccept
             // 
             resources.ApplyResources(bAccept, "bAccept");
-            bAccept.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            bAccept.DialogResult = System.Windows.Forms.DialogResult.None;
             bAccept.Name = "bAccept";
             bAccept.Values.Text = resources.GetString("bAccept.Values.Text");
             bAccept.Click += new System.EventHandler(this.bAccept_Click);

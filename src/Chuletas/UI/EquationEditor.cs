@@ -88,6 +88,7 @@ namespace Chuletas.UI
                     _workspace.CurrentEditor.Document.SetMetaData(newEquationCode, _mathMLeditor.MC_getXML());
                 }
             }
+            DialogResult = DialogResult.OK;
             Close();
         }
 

@@ -95,7 +95,8 @@ namespace Chuletas.UI
 		private void bSaveImage_Click(object sender, EventArgs e) {
 			ImageCodecInfo ici = saveImageDialog.ShowSaveImage();
 			if (ici != null) {
-				_image.Image.Save(saveImageDialog.FileName, ici, null);
+				using (Image image = _image.Image)
+					image.Save(saveImageDialog.FileName, ici, null);
 			}
 		}
 

@@ -103,12 +103,13 @@ namespace Chuletas.UI
             {
                 // The committed area gets a translucent grey fill (alpha 150 of 255); the red
                 // outline appears only during a drag.
-                e.Graphics.DrawRectangle(new Pen(Color.DarkBlue, 1), _textArea);
-                e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(150, Color.DarkGray)), _textArea);
+                e.Graphics.DrawRectangle(Pens.DarkBlue, _textArea);
+                using (var brush = new SolidBrush(Color.FromArgb(150, Color.DarkGray)))
+                    e.Graphics.FillRectangle(brush, _textArea);
             }
 
             if (_initialPoint.HasValue && _currentArea != Rectangle.Empty)
-                e.Graphics.DrawRectangle(new Pen(Color.DarkRed, 1), _currentArea);
+                e.Graphics.DrawRectangle(Pens.DarkRed, _currentArea);
         }
 
         void bCancel_Click(object sender, EventArgs e)

@@ -136,7 +136,12 @@ namespace Chuletas.UI
 
             loadImage.Visible = false;
 
-            // Drops the previous results or message before the new content is shown.
+            // Drops the previous results or message before the new content is shown; disposing a
+            // control also takes it out of the panel.
+            while(resultPanel.Panel.Controls.Count > 0)
+            {
+                resultPanel.Panel.Controls[0].Dispose();
+            }
             resultPanel.Panel.Controls.Clear();
 
             if(e.Error != null)

@@ -81,7 +81,8 @@ namespace Chuletas.UI
         {
             // Bottom separator inset 15 px on each side; Height - 1 is the last visible row. With
             // a width of 180 the line runs from x 15 to x 165.
-            e.Graphics.DrawLine(new Pen(Color.FromArgb(184, 184, 184)), 15, Height - 1, Width - 15, Height - 1);
+            using (var pen = new Pen(Color.FromArgb(184, 184, 184)))
+                e.Graphics.DrawLine(pen, 15, Height - 1, Width - 15, Height - 1);
         }
 
         protected override void Dispose(bool disposing)

@@ -194,7 +194,9 @@ namespace Chuletas.UI
                                 return;
 
                             // Get the extension of the downloaded GIF file
-                            string extension = Image.FromFile(downloadPath).GetExtension();
+                            string extension;
+                            using (Image image = Image.FromFile(downloadPath))
+                                extension = image.GetExtension();
 
                             // We will insert this path into the editor
                             string imagePath = downloadPath;
