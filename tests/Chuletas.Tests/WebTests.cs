@@ -151,6 +151,49 @@ namespace Chuletas.Tests
         }
 
         [Fact]
+        public void ASearchAnswerThatIsNotXmlShowsTheError()
+        {
+            // The portal answers a page in maintenance instead of its XML list.
+            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://*:" + port + "/");
+            listener.Start();
+            listener.BeginGetContext(r =>
+            {
+                var context = listener.EndGetContext(r);
+                var page = Encoding.UTF8.GetBytes("<html><body>Portal en mantenimiento</body>");
+                context.Response.OutputStream.Write(page, 0, page.Length);
+                context.Response.Close();
+            }, null);
+            var proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+            var panel = new WebSearch { Dock = DockStyle.Fill };
+            var form = new Form { Tag = "host" };
+            form.Controls.Add(panel);
+            form.Show();
+            try
+            {
+                var box = All<KryptonCueTextBox>(panel).Single();
+                box.Focus();
+                box.AppendText("calor");
+                All<Button>(box).Single().PerformClick();
+                var results = panel.Controls[0].Controls.OfType<KryptonGroup>().Single().Panel.Controls;
+                WaitFor(() => results.Count > 0);
+                Assert.StartsWith("Se ha producido un error al realizar la búsqueda", results[0].Text);
+                Assert.False(All<PictureBox>(panel).Single().Visible);
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+                listener.Close();
+                form.Dispose();
+            }
+        }
+
+        [Fact]
         public void UploadsWithTheLoginAndShowsTheReasonOfARefusal()
         {
             LoginData.WebUser = "ana@example.com";
@@ -183,6 +226,21 @@ namespace Chuletas.Tests
             {
                 LoginData.WebUser = LoginData.WebPassword = "";
             }
+        }
+
+        [Fact]
+        public void ACompressedSheetLeftAsItIsGoesUpWithItsOriginalText()
+        {
+            var original = "<p>Lo <b>hago</b> porque es para <i>ti</i>, que también lo sabes</p>";
+            var doc = Sheet(Unique("Conjunciones causales"), original);
+            using (var compressor = new TextCompressor { Level = CompressionLevel.High, Language = "es" })
+                DocumentTextCompression.CompressDocument(doc, compressor);
+            Assert.DoesNotContain("porque", doc.Sections[0]);
+
+            var done = Upload(q => q.UploadDocument(doc));
+            Assert.Null(done.Error);
+            var stored = File.ReadAllText(Path.Combine(ServicesProgram.DataFolder, "portal", done.DocumentUrl.Split('/')[4] + ".xml"));
+            Assert.Contains("porque es para", stored);
         }
 
         [Fact]

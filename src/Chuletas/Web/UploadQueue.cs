@@ -16,7 +16,8 @@ namespace Chuletas.Web
         {
             get { return _queue ?? (_queue = new Dictionary<Document, string>()); }
         }
-        private Dictionary<Document, string> _queue;
+        // Made at once, not on first use, so the upload threads share one dictionary and lock on it.
+        private Dictionary<Document, string> _queue = new Dictionary<Document, string>();
 
         private static string QueuePath
         {
@@ -42,41 +43,44 @@ namespace Chuletas.Web
 
         private void OnUploadCompleted(object sender, UploadDocumentCompletedEventArgs e)
         {
-            try
+            lock (Queue)
             {
-                // An UploadDocumentException also counts as done, so the document is not queued
-                // again.
-                bool success = !(e.Error != null && !(e.Error is UploadDocumentException));
-
-                if (success)
+                try
                 {
-                    if (Queue.ContainsKey(e.Document))
+                    // An UploadDocumentException also counts as done, so the document is not queued
+                    // again.
+                    bool success = !(e.Error != null && !(e.Error is UploadDocumentException));
+
+                    if (success)
                     {
-                        if (File.Exists(Queue[e.Document]))
-                            File.Delete(Queue[e.Document]);
+                        if (Queue.ContainsKey(e.Document))
+                        {
+                            if (File.Exists(Queue[e.Document]))
+                                File.Delete(Queue[e.Document]);
 
-                        Queue.Remove(e.Document);
+                            Queue.Remove(e.Document);
+                        }
                     }
-                }
-                else
-                {
-                    string filename;
-                    // A document that fails again keeps its existing file and overwrites it.
-                    if (Queue.ContainsKey(e.Document))
-                        filename = Queue[e.Document];
                     else
                     {
-                        filename = ShellUtils.FindEmptyPath(QueuePath, "Document", "cht");
-                        Queue.Add(e.Document, filename);
-                    }
+                        string filename;
+                        // A document that fails again keeps its existing file and overwrites it.
+                        if (Queue.ContainsKey(e.Document))
+                            filename = Queue[e.Document];
+                        else
+                        {
+                            filename = ShellUtils.FindEmptyPath(QueuePath, "Document", "cht");
+                            Queue.Add(e.Document, filename);
+                        }
                     
-                    if (!Directory.Exists(QueuePath))
-                        Directory.CreateDirectory(QueuePath);
+                        if (!Directory.Exists(QueuePath))
+                            Directory.CreateDirectory(QueuePath);
 
-                    FormatCht.Save(e.Document, filename);
+                        FormatCht.Save(e.Document, filename);
+                    }
                 }
+                catch { }
             }
-            catch { }
 
             // Raised even when saving or deleting the queue file failed.
             if (this.UploadCompleted != null)
@@ -96,7 +100,8 @@ namespace Chuletas.Web
                         try
                         {
                             Document doc = FormatCht.Load(file);
-                            Queue.Add(doc, file);
+                            lock (Queue)
+                                Queue.Add(doc, file);
                             UploadDocument(doc);
                             counter++;
                             if (counter > 7)

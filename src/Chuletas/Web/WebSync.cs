@@ -154,32 +154,40 @@ namespace Chuletas.Web
 		private void SearchCompletedHandler(object sender, DownloadStringCompletedEventArgs e)
 		{
 			WebDocument[] result = null;
+			var error = e.Error;
 			if (e.Error == null && !e.Cancelled)
 			{
-				var doc = new XmlDocument();
-				doc.XmlResolver = null;
-				doc.LoadXml(e.Result);
-				var list = doc.SelectNodes("//item");
-				var list2 = new List<WebDocument>(list.Count);
-				if (list.Count > 0)
+				try
 				{
-					foreach (XmlNode n in list)
+					var doc = new XmlDocument();
+					doc.XmlResolver = null;
+					doc.LoadXml(e.Result);
+					var list = doc.SelectNodes("//item");
+					var list2 = new List<WebDocument>(list.Count);
+					if (list.Count > 0)
 					{
-						list2.Add(
-							new WebDocument
-							{
-								ID = int.Parse(n["id"].InnerText),
-								Title = HtmlAgilityPack.HtmlEntity.DeEntitize(n["title"].InnerText),
-								Url = n["url"].InnerText,
-								Summary = n["description"].InnerText
-							});
+						foreach (XmlNode n in list)
+						{
+							list2.Add(
+								new WebDocument
+								{
+									ID = int.Parse(n["id"].InnerText),
+									Title = HtmlAgilityPack.HtmlEntity.DeEntitize(n["title"].InnerText),
+									Url = n["url"].InnerText,
+									Summary = n["description"].InnerText
+								});
+						}
 					}
+					result = list2.ToArray();
 				}
-				result = list2.ToArray();
+				catch (Exception ex)
+				{
+					error = ex;
+				}
 			}
 			if (_searchCompleted != null)
 			{
-				_searchCompleted(this, new AsyncCompletedEventArgs<WebDocument[]>(e.Error, e.Cancelled, result));
+				_searchCompleted(this, new AsyncCompletedEventArgs<WebDocument[]>(error, e.Cancelled, result));
 			}
 		}
 
@@ -307,7 +315,7 @@ namespace Chuletas.Web
 
 		#region Uploading
 
-		private static volatile bool _uploading;
+		private static int _uploading;
 
 		private ProgressChangedEventHandler<Document> _uploadProgressChanged;
 		/// <summary>
@@ -397,11 +405,10 @@ namespace Chuletas.Web
 			try
 			{
 				// Si hay otra subida en cola, espera
-				while (_uploading)
+				while (Interlocked.CompareExchange(ref _uploading, 1, 0) != 0)
 				{
 					Thread.Sleep(100);
 				}
-				_uploading = true;
 				// Obtiene los datos de la subida
 				var data = GetUploadData(doc);
 				// Crea el nuevo cliente de descargas
@@ -465,8 +472,8 @@ namespace Chuletas.Web
 			}
 			finally
 			{
-				_uploading = false;
 				EndWebOperation();
+				Interlocked.Exchange(ref _uploading, 0);
 			}
 		}
 
@@ -486,7 +493,7 @@ namespace Chuletas.Web
 			{
 				// Versión antigua. Marca interna de HTML original sin imágenes comprimidas
 				float similarity = Levenshtein
-				.GetSimilarity(HtmlUtilities.RemoveTags(content), doc.GetMetaData("TextAfterCompression", null));
+				.GetSimilarity(HtmlUtilities.RemoveTags(content), HtmlUtilities.RemoveTags(doc.GetMetaData("TextAfterCompression", null)));
 				if (similarity > 0.85F)
 				{
 					// Si el texto no ha cambiado, se vuelve a subir el HTML original
