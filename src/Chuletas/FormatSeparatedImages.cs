@@ -34,11 +34,14 @@ namespace Chuletas
 				string filename = ShellUtils.FindEmptyPath(path, ShellUtils.SafeFilename(doc.Title), "jpg");
 				img.Save(filename, ImageFormat.Jpeg);
 				ImageUtilities.SaveJpgWithQuality(img, filename, 100);
+				img.Dispose();
 
 				img = TimeImage(size);
 				filename = ShellUtils.FindEmptyPath(path, ShellUtils.SafeFilename(doc.Title), "jpg");				
 				ImageUtilities.SaveJpgWithQuality(img, filename, 100);
+				img.Dispose();
 			}
+			tmp.Dispose();
 		}
 
 		private static Bitmap TimeImage(Size size, System.DateTime? time = null)
@@ -56,15 +59,18 @@ namespace Chuletas
 				Font font = new Font("Arial", size.Width / 6f);
 				SizeF stringSize = g.MeasureString(t.ToShortTimeString(), font);
 
-				g.DrawString(t.ToShortTimeString(), font, new SolidBrush(Color.White), size.Width / 2f - stringSize.Width / 2f, size.Height / 2f - stringSize.Height);
+				g.DrawString(t.ToShortTimeString(), font, Brushes.White, size.Width / 2f - stringSize.Width / 2f, size.Height / 2f - stringSize.Height);
 				Font font2 = new Font("Arial", size.Width / 9f);
 				SizeF stringSize2 = g.MeasureString(t.ToShortDateString(), font2);
-				g.DrawString(t.ToShortDateString(), font2, new SolidBrush(Color.Cyan), size.Width / 2f - stringSize2.Width / 2f, size.Height / 2f);
+				g.DrawString(t.ToShortDateString(), font2, Brushes.Cyan, size.Width / 2f - stringSize2.Width / 2f, size.Height / 2f);
 				var circle = Convert.ToSingle(System.Math.PI * (size.Width - 4) / 24 - 0.5);
 				Pen whitePen = new Pen(Color.Cyan, 2);
 				whitePen.DashStyle = DashStyle.Dot;
 				whitePen.DashPattern = new float[] { 1, circle };
 				g.DrawEllipse(whitePen, 2, 2, size.Width - 4, size.Height - 4);
+				font.Dispose();
+				font2.Dispose();
+				whitePen.Dispose();
 			}
 			return bmp;
 		}

@@ -71,18 +71,20 @@ namespace Chuletas.ErrorHandling
 
             try
             {
-                var client = new WebClient { Encoding = Encoding.UTF8 };
-                var values = new NameValueCollection
+                using (var client = new WebClient { Encoding = Encoding.UTF8 })
                 {
-                    { "program", Application.ProductName + " " + Application.ProductVersion },
-                    { "error", (errorInfo.Exception.GetType().Name) },
-                    { "errorID", sb.ToString().ToLower() },
-                    { "text", errorInfo.GenerateReport() }
-                };
+                    var values = new NameValueCollection
+                    {
+                        { "program", Application.ProductName + " " + Application.ProductVersion },
+                        { "error", (errorInfo.Exception.GetType().Name) },
+                        { "errorID", sb.ToString().ToLower() },
+                        { "text", errorInfo.GenerateReport() }
+                    };
 
-                // Blocking upload. Only WebException is swallowed here; other failures go to the
-                // caller.
-                client.UploadValues(_trackerUrl, values);
+                    // Blocking upload. Only WebException is swallowed here; other failures go to the
+                    // caller.
+                    client.UploadValues(_trackerUrl, values);
+                }
             }
             catch (WebException) { } // informe no enviado
         }

@@ -53,7 +53,7 @@ namespace Chuletas.ErrorHandling
             sb.Append(WriteItem("Versión del sistema operativo", () => Environment.OSVersion));
             sb.Append(WriteItem("Versión de .Net Framework", () => Environment.Version));
             sb.Append(WriteItem("Ruta del ejecutable", () => Application.ExecutablePath));
-            sb.Append(WriteItem("Fecha creación/mod. ejecutable", () => File.GetCreationTimeUtc(Application.ExecutablePath) + " - " + File.GetLastWriteTime(Application.ExecutablePath)));
+            sb.Append(WriteItem("Fecha creación/mod. ejecutable", () => File.GetCreationTime(Application.ExecutablePath) + " - " + File.GetLastWriteTime(Application.ExecutablePath)));
             sb.Append(WriteItem("Usuario", () => Environment.UserName + " en " + Environment.MachineName));
             sb.Append(WriteItem("Información regional", () => Thread.CurrentThread.CurrentCulture));
             sb.Append(WriteItem("Idioma de la aplicación", () => Thread.CurrentThread.CurrentUICulture));
@@ -102,6 +102,7 @@ namespace Chuletas.ErrorHandling
                         sb.AppendFormat("<h3>Salida de errores</h3><pre>{0}</pre>", serror);
                 }
                 catch { }
+                current.Dispose();
             }
             catch { sb.Append("<p>Información de proceso no disponible</p>"); }
 
