@@ -44,43 +44,41 @@ namespace Chuletas.Web
         private void OnUploadCompleted(object sender, UploadDocumentCompletedEventArgs e)
         {
             lock (Queue)
+            try
             {
-                try
+                // An UploadDocumentException also counts as done, so the document is not queued
+                // again.
+                bool success = !(e.Error != null && !(e.Error is UploadDocumentException));
+
+                if (success)
                 {
-                    // An UploadDocumentException also counts as done, so the document is not queued
-                    // again.
-                    bool success = !(e.Error != null && !(e.Error is UploadDocumentException));
-
-                    if (success)
+                    if (Queue.ContainsKey(e.Document))
                     {
-                        if (Queue.ContainsKey(e.Document))
-                        {
-                            if (File.Exists(Queue[e.Document]))
-                                File.Delete(Queue[e.Document]);
+                        if (File.Exists(Queue[e.Document]))
+                            File.Delete(Queue[e.Document]);
 
-                            Queue.Remove(e.Document);
-                        }
-                    }
-                    else
-                    {
-                        string filename;
-                        // A document that fails again keeps its existing file and overwrites it.
-                        if (Queue.ContainsKey(e.Document))
-                            filename = Queue[e.Document];
-                        else
-                        {
-                            filename = ShellUtils.FindEmptyPath(QueuePath, "Document", "cht");
-                            Queue.Add(e.Document, filename);
-                        }
-                    
-                        if (!Directory.Exists(QueuePath))
-                            Directory.CreateDirectory(QueuePath);
-
-                        FormatCht.Save(e.Document, filename);
+                        Queue.Remove(e.Document);
                     }
                 }
-                catch { }
+                else
+                {
+                    string filename;
+                    // A document that fails again keeps its existing file and overwrites it.
+                    if (Queue.ContainsKey(e.Document))
+                        filename = Queue[e.Document];
+                    else
+                    {
+                        filename = ShellUtils.FindEmptyPath(QueuePath, "Document", "cht");
+                        Queue.Add(e.Document, filename);
+                    }
+                    
+                    if (!Directory.Exists(QueuePath))
+                        Directory.CreateDirectory(QueuePath);
+
+                    FormatCht.Save(e.Document, filename);
+                }
             }
+            catch { }
 
             // Raised even when saving or deleting the queue file failed.
             if (this.UploadCompleted != null)
