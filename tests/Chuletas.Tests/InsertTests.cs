@@ -1,9 +1,11 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Chuletas.UI;
+using ComponentFactory.Krypton.Ribbon;
 using ComponentFactory.Krypton.Toolkit;
 using Xunit;
 using static Chuletas.Tests.Windows;
@@ -180,6 +182,15 @@ namespace Chuletas.Tests
         {
             var workspace = Workspace(out var doc);
             var gallery = new SymbolGallery();
+            // In a ribbon group, as the main window holds it, in a window away from the screen's corner.
+            var symbols = new KryptonRibbonGroup();
+            symbols.Items.Add(gallery);
+            var tab = new KryptonRibbonTab();
+            tab.Groups.Add(symbols);
+            var ribbon = new KryptonRibbon();
+            ribbon.RibbonTabs.Add(tab);
+            workspace.Parent.Controls.Add(ribbon);
+            workspace.Parent.Location = new Point(120, 90);
             gallery.Load();
             // As the main window joins them (Main.InsertSymbol).
             gallery.SymbolSelected += s => workspace.CurrentEditor.InsertText(s, false);
@@ -188,6 +199,14 @@ namespace Chuletas.Tests
 
             Assert.Equal(symbol, Inserted(doc));
             Assert.Equal(gallery.DropButtonRanges.Last().ImageIndexEnd + 1, gallery.ImageList.Images.Count);
+
+            // The pointer resting on a symbol shows its name 5 px under the ribbon (Mono's ToolTip keeps its
+            // window in tooltip_window).
+            typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gallery.Gallery, new object[] { new MouseEventArgs(MouseButtons.None, 0, 5, 5, 0) });
+            var tip = typeof(KryptonRibbonGroupTooltipGallery).GetField("_toolTip", BindingFlags.NonPublic | BindingFlags.Instance);
+            WaitFor(() => tip.GetValue(gallery) != null);
+            var shown = (Control)typeof(ToolTip).GetField("tooltip_window", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tip.GetValue(gallery));
+            Assert.Equal(ribbon.RectangleToScreen(ribbon.ClientRectangle).Bottom + 5, shown.Top);
         }
 
         [Theory]

@@ -428,6 +428,13 @@ namespace Chuletas.Tests
 
             Assert.Single(WithWindows(() => Click(MenuItem(Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButtonEx>(main, "bLanguage").KryptonContextMenu, "Español"))));
             Assert.Equal("es", Properties.Settings.Default.ProgramLanguage);
+
+            // Once the window is gone, its background no longer follows the palette.
+            var background = Get<ComponentFactory.Krypton.Toolkit.KryptonClientPanel>(main, "kryptonClientPanel");
+            main.Dispose();
+            var colour = background.BaseColor;
+            new ComponentFactory.Krypton.Toolkit.KryptonManager().GlobalPaletteMode = ComponentFactory.Krypton.Toolkit.PaletteModeManager.Office2007Blue;
+            Assert.Equal(colour, background.BaseColor);
         }
 
         [Fact]
@@ -481,6 +488,19 @@ namespace Chuletas.Tests
 
             Call(main, "CurrentEditorDoingOperation", null, new EventArgs<Operation>(Operation.Pasting));
             Assert.Equal("Pegando texto", Get<MainStatusStrip>(main, "mainStatusStrip").StatusText);
+
+            // The font under the pointer in the open list is offered for the preview; Windows draws that
+            // item as selected with no keyboard cues.
+            var fontName = Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupFontComboBox>(main, "fontName");
+            string hovered = null;
+            fontName.HoverItem += (s, e) => hovered = e.Family.Name;
+            var fonts = fontName.ComboBox.ComboBox;
+            typeof(ComboBox).GetMethod("OnDropDown", Private).Invoke(fonts, new object[] { EventArgs.Empty });
+            using (var image = new System.Drawing.Bitmap(200, 20))
+            using (var graphics = System.Drawing.Graphics.FromImage(image))
+                typeof(ComboBox).GetMethod("OnDrawItem", Private).Invoke(fonts, new object[] { new DrawItemEventArgs(graphics, fonts.Font,
+                    new System.Drawing.Rectangle(0, 0, 200, 20), 0, DrawItemState.Selected | DrawItemState.NoAccelerator) });
+            Assert.Equal(((System.Drawing.FontFamily)fonts.Items[0]).Name, hovered);
         }
 
         [Fact]

@@ -123,6 +123,13 @@ namespace Chuletas.Tests
                 All<Button>(box).Single().PerformClick();
                 elsewhere.Focus();
                 Assert.Equal(query.Length == 0, box.IsCueTextShowed);
+                // Set from code while the focus is elsewhere: an empty text brings the hint back, a real
+                // one is shown in the text colour and not in the hint's grey.
+                box.Text = "";
+                Assert.True(box.IsCueTextShowed);
+                box.Text = query;
+                Assert.Equal(query.Length == 0, box.IsCueTextShowed);
+                Assert.Equal(query.Length == 0, box.ForeColor.ToArgb() == System.Drawing.Color.FromArgb(109, 109, 109).ToArgb());
 
                 var results = panel.Controls[0].Controls.OfType<KryptonGroup>().Single().Panel.Controls;
                 if (hits < 0)

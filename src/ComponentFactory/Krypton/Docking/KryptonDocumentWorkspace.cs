@@ -77,6 +77,8 @@ namespace ComponentFactory.Krypton.Docking
             for (var page = 0; page < e.Cell.Pages.Count; page++) {
                 OnPageInserted(this, new TypedCollectionEventArgs<KryptonPage>(e.Cell.Pages[page], page));
             }
+            // Each call above leaves the handler hooked, so it is unhooked first to hook it once.
+            e.Cell.Pages.Inserted -= OnPageInserted;
             e.Cell.Pages.Inserted += OnPageInserted;
             e.Cell.Pages.Removed += (a, b) => UpdateCanClose();
             e.Cell.Selected += (a, b) => UpdateContextMenuEnabled();
@@ -149,11 +151,11 @@ namespace ComponentFactory.Krypton.Docking
                 // Reset the selected page manually when closing double page
                 if (ShowNewDocumentTab) {
                     var cell = CellForPage(e.Item);
-                    // The closing page sits just before the placeholder. Without this the
-                    // placeholder would become selected and raise an add request. With two pages
-                    // the placeholder is dropped; otherwise selection moves one left, e.g. 5
+                    // The closing page is the selected one, just before the placeholder. Without
+                    // this the placeholder would become selected and raise an add request. With two
+                    // pages the placeholder is dropped; otherwise selection moves one left, e.g. 5
                     // pages, index 3 closing, select 2.
-                    if (cell.SelectedIndex == cell.Pages.Count - 2) {
+                    if (cell.SelectedPage == e.Item && cell.SelectedIndex == cell.Pages.Count - 2) {
                         if (cell.Pages.Count == 2) {
                             cell.Pages.RemoveAt(1);
                         }
@@ -177,8 +179,8 @@ namespace ComponentFactory.Krypton.Docking
         /// the first button spec on each page are disabled, so the last document stays open.
         /// </summary>
         void UpdateCanClose() {
-            // PageCount spans all cells, while the placeholder count is per cell.
-            var minCount = (ShowNewDocumentTab ? 2 : 1);
+            // PageCount spans all cells, so the placeholders of all cells are counted too.
+            var minCount = (ShowNewDocumentTab ? 1 + Array.FindAll(AllPages(), p => p is KryptonNewDocumentPage).Length : 1);
             if (PageCount == minCount) {
                 foreach (var page in AllPages()) {
                     var cell = CellForPage(page);

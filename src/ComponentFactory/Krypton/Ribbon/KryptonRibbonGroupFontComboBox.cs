@@ -78,7 +78,7 @@ namespace ComponentFactory.Krypton.Ribbon
                 return;
 			
 			// Dibuja el fondo.
-            if (e.State == DrawItemState.Selected)
+            if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
             {
                 // this rectangle is were you paint the 'selected' item
                 var rect = new Rectangle(e.Bounds.X, e.Bounds.Y, e.Bounds.Width - 1, e.Bounds.Height - 1);
@@ -99,7 +99,7 @@ namespace ComponentFactory.Krypton.Ribbon
 			using (var font = new Font(family, 12))
 				e.Graphics.DrawString(family.Name, font, _textBrush, e.Bounds);
 
-            if (e.State == DrawItemState.Selected && HoverItem != null)
+            if ((e.State & DrawItemState.Selected) == DrawItemState.Selected && HoverItem != null)
                 HoverItem(this, new FontComboBoxHoverEventArgs { Family = family });
         }
     }

@@ -75,7 +75,8 @@ namespace ComponentFactory.Krypton.Ribbon
 			if (_toolTip == null)
                 _toolTip = new ToolTip();
             
-			_toolTip.Show(tooltip, Ribbon, p);
+			// p is in screen coordinates and Show takes them relative to the ribbon.
+			_toolTip.Show(tooltip, Ribbon, Ribbon.PointToClient(p));
         }
 
         protected override void OnGalleryDropMenu(GalleryDropMenuEventArgs e)

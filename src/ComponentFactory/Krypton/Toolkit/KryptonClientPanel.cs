@@ -63,6 +63,15 @@ namespace ComponentFactory.Krypton.Toolkit
         }
 
         /// <summary>
+        /// Unhooks the static palette event, which would otherwise keep the panel alive.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            KryptonManager.GlobalPaletteChanged -= GlobalPaletteChanged;
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// Base color
         /// </summary>
         [DefaultValue(typeof(Color), "191; 219; 254")]
@@ -140,6 +149,7 @@ namespace ComponentFactory.Krypton.Toolkit
         private void SizeChangedHandler(object sender, System.EventArgs e)
         {
             // The brush geometry comes from ClientRectangle, so any resize invalidates it.
+            if (this._backgroundGradient != null) { this._backgroundGradient.Dispose(); }
             this._backgroundGradient = null;
             this.Refresh();
         }
@@ -249,7 +259,10 @@ namespace ComponentFactory.Krypton.Toolkit
                     }
                     // The control's own area is also filled with the shadow colour. The control
                     // normally covers it.
-                    graphics.FillRectangle(new SolidBrush(shadowColor), bounds);
+                    using (SolidBrush brush = new SolidBrush(shadowColor))
+                    {
+                        graphics.FillRectangle(brush, bounds);
+                    }
                 }
             }
         }

@@ -35,7 +35,14 @@ namespace ComponentFactory.Krypton.Toolkit
             // The hint is stored in base.Text itself, so this getter hides it and reports an empty
             // box. Text the user types that exactly matches the hint is also reported as empty.
             get { return base.Text == _cueText ? string.Empty : base.Text; }
-            set { base.Text = value; }
+            set
+            {
+                base.Text = value;
+                // Out of focus an empty value brings the hint back; either way the colour follows
+                // the text.
+                if (Focused) { UpdateStatus(this, EventArgs.Empty); }
+                else { TextBoxLostFocus(this, EventArgs.Empty); }
+            }
         }
 
         /// <summary>

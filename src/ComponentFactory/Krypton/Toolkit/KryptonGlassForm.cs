@@ -74,7 +74,7 @@ namespace ComponentFactory.Krypton.Toolkit
             }
         }
 
-        public bool AllowFormChrome { get; set; }
+        public new bool AllowFormChrome { get { return base.AllowFormChrome; } set { base.AllowFormChrome = value; } }
 
         /// <summary>
         /// Gets the <see cref="Rectangle"/> that represents the actual client area of the <see cref="KryptonForm"/>.
@@ -117,7 +117,8 @@ namespace ComponentFactory.Krypton.Toolkit
         public void DrawText(string text, Font font, Rectangle bounds, Color color,
             TextFormatFlags flags = TextFormatFlags.Default)
         {
-            DrawText(CreateGraphics(), text, font, bounds, color, flags);
+            using (var graphics = CreateGraphics())
+                DrawText(graphics, text, font, bounds, color, flags);
         }
 
         public void DrawTitle(Graphics graphics, string text, Rectangle bounds, TextFormatFlags flags = TextFormatFlags.Default)
@@ -168,9 +169,9 @@ namespace ComponentFactory.Krypton.Toolkit
             }
             catch (ArgumentException)
             {
-                // Uses the form's own Font, which is then disposed below along with a font created
+                // Uses a copy of the form's own Font, which is disposed below like a font created
                 // here.
-                font = Font;
+                font = (Font)Font.Clone();
             }
 
             var color = KryptonManager.CurrentGlobalPalette.GetContentLongTextColor1(PaletteContentStyle.LabelNormalControl, PaletteState.Tracking);

@@ -150,7 +150,9 @@ namespace ComponentFactory.Krypton.Toolkit
             {
                 // Any failure is caught below, including one from GetDefaultBrowser, and the
                 // bundled icon is used instead.
-                return GetThumbnail(Icon.ExtractAssociatedIcon(KryptonUrlLinkLabel.GetDefaultBrowser()).ToBitmap(), 16, 16);
+                using (var icon = Icon.ExtractAssociatedIcon(KryptonUrlLinkLabel.GetDefaultBrowser()))
+                using (var bitmap = icon.ToBitmap())
+                    return GetThumbnail(bitmap, 16, 16);
             }
             catch
             { // falló (no hay ninguna aplicación asociadas)
