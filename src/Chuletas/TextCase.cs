@@ -25,9 +25,9 @@ namespace Chuletas
             {
                 foreach (HtmlTextNode tn in colTextNodes)
                 {
-                    // Assigning InnerHtml writes the converted text back as markup, not as escaped
-                    // text.
-                    tn.InnerHtml = TextCase.DoTransformation(tn.Text, transformation);
+                    // The text is changed in its decoded form and escaped again, so entity names
+                    // keep their case and escaped markup stays text.
+                    tn.InnerHtml = System.Windows.Forms.HtmlEditor.EscapeHTML(TextCase.DoTransformation(HtmlEntity.DeEntitize(tn.Text), transformation));
                 }
             }
         }

@@ -130,7 +130,7 @@ namespace Chuletas
             HtmlNodeCollection textNodes = document.DocumentNode.SelectNodes("//text()");
             if (textNodes != null)
                 foreach (HtmlTextNode node in textNodes)
-                    node.InnerHtml = CompressText(node.Text);
+                    node.InnerHtml = HtmlEditor.EscapeHTML(CompressText(HtmlEntity.DeEntitize(node.Text)));
         }
 
         private void CheckSettings()

@@ -67,6 +67,12 @@ namespace Chuletas.Tests
             Assert.Equal("<p>Segunda, cambiada</p>", doc.Sections[1]);
             Assert.Equal("<p>Primera parte</p>", doc.Sections[0]);
             Assert.False(doc.IsSaved);
+
+            // Text after an escaped "<" counts too.
+            editor.BodyHTML = "<p>x &lt; 5</p>";
+            doc.IsSaved = true;
+            editor.BodyHTML = "<p>x &lt; 6</p>";
+            Assert.False(doc.IsSaved);
         }
 
         [Fact]
@@ -84,6 +90,13 @@ namespace Chuletas.Tests
             editor.SpellChecker = false;
 
             Assert.Equal("<p>La casa azul tiene ventanaz</p>", doc.Sections[0]);
+
+            // Escaped markup stays text, marked or not, and an escaped letter is read as a letter.
+            editor.BodyHTML = "<p>La casa &lt;azul&gt; tiene ventanaz &amp; qu&iacute;mica</p>";
+            editor.SpellChecker = true;
+            Assert.Contains("La casa &lt;azul&gt; tiene <span class=\"spellerror\">ventanaz</span> &amp; química</p>", doc.Sections[0]);
+            editor.SpellChecker = false;
+            Assert.Equal("<p>La casa &lt;azul&gt; tiene ventanaz &amp; química</p>", doc.Sections[0]);
         }
 
         [Fact]
@@ -98,13 +111,13 @@ namespace Chuletas.Tests
         }
 
         [Theory]
-        [InlineData("AllUpper", "<p>HOLA <b>MUNDO</b></p>")]
-        [InlineData("AllLower", "<p>hola <b>mundo</b></p>")]
-        [InlineData("AlternateUpperLower", "<p>hOLA <b>MUNdo</b></p>")]
+        [InlineData("AllUpper", "<p>HOLA <b>MUNDO</b> &lt;X&gt;</p>")]
+        [InlineData("AllLower", "<p>hola <b>mundo</b> &lt;x&gt;</p>")]
+        [InlineData("AlternateUpperLower", "<p>hOLA <b>MUNdo</b> &lt;X&gt;</p>")]
         public void ChangesTheCaseOfTheWholeSection(string transformation, string expected)
         {
             var doc = TwoSections();
-            var editor = new DocumentEditor(doc) { BodyHTML = "<p>Hola <b>munDO</b></p>" };
+            var editor = new DocumentEditor(doc) { BodyHTML = "<p>Hola <b>munDO</b> &lt;x&gt;</p>" };
 
             // As the main window does when nothing is selected.
             Assert.Equal(string.Empty, editor.SelectedHTML);
@@ -131,6 +144,13 @@ namespace Chuletas.Tests
 
             Assert.Contains("<b>Ohm</b>", editor.BodyHTML);
             Assert.Matches(@"^\s*<p>\s*Ley de <b>Ohm</b>\s*</p>\s*$", doc.Sections[0]);
+
+            // Comments show as they are written.
+            editor.BodyHTML = "<!-- Tema 2 --><p>Ley de <b>Ohm</b></p>";
+            editor.HtmlCodeEditor = true;
+            Assert.Contains("<!-- Tema 2 -->", editor.Text);
+            editor.HtmlCodeEditor = false;
+            Assert.Matches(@"^\s*<!-- Tema 2 -->\s*<p>\s*Ley de <b>Ohm</b>\s*</p>\s*$", doc.Sections[0]);
         }
 
         private static string Paste(DataObject data, PasteMode mode)
@@ -168,6 +188,11 @@ namespace Chuletas.Tests
             text.SetData("HTML Format", "<html><body><b>no</b></body></html>");
             text.SetText("a < b\ny & c");
             Assert.Equal("a &lt; b<br />y &amp; c", Paste(text, PasteMode.AsText));
+
+            var list = new DataObject();
+            string item = "<p class=\"MsoListParagraph\" style=\"text-indent:-18.0pt;mso-list:l0 level1 lfo1\"><![if !supportLists]><span style=\"mso-list:Ignore\">{0}.</span><![endif]>{1}</p>";
+            list.SetData("HTML Format", "<html><body>" + string.Format(item, 1, "Uno") + string.Format(item, 2, "Dos") + string.Format(item, 3, "Tres") + "</body></html>");
+            Assert.Equal("<ol><li>Uno</li><li>Dos</li><li>Tres</li></ol>", Paste(list, PasteMode.Normal));
 
             var rtf = new DataObject();
             rtf.SetData("Rich Text Format", @"{\rtf1\ansi Ley de {\b Ohm}\par}");

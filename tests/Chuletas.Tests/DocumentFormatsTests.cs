@@ -26,7 +26,7 @@ namespace Chuletas.Tests
         public void ChtKeepsEveryPropertyAndEmbedsImages()
         {
             string image = MakeImage("dot.png");
-            var doc = new Document("<p>Primera <b>parte</b></p>");
+            var doc = new Document("<p>Primera <b>parte</b>, a &lt;b&gt; c</p>");
             doc.Sections.AddSection("<p>Segunda</p><img src=\"file://" + image + "\" />");
             doc.Title = "Física";
             doc.Tags = "ondas, luz";
@@ -67,7 +67,7 @@ namespace Chuletas.Tests
             Assert.Equal(3, loaded.SectionsByPage);
             Assert.Equal("http://example.org/a?b=1&c=2", loaded.GetMetaData("OriginalTextUrl"));
             Assert.Equal(2, loaded.Sections.Count);
-            Assert.Contains("Primera <b>parte</b>", loaded.Sections[0]);
+            Assert.Contains("Primera <b>parte</b>, a &lt;b&gt; c", loaded.Sections[0]);
             Assert.Contains("src=\"data:image/png;base64,", loaded.Sections[1]);
         }
 

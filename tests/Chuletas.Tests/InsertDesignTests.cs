@@ -121,7 +121,7 @@ namespace Chuletas.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
-            string png = Path.Combine(folder, "uno dos.png"), jpg = Path.Combine(folder, "tres.jpg"), missing = Path.Combine(folder, "no.png");
+            string png = Path.Combine(folder, "uno & dos.png"), jpg = Path.Combine(folder, "tres.jpg"), missing = Path.Combine(folder, "no.png");
             using (var bitmap = new Bitmap(3, 2))
                 bitmap.Save(png, ImageFormat.Png);
             using (var bitmap = new Bitmap(5, 4))
@@ -133,7 +133,7 @@ namespace Chuletas.Tests
                 foreach (var file in new[] { png, jpg, missing })
                     workspace.CurrentEditor.InsertImage(file, false);
 
-                Assert.Equal("<p>Imágenes:</p><img src=\"" + new Uri(png).AbsoluteUri + "\" alt=\"\" /><img src=\"" + new Uri(jpg).AbsoluteUri +
+                Assert.Equal("<p>Imágenes:</p><img src=\"" + new Uri(png).AbsoluteUri.Replace("&", "&amp;") + "\" alt=\"\" /><img src=\"" + new Uri(jpg).AbsoluteUri +
                     "\" alt=\"\" /><img src=\"" + missing + "\" alt=\"\" />", Section(doc));
 
                 string path = Path.Combine(folder, "doc.cht");

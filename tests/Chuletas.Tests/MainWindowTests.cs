@@ -463,6 +463,11 @@ namespace Chuletas.Tests
 
             Call(main, "bAutoList_Click", null, EventArgs.Empty);
             Assert.Contains("<li>", editor.BodyHTML);
+            string lists = editor.BodyHTML;
+            editor.BodyHTML = lists + "<p>a. uno</p><p>b. dos</p><p>c. tres</p><p>\r\n  1. cuatro</p><p>&nbsp;2. cinco &lt;6</p>";
+            Call(main, "bAutoList_Click", null, EventArgs.Empty);
+            Assert.Equal(lists + "<ol style=\"list-style-type:lower-alpha\"><li>uno</li><li>dos</li><li>tres</li></ol>" +
+                "<ol style=\"list-style-type:decimal\"><li>cuatro</li><li>cinco &lt;6</li></ol>", editor.BodyHTML);
 
             Call(main, "menuTextCaseAllUpper_Click", null, EventArgs.Empty);
             Assert.Contains("PRIMERO", editor.BodyHTML);

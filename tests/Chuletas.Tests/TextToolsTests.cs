@@ -30,7 +30,7 @@ namespace Chuletas.Tests
         [Fact]
         public void CompressionPreviewsEachLevelAndRewritesEverySection()
         {
-            var workspace = Workspace("es", "<p>Lo hago porque es para ti, que también sabes más</p>", "<p>Mucho de nada</p>");
+            var workspace = Workspace("es", "<p>Lo hago porque es para ti, que también sabes más</p>", "<p>Mucho de nada &lt;b&gt;</p>");
             var doc = workspace.CurrentDocument;
             string original = doc.FullText;
             using (var form = new TextCompression(workspace))
@@ -54,7 +54,7 @@ namespace Chuletas.Tests
                 WaitFor(() => form.IsDisposed);
             }
             Assert.Equal("<p>LoHagoXqEsPaTi,QTbSabes +</p>", doc.Sections[0]);
-            Assert.Equal("<p>MxoDNada</p>", doc.Sections[1]);
+            Assert.Equal("<p>MxoDNada &lt;b&gt;</p>", doc.Sections[1]);
             Assert.Equal(doc.Sections[0], workspace.CurrentEditor.BodyHTML);
             Assert.Equal(original, doc.GetMetaData("HtmlBeforeCompression"));
         }

@@ -194,7 +194,7 @@ namespace System.Html
                 // no need of checking further
                 if (node is HtmlCommentNode)
                 {
-                    var m = _conditionalCommentRegex.Matches(node.InnerText);
+                    var m = _conditionalCommentRegex.Matches(((HtmlCommentNode)node).Comment);
                     foreach (Match match in m)
                         if (match.Groups[1].Value == "endif")
                             return;
@@ -245,9 +245,15 @@ namespace System.Html
                 if (element is HtmlTextNode) continue;
                 // This runs before the attribute filter, so the list-type marker and the mso-list
                 // style are still present. It may move the element out of this collection and
-                // insert a new list at its index.
+                // insert a new list at its index, or add it to the list before it, which leaves the
+                // next sibling at index i.
                 if (element.Attributes["style"] != null && _wordListLevelRegex.Match(element.Attributes["style"].Value).Success)
+                {
+                    int count = htmlNodeCollection.Count;
                     ProcessWordList(element, htmlNodeCollection);
+                    if (htmlNodeCollection.Count < count)
+                        i--;
+                }
                 bool removeElement = true;
                 if (_validTags.Contains(element.Name))
                 {

@@ -79,9 +79,9 @@ namespace System.Html {
             var sb = new StringBuilder();
 
             foreach (HtmlNode node in nodes) {
-                if (node is HtmlTextNode) {
+                if (node is HtmlTextNode || node is HtmlCommentNode) {
                     // Whitespace-only text nodes are dropped so that original indentation does not
-                    // mix with the generated one.
+                    // mix with the generated one. Comments and doctypes are written as they are.
                     if (node.InnerHtml.Trim().Length > 0) {
                         sb.Append(node.InnerHtml);
                     }
@@ -98,9 +98,9 @@ namespace System.Html {
 
                     sb.Append("<" + node.Name);
                     foreach (HtmlAttribute attribute in node.Attributes) {
-                        // Attribute values are written between double quotes without escaping, so
-                        // a value that contains a double quote yields broken markup.
-                        sb.Append(" " + attribute.Name + "=\"" + attribute.Value + "\"");
+                        // Attribute values are written between double quotes, so a double quote in
+                        // a value is escaped.
+                        sb.Append(" " + attribute.Name + "=\"" + attribute.Value.Replace("\"", "&quot;") + "\"");
                     }
                     if (node.ChildNodes.Count > 0) {
                         // A lone text child is kept on the same line as its tags, with line breaks
@@ -111,9 +111,9 @@ namespace System.Html {
                             sb.Append(">");
                             sb.Append(FormatNodes(node.ChildNodes, level + 1));
                             // The closing tag of a block is indented to the same level as its
-                            // opening tag; the child output has already ended with a line break,
-                            // so the indent follows it.
-                            if (!isInline) {
+                            // opening tag when the child output has ended with a line break; after
+                            // text or an inline element it follows on the same line.
+                            if (!isInline && sb[sb.Length - 1] == '\n') {
                                 for (int i = 0; i < level; i++) {
                                     sb.Append(TabString);
                                 }

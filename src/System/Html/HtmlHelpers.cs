@@ -63,7 +63,7 @@ namespace System.Html {
         /// <summary>
         /// Parses the html, lets the handler change the document and returns the document saved
         /// back to a string. Null or empty input is returned unchanged and the handler is not
-        /// called. Entities are decoded before parsing.
+        /// called. Entities stay as written, so escaped text is never parsed as markup.
         /// </summary>
         public static string ProcessStringHtml(this string html, ProcessDocumentHandler process) {
             if (string.IsNullOrEmpty(html)) {
@@ -71,7 +71,7 @@ namespace System.Html {
             }
 
             var document = new HtmlDocument();
-            document.LoadHtml(HtmlEntity.DeEntitize(html));
+            document.LoadHtml(html);
             process(document);
 
             using (var writer = new StringWriter()) {

@@ -86,7 +86,7 @@ namespace System.Html {
                 return;
             }
             foreach (HtmlNode node in images) {
-                string srcAttribute = node.Attributes["src"].Value;
+                string srcAttribute = node.Attributes["src"].DeEntitizeValue;
                 // The third slash of file:/// goes only before a Windows drive; elsewhere it
                 // starts the absolute path.
                 if (srcAttribute.StartsWith("file:///", StringComparison.CurrentCultureIgnoreCase) && System.IO.Path.DirectorySeparatorChar == '\\') {

@@ -45,7 +45,7 @@ namespace System.Html
                 if (node.Name == "p")
                 {
                     // Was p without margin emulating list in original document
-                    string text = node.InnerText.Trim();
+                    string text = HtmlEntity.DeEntitize(node.InnerText).Trim();
                     // Kind of list
                     Match mList = _orderedListStart.Match(text);
                     // The ordered pattern is tried first, so a paragraph matching both is treated
@@ -65,15 +65,16 @@ namespace System.Html
                         IEnumerable<HtmlNode> descendants = node.Descendants();
                         if (descendants != null)
                         {
-                            // Only the first non-blank text node loses its marker. A marker split
-                            // over several text nodes is only partly removed.
+                            // Only the first non-blank text node loses its marker, looked for in its
+                            // decoded and trimmed text, which is escaped again. A marker split over
+                            // several text nodes is only partly removed.
                             foreach (HtmlNode desc in descendants)
                             {
                                 HtmlTextNode tn = desc as HtmlTextNode;
                                 if (tn != null && tn.Text.Trim().Length > 0)
                                 {
                                     Regex start = ordered ? _orderedListStart : _unorderedListStart;
-                                    tn.Text = start.Replace(tn.Text, "").TrimStart();
+                                    tn.Text = System.Windows.Forms.HtmlEditor.EscapeHTML(start.Replace(HtmlEntity.DeEntitize(tn.Text).TrimStart(), "").TrimStart());
                                     break;
                                 }
                             }
@@ -101,11 +102,11 @@ namespace System.Html
                         {
                             styleType = "decimal";
                         }
-                        else if (Regex.IsMatch(mList.Groups[2].Value, "^[ivxlc]+$"))
+                        else if (Regex.IsMatch(mList.Groups[2].Value, "^[ivx]+$"))
                         {
                             styleType = "lower-roman";
                         }
-                        else if (Regex.IsMatch(mList.Groups[2].Value, "^[IVXLC]+$"))
+                        else if (Regex.IsMatch(mList.Groups[2].Value, "^[IVX]+$"))
                         {
                             styleType = "upper-roman";
                         }

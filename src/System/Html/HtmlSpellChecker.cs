@@ -23,21 +23,22 @@ namespace System.Html {
         public void CheckSpell(HtmlDocument doc, Chuletas.SpellChecker spellChecker) {
             _spellChecker = spellChecker;
             // \w+ between word boundaries picks out letters, digits and underscores, so every
-            // token is passed to the spell checker, numbers included.
-            _words = new Regex(@"\b\w+\b", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+            // token is passed to the spell checker, numbers included. A token right after "&" is
+            // the name of an entity the text is escaped with, and is skipped.
+            _words = new Regex(@"(?<!&)\b\w+\b", RegexOptions.IgnoreCase | RegexOptions.Compiled);
             HtmlNodeCollection resultados = doc.DocumentNode.SelectNodes("//text()");
             var errores = new List<Match>();
             if (resultados != null) {
                 foreach (HtmlTextNode node in resultados) {
-                    string s = node.InnerText;
+                    string s = System.Windows.Forms.HtmlEditor.EscapeHTML(HtmlEntity.DeEntitize(node.Text));
                     errores.Clear();
                     foreach (Match m in _words.Matches(s)) {
                         if (!_spellChecker.Spell(m.Value)) {
                             errores.Add(m);
                         }
                     }
-                    // InnerText has decoded entities, but the result is assigned as InnerHtml, so
-                    // the plain text becomes markup together with the error spans.
+                    // The text is decoded and escaped again, so it stays text once it is assigned
+                    // as InnerHtml together with the error spans.
                     node.InnerHtml = Chuletas.TextReplace.Replace(s, errores, "<span class=\"" + SpellErrorClassName + "\">$0</span>");
                 }
             }

@@ -73,10 +73,11 @@ namespace System.Html {
         /// <returns></returns>
         public static bool SameText(string html1, string html2) {
 
-            // The texts are compared after decoding entities, stripping tags and line breaks and
-            // trimming, ignoring case; null and empty inputs are treated as equal to empty text.
-            string s1 = string.IsNullOrEmpty(html1) ? string.Empty : RemoveTags(HtmlEntity.DeEntitize(html1)).Replace("\r", string.Empty).Replace("\n", string.Empty).Trim();
-            string s2 = string.IsNullOrEmpty(html2) ? string.Empty : RemoveTags(HtmlEntity.DeEntitize(html2)).Replace("\r", string.Empty).Replace("\n", string.Empty).Trim();
+            // The texts are compared after stripping tags, then decoding entities (so a decoded
+            // "&lt;" is not taken for a tag), dropping line breaks and trimming, ignoring case;
+            // null and empty inputs are treated as equal to empty text.
+            string s1 = string.IsNullOrEmpty(html1) ? string.Empty : HtmlEntity.DeEntitize(RemoveTags(html1)).Replace("\r", string.Empty).Replace("\n", string.Empty).Trim();
+            string s2 = string.IsNullOrEmpty(html2) ? string.Empty : HtmlEntity.DeEntitize(RemoveTags(html2)).Replace("\r", string.Empty).Replace("\n", string.Empty).Trim();
             return string.Compare(s1, s2, true) == 0;
         }
 

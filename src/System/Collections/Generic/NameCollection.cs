@@ -85,7 +85,8 @@ namespace System.Collections.Generic
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Items equal by name, ignoring case, give the same hash.
+            return Name == null ? 0 : StringComparer.CurrentCultureIgnoreCase.GetHashCode(Name);
         }
     }
 }

@@ -107,7 +107,8 @@ namespace System.Collections.Generic
 		}
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			// Los elementos con el mismo nombre, sin distinguir mayúsculas, dan el mismo hash.
+			return Name == null ? 0 : StringComparer.CurrentCultureIgnoreCase.GetHashCode(Name);
 		}
 	}
 }

@@ -68,8 +68,10 @@ namespace System.Windows.Forms
                             break;
                         case PictureBoxSizeMode.AutoSize:
                             // Grows the control so the image fills its 60% share again, e.g. a
-                            // 100-pixel-high image gives round(100 / 0.6 + 2) = 169.
+                            // 100-pixel-high image gives round(100 / 0.6 + 2) = 169; the area is
+                            // then taken from the new size.
                             Size = new Size(_image.Width + 1, (int)Math.Round((_image.Height / 0.6F + 2)));
+                            area = new Rectangle(0, 0, Width - 1, (int)(Height * 0.6) - 1);
                             break;
                     }
 
@@ -136,10 +138,15 @@ namespace System.Windows.Forms
                             for (var k = 0; k < img.Width; k++)
                             {
                                 // Checked for every pixel so a cancel from AbortReflectionMaking
-                                // stops work quickly; a cancelled run leaves Result null and skips
-                                // disposing the clone.
+                                // stops work quickly; a cancelled run leaves Result null and
+                                // disposes the unfinished bitmap and the clone.
                                 if (((BackgroundWorker)sender).CancellationPending)
+                                {
+                                    bitmap.Dispose();
+                                    if (CloneImage)
+                                        imageCopy.Dispose();
                                     return;
+                                }
 
                                 var col = img.GetPixel(k, i);
                                 if (col.A != 0)
@@ -178,10 +185,12 @@ namespace System.Windows.Forms
         private void AbortReflectionMaking()
         {
             // The old worker is only asked to cancel; its completion handler stays attached and
-            // may still run later.
+            // may still run later. The old reflection is released.
             if (_worker != null && _worker.IsBusy)
                 _worker.CancelAsync();
 
+            if (_reflectedImage != null)
+                _reflectedImage.Dispose();
             _reflectedImage = null;
             _worker = null;
         }
