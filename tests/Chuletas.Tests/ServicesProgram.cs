@@ -15,15 +15,22 @@ namespace Chuletas.Tests
 
         public static string DataFolder { get; private set; }
 
+        /// <summary>A port on 127.0.0.1 that nothing listens on.</summary>
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
         public static void Start()
         {
             lock (typeof(ServicesProgram))
             {
                 if (process != null) return;
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
+                var port = FreePort();
                 DataFolder = Path.Combine(Path.GetTempPath(), "chuletas-services-" + port);
                 process = Process.Start(new ProcessStartInfo("mono", "Services.exe " + port + " \"" + DataFolder + "\"")
                 {

@@ -161,10 +161,7 @@ namespace Chuletas.Tests
         public void ASearchAnswerThatIsNotXmlShowsTheError()
         {
             // The portal answers a page in maintenance instead of its XML list.
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            var port = ServicesProgram.FreePort();
             var listener = new HttpListener();
             listener.Prefixes.Add("http://*:" + port + "/");
             listener.Start();
