@@ -142,7 +142,6 @@ namespace Chuletas.UI
             {
                 resultPanel.Panel.Controls[0].Dispose();
             }
-            resultPanel.Panel.Controls.Clear();
 
             if(e.Error != null)
             {
