@@ -63,14 +63,14 @@ namespace ComponentFactory.Krypton.Docking
 
                 // Relabels the last context menu item, which the code takes to be the new document
                 // page's entry.
-                e.Cell.ContextAction += (sender1, e1) => {
-                    var items = (KryptonContextMenuItems)e1.KryptonContextMenu.Items[0];
+                e.Cell.ContextAction += (s, args) => {
+                    var items = (KryptonContextMenuItems)args.KryptonContextMenu.Items[0];
                     var lastItem = (KryptonContextMenuItem)items.Items[items.Items.Count - 1];
                     lastItem.Text = MultiLang.ml.ml_string(556, "Nuevo documento");
                 };
-                e.Cell.ShowContextMenu += (sender1, e1) => {
+                e.Cell.ShowContextMenu += (s, args) => {
                     // No context menu for the placeholder tab.
-                    e1.Cancel = e1.Item is KryptonNewDocumentPage;
+                    args.Cancel = args.Item is KryptonNewDocumentPage;
                 };
             }
 
@@ -80,8 +80,8 @@ namespace ComponentFactory.Krypton.Docking
             // Each call above leaves the handler hooked, so it is unhooked first to hook it once.
             e.Cell.Pages.Inserted -= OnPageInserted;
             e.Cell.Pages.Inserted += OnPageInserted;
-            e.Cell.Pages.Removed += (a, b) => UpdateCanClose();
-            e.Cell.Selected += (a, b) => UpdateContextMenuEnabled();
+            e.Cell.Pages.Removed += (s, args) => UpdateCanClose();
+            e.Cell.Selected += (s, args) => UpdateContextMenuEnabled();
             e.Cell.CloseAction += OnClosePage;
         }
 
@@ -101,8 +101,8 @@ namespace ComponentFactory.Krypton.Docking
                             cell.Pages.RemoveAt(page);
                         }
                         else {
-                            var np = cell.Pages[page];
-                            cell.Pages.MoveAfter(np, cell.Pages[cell.Pages.Count - 1]);
+                            var placeholder = cell.Pages[page];
+                            cell.Pages.MoveAfter(placeholder, cell.Pages[cell.Pages.Count - 1]);
                             movedToEnd = true;
                         }
                         // Step back so the page that now fills this index is checked too.
@@ -255,7 +255,7 @@ namespace ComponentFactory.Krypton.Docking
                 };
                 // The cell is looked up on click because the page may have moved to another cell
                 // since it was added.
-                closeButton.Click += (object sender2, EventArgs e2) => CellForPage(newPage).PerformCloseAction(newPage);
+                closeButton.Click += (object sender, EventArgs e) => CellForPage(newPage).PerformCloseAction(newPage);
                 newPage.ButtonSpecs.Add(closeButton);
             }
 
