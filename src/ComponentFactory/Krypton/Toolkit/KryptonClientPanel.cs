@@ -336,25 +336,21 @@ namespace ComponentFactory.Krypton.Toolkit
         /// </summary>
         private static bool isChild(Control parent, Control child)
         {
-            bool result;
             if (parent.Controls.Count > 0)
             {
                 if (parent.Controls.Contains(child))
                 {
-                    result = true;
-                    return result;
+                    return true;
                 }
                 foreach (Control childControl in parent.Controls)
                 {
                     if (isChild(childControl, child))
                     {
-                        result = true;
-                        return result;
+                        return true;
                     }
                 }
             }
-            result = false;
-            return result;
+            return false;
         }
 
     }
