@@ -299,7 +299,7 @@ namespace ComponentFactory.Krypton.Toolkit
         public bool CanExtend(object extendee)
         {
             // Only descendants of this panel, at any depth, get the DrawShadow property.
-            return extendee is Control && isChild(this, extendee as Control);
+            return extendee is Control && IsChild(this, extendee as Control);
         }
 
         [DefaultValue(false)]
@@ -334,7 +334,7 @@ namespace ComponentFactory.Krypton.Toolkit
         /// <summary>
         /// Depth-first search through all nested Controls collections.
         /// </summary>
-        private static bool isChild(Control parent, Control child)
+        private static bool IsChild(Control parent, Control child)
         {
             if (parent.Controls.Count > 0)
             {
@@ -344,7 +344,7 @@ namespace ComponentFactory.Krypton.Toolkit
                 }
                 foreach (Control childControl in parent.Controls)
                 {
-                    if (isChild(childControl, child))
+                    if (IsChild(childControl, child))
                     {
                         return true;
                     }
