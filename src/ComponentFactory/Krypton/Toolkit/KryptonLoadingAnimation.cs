@@ -94,9 +94,9 @@ namespace ComponentFactory.Krypton.Toolkit
         /// </summary>
         public static KryptonLoadingAnimation ShowAnimation(Control parent, string text, Image image = null)
         {
-            KryptonLoadingAnimation loadingForm = new KryptonLoadingAnimation(text, image);
-            loadingForm.Show(parent);
-            return loadingForm;
+            KryptonLoadingAnimation animation = new KryptonLoadingAnimation(text, image);
+            animation.Show(parent);
+            return animation;
         }
 
         #endregion
