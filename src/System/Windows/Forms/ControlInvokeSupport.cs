@@ -18,7 +18,7 @@ namespace System.Windows.Forms
             // thrown inside it surfaces here. With a null control the action runs on the calling
             // thread and receives null.
             if (control != null && control.InvokeRequired)
-                control.EndInvoke(control.BeginInvoke((Delegate)action, new object[] { control }));
+                control.EndInvoke(control.BeginInvoke(action, new object[] { control }));
             else
                 action(control);
         }
@@ -27,7 +27,7 @@ namespace System.Windows.Forms
             where TControl : Control
         {
             if (control != null && control.InvokeRequired)
-                return (TReturn)control.EndInvoke(control.BeginInvoke((Delegate)action, new object[] { control }));
+                return (TReturn)control.EndInvoke(control.BeginInvoke(action, new object[] { control }));
             else
                 return action(control);
         }
@@ -36,7 +36,7 @@ namespace System.Windows.Forms
             where TControl: Control
         {
             if (control != null && control.InvokeRequired)
-                return (TReturn)control.EndInvoke(control.BeginInvoke((Delegate)action, new object[] { control, args }));
+                return (TReturn)control.EndInvoke(control.BeginInvoke(action, new object[] { control, args }));
             else
                 return action(control, args);
         }
