@@ -143,13 +143,13 @@ namespace System.Windows.Forms {
 
         public bool CanUndo {
             get {
-                int num;
+                int received;
                 var units = new IOleUndoUnit[1];
                 // A non-zero count means at least one undo unit exists. The unit that is fetched
                 // is only used for the check.
-                this._manager.EnumUndoable().Next(1, units, out num);
+                this._manager.EnumUndoable().Next(1, units, out received);
 
-                return num > 0;
+                return received > 0;
 
             }
         }
@@ -169,11 +169,11 @@ namespace System.Windows.Forms {
 
         public bool CanRedo {
             get {
-                int num;
+                int received;
                 var units = new IOleUndoUnit[1];
-                this._manager.EnumRedoable().Next(1, units, out num);
+                this._manager.EnumRedoable().Next(1, units, out received);
 
-                return num > 0;
+                return received > 0;
             }
         }
 
@@ -197,18 +197,18 @@ namespace System.Windows.Forms {
         }
 
         public void Undo() {
-            int num;
+            int received;
             var units = new IOleUndoUnit[1];
-            this._manager.EnumUndoable().Next(1, units, out num);
-            if (num > 0)
+            this._manager.EnumUndoable().Next(1, units, out received);
+            if (received > 0)
                 this._manager.UndoTo(units[0]);
         }
 
         public void Redo() {
-            int num;
+            int received;
             var units = new IOleUndoUnit[1];
-            this._manager.EnumRedoable().Next(1, units, out num);
-            if (num > 0)
+            this._manager.EnumRedoable().Next(1, units, out received);
+            if (received > 0)
                 this._manager.RedoTo(units[0]);
         }
 
@@ -220,10 +220,10 @@ namespace System.Windows.Forms {
 
         public void DiscardUndo(int items = 1) {
             for (int i = 0; i < items; i++) {
-                int num;
+                int received;
                 var units = new IOleUndoUnit[1];
-                this._manager.EnumUndoable().Next(1, units, out num);
-                if (num <= 0)
+                this._manager.EnumUndoable().Next(1, units, out received);
+                if (received <= 0)
                     break;
 
                 // DiscardFrom drops the given unit and everything older than it, so a single pass
@@ -234,10 +234,10 @@ namespace System.Windows.Forms {
 
         public void DiscardRedo(int items = 1) {
             for (int i = 0; i < items; i++) {
-                int num;
+                int received;
                 var units = new IOleUndoUnit[1];
-                this._manager.EnumRedoable().Next(1, units, out num);
-                if (num <= 0)
+                this._manager.EnumRedoable().Next(1, units, out received);
+                if (received <= 0)
                     break;
 
                 this._manager.DiscardFrom(units[0]);
