@@ -16,10 +16,10 @@ namespace NClassifier.Summarizer
             string a = (string) x;
             string b = (string) y;
 
-            int lenA = _input.IndexOf(a.Trim());
-            int lenB = _input.IndexOf(b.Trim());
+            int positionA = _input.IndexOf(a.Trim());
+            int positionB = _input.IndexOf(b.Trim());
 
-            int result = lenA - lenB;
+            int result = positionA - positionB;
             return result;
     	}
     }
