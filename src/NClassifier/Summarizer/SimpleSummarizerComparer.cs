@@ -19,8 +19,7 @@ namespace NClassifier.Summarizer
             int positionA = _input.IndexOf(a.Trim());
             int positionB = _input.IndexOf(b.Trim());
 
-            int result = positionA - positionB;
-            return result;
+            return positionA - positionB;
     	}
     }
 }

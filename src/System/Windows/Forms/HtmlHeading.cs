@@ -9,9 +9,7 @@ namespace System.Windows.Forms {
         public int Level {
             get {
                 // Any tag other than h1 to h6 yields -1.
-                var n = _element.TagName.ToLower();
-
-                switch (n) {
+                switch (_element.TagName.ToLower()) {
                     case "h1":
                         return 1;
 

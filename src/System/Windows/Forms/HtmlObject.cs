@@ -60,8 +60,7 @@ namespace System.Windows.Forms {
                     // falls back to the client rectangle.
                     w = width == "auto" ? 0 : float.Parse(Regex.Match(width, @"[\d\.]+").Value, System.Globalization.NumberFormatInfo.InvariantInfo);
                 } catch {
-                    var s = _element.ClientRectangle.Size;
-                    w = s.Width;
+                    w = _element.ClientRectangle.Size.Width;
                 }
 
                 // get height from computed style where it will be returned in px (e.g. 20px)
