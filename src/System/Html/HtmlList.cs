@@ -25,7 +25,7 @@ namespace System.Html
         /// </summary>
         public static string Process(string html)
         {
-            return HtmlHelpers.ProcessStringHtml(html, new HtmlHelpers.ProcessDocumentHandler(Process));
+            return HtmlHelpers.ProcessStringHtml(html, Process);
         }
 
         public static void Process(HtmlDocument doc)
