@@ -120,27 +120,27 @@ namespace System.Html
                         }
                         // Only earlier lists with exactly this style are candidates, so "1." after
                         // "a." starts a new list.
-                        HtmlNodeCollection list = node.SelectNodes(string.Format("preceding-sibling::{0}[contains(@style,'list-style-type:{1}')]", tag, styleType));
+                        HtmlNodeCollection lists = node.SelectNodes(string.Format("preceding-sibling::{0}[contains(@style,'list-style-type:{1}')]", tag, styleType));
                         bool itemAdded = false;
-                        HtmlNode li;
-                        if (list != null)
+                        HtmlNode listNode;
+                        if (lists != null)
                         {
-                            li = list[list.Count - 1];
+                            listNode = lists[lists.Count - 1];
                             // The item joins the last such list only if no other element lies
                             // between them. Text nodes such as whitespace do not break the run.
-                            if (NextSiblingElement(li) == node)
+                            if (NextSiblingElement(listNode) == node)
                             {
-                                li.ChildNodes.Add(node);
+                                listNode.ChildNodes.Add(node);
                                 itemAdded = true;
                             }
                         }
                         if (!itemAdded)
                         {
-                            li = HtmlNode.CreateNode("<" + tag + " style=\"list-style-type:" + styleType + "\">");
-                            li.ChildNodes.Add(node);
+                            listNode = HtmlNode.CreateNode("<" + tag + " style=\"list-style-type:" + styleType + "\">");
+                            listNode.ChildNodes.Add(node);
                             // The new list takes the item's index, which pushes the item down to i
                             // + 1 before it is removed.
-                            htmlNodeCollection.Insert(i, li);
+                            htmlNodeCollection.Insert(i, listNode);
                         }
                         htmlNodeCollection.Remove(node);
                         // One element left this collection, so the index steps back and the
