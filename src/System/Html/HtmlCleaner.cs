@@ -103,7 +103,7 @@ namespace System.Html
         /// </summary>
         public void Clean(HtmlDocument doc)
         {
-            ProcesWordHtml(doc);
+            ProcessWordHtml(doc);
 
             if (ImagePath != null)
             {
@@ -113,7 +113,7 @@ namespace System.Html
             ProcessElements(doc.DocumentNode.ChildNodes);
         }
 
-        private void ProcesWordHtml(HtmlDocument doc)
+        private void ProcessWordHtml(HtmlDocument doc)
         {
             // Clean MS word ordered lists. Bullets and numbers break styles.
             var msoList = doc.DocumentNode.SelectNodes(@"//*[contains(@style,'mso-list:Ignore')]");
@@ -182,14 +182,14 @@ namespace System.Html
             if (comment.ParentNode == null)
                 return;
 
-            var parent = comment.ParentNode.ChildNodes;
-            var i = parent.IndexOf(comment);
+            var siblings = comment.ParentNode.ChildNodes;
+            var i = siblings.IndexOf(comment);
 
             // Index i is not advanced because each removal shifts the next sibling into position
             // i.
-            while (i < parent.Count)
+            while (i < siblings.Count)
             {
-                var node = parent[i];
+                var node = siblings[i];
                 node.Remove();
                 // no need of checking further
                 if (node is HtmlCommentNode)
@@ -315,12 +315,12 @@ namespace System.Html
             }
             htmlNodeCollection.Remove(currentElement);
             HtmlNode elementToAttachTo = null;
-            int nodeLevel;
+            int previousPosition;
             // The nearest earlier sibling that is not a text node decides whether the item joins
             // an existing list.
-            for (nodeLevel = nodePosition - 1; nodeLevel >= 0 && elementToAttachTo == null; nodeLevel--)
-                if (!(htmlNodeCollection[nodeLevel] is HtmlTextNode))
-                    elementToAttachTo = htmlNodeCollection[nodeLevel];
+            for (previousPosition = nodePosition - 1; previousPosition >= 0 && elementToAttachTo == null; previousPosition--)
+                if (!(htmlNodeCollection[previousPosition] is HtmlTextNode))
+                    elementToAttachTo = htmlNodeCollection[previousPosition];
             HtmlNode rootElement;
             if (elementToAttachTo == null || !listElementTypes.Contains(elementToAttachTo.Name))
             {
