@@ -26,8 +26,8 @@ namespace System.Collections.Generic
                 T[] cache = _cache;
                 if (cache == null)
                 {
-                    T nc = new T();
-                    cache = nc.GetItems();
+                    T instance = new T();
+                    cache = instance.GetItems();
                     _cache = cache;
                 }
                 return cache;
@@ -44,10 +44,10 @@ namespace System.Collections.Generic
 
         public int CompareTo(object obj)
         {
-            NameCollection<T> name = obj as NameCollection<T>;
-            if (name == null)
+            NameCollection<T> other = obj as NameCollection<T>;
+            if (other == null)
                 return 1;
-            return string.Compare(Name, name.Name, true);
+            return string.Compare(Name, other.Name, true);
         }
 
         #endregion IComparable Members
@@ -67,9 +67,9 @@ namespace System.Collections.Generic
 		/// <returns>The collection matching the name or null if such a collection cannot be found.</returns>
 		public static T GetByName(string name)
 		{
-			foreach (T i in Available)
-				if (string.Compare(name, i.Name, true) == 0)
-					return i;
+			foreach (T item in Available)
+				if (string.Compare(name, item.Name, true) == 0)
+					return item;
 			return default(T);
 		}
 
