@@ -35,17 +35,17 @@ namespace System.Windows.Forms {
             set {
                 // The browser cannot rename an element in place, so the heading is parsed with
                 // HtmlAgilityPack, renamed and rebuilt as a new node.
-                var d = new HtmlAgilityPack.HtmlDocument();
+                var document = new HtmlAgilityPack.HtmlDocument();
 
-                d.LoadHtml(_element.OuterHtml);
+                document.LoadHtml(_element.OuterHtml);
 
-                var n = d.DocumentNode.SelectSingleNode("//" + _element.TagName.ToLower());
+                var heading = document.DocumentNode.SelectSingleNode("//" + _element.TagName.ToLower());
                 // Values outside 1 to 6 are not checked and produce tags such as "h7".
-                if (n != null)
-                    n.Name = "h" + value;
+                if (heading != null)
+                    heading.Name = "h" + value;
 
                 var tempElement = _element.Document.CreateElement("div");
-                tempElement.InnerHtml = System.Html.HtmlHelpers.OuterHtmlUpdated(d.DocumentNode, false);
+                tempElement.InnerHtml = System.Html.HtmlHelpers.OuterHtmlUpdated(document.DocumentNode, false);
 
                 // The wrapper div exists only to parse the markup, and its first child is the new
                 // heading.

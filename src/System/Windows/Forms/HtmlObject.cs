@@ -82,10 +82,10 @@ namespace System.Windows.Forms {
                 var style = ";";
                 // The current unit is reused, so a 50% wide element stays in percent after
                 // resizing.
-                var u = this.SizeUnit;
+                var unit = this.SizeUnit;
 
-                style += String.Format("width:{0};", value.Width == 0 ? "auto" : (value.Width.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + u));
-                style += String.Format("height:{0};", value.Height == 0 ? "auto" : (value.Height.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + u));
+                style += String.Format("width:{0};", value.Width == 0 ? "auto" : (value.Width.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + unit));
+                style += String.Format("height:{0};", value.Height == 0 ? "auto" : (value.Height.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + unit));
 
                 _element.Style += style;
 
@@ -100,15 +100,15 @@ namespace System.Windows.Forms {
             get {
                 try {
                     var values = new[] { GetComputedStyle("width") as string, GetComputedStyle("height") as string };
-                    foreach (var v in values) {
+                    foreach (var size in values) {
                         // Stripping the numbers leaves the unit, e.g. "12.5em" becomes "em". The
                         // first unit that is neither empty nor "auto" wins, checking width before
                         // height.
-                        var u = System.Text.RegularExpressions.Regex.Replace(v, "[\\d\\.]+", string.Empty);
-                        u = u.ToLower().Trim();
+                        var unit = System.Text.RegularExpressions.Regex.Replace(size, "[\\d\\.]+", string.Empty);
+                        unit = unit.ToLower().Trim();
 
-                        if (!string.IsNullOrEmpty(u) && u != "auto")
-                            return u;
+                        if (!string.IsNullOrEmpty(unit) && unit != "auto")
+                            return unit;
                     }
 
                     return "px";

@@ -36,8 +36,8 @@ namespace System.Windows.Forms {
                             // no rows stays unchanged.
                             var nodes = node.SelectNodes("td");
                             if (nodes != null) {
-                                foreach (var n in nodes) {
-                                    n.Name = "th";
+                                foreach (var cell in nodes) {
+                                    cell.Name = "th";
                                 }
                             }
                         }
@@ -63,38 +63,38 @@ namespace System.Windows.Forms {
         /// </summary>
         public string Caption {
             get {
-                var cs = _element.GetElementsByTagName("caption");
-                if (cs.Count > 0)
-                    return cs[0].InnerText;
+                var captions = _element.GetElementsByTagName("caption");
+                if (captions.Count > 0)
+                    return captions[0].InnerText;
                 else
                     return null;
             }
             set {
-                var cs = _element.GetElementsByTagName("caption");
+                var captions = _element.GetElementsByTagName("caption");
 
                 // Null or empty text removes the first caption.
                 if (string.IsNullOrEmpty(value)) {
                     // delete caption
-                    if (cs.Count > 0)
-                        _editor.WebBrowser.RemoveElement(cs[0]);
+                    if (captions.Count > 0)
+                        _editor.WebBrowser.RemoveElement(captions[0]);
                 } else {
                     // The DOM createCaption returns the existing caption or creates one. The
                     // manual path below runs only when it cannot be mapped back to an HtmlElement.
-                    HtmlElement c = _editor.FindElementByDomObject(_element.InvokeMember("createCaption"));
+                    HtmlElement caption = _editor.FindElementByDomObject(_element.InvokeMember("createCaption"));
 
-                    if (c != null)
-                        c.InnerText = value;
+                    if (caption != null)
+                        caption.InnerText = value;
                     else {
-                        if (cs.Count > 0)
-                            c = cs[0];
+                        if (captions.Count > 0)
+                            caption = captions[0];
                         else {
-                            c = _element.Document.CreateElement("caption");
+                            caption = _element.Document.CreateElement("caption");
 
                             // AfterBegin places the caption as the table's first child.
-                            _element.InsertAdjacentElement(HtmlElementInsertionOrientation.AfterBegin, c);
+                            _element.InsertAdjacentElement(HtmlElementInsertionOrientation.AfterBegin, caption);
                         }
 
-                        c.InnerText = value;
+                        caption.InnerText = value;
                     }
                 }
 
@@ -171,8 +171,8 @@ namespace System.Windows.Forms {
         public void DeleteColumn(int index) {
             var rows = _element.GetElementsByTagName("tr");
             // Rows are enumerated by tag name, so rows of nested tables also lose a cell.
-            foreach (HtmlElement r in rows)
-                r.InvokeMember("deleteCell", index);
+            foreach (HtmlElement row in rows)
+                row.InvokeMember("deleteCell", index);
 
             OnElementPropertyChanged();
         }
@@ -196,11 +196,11 @@ namespace System.Windows.Forms {
                 foreach (HtmlElement td in tr.GetElementsByTagName("td"))
                     cells.Add(td);
 
-                foreach (var c in cells) {
+                foreach (var cell in cells) {
                     // Empty cells are skipped. Every other cell's content is followed by a line
                     // break.
-                    if (!string.IsNullOrEmpty(c.InnerHtml)) {
-                        sb.Append(c.InnerHtml);
+                    if (!string.IsNullOrEmpty(cell.InnerHtml)) {
+                        sb.Append(cell.InnerHtml);
                         sb.AppendLine("<br />");
                     }
                 }
