@@ -52,8 +52,8 @@ namespace System.Html {
             }
 
             if (format) {
-                var hf = new HtmlFormatter {SyntaxHighlight = false};
-                html = hf.ProcessHtml(html);
+                var formatter = new HtmlFormatter {SyntaxHighlight = false};
+                html = formatter.ProcessHtml(html);
             }
             return html;
         }

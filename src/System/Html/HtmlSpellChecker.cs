@@ -30,16 +30,16 @@ namespace System.Html {
             var errores = new List<Match>();
             if (resultados != null) {
                 foreach (HtmlTextNode node in resultados) {
-                    string s = System.Windows.Forms.HtmlEditor.EscapeHTML(HtmlEntity.DeEntitize(node.Text));
+                    string text = System.Windows.Forms.HtmlEditor.EscapeHTML(HtmlEntity.DeEntitize(node.Text));
                     errores.Clear();
-                    foreach (Match m in _words.Matches(s)) {
+                    foreach (Match m in _words.Matches(text)) {
                         if (!_spellChecker.Spell(m.Value)) {
                             errores.Add(m);
                         }
                     }
                     // The text is decoded and escaped again, so it stays text once it is assigned
                     // as InnerHtml together with the error spans.
-                    node.InnerHtml = Chuletas.TextReplace.Replace(s, errores, "<span class=\"" + SpellErrorClassName + "\">$0</span>");
+                    node.InnerHtml = Chuletas.TextReplace.Replace(text, errores, "<span class=\"" + SpellErrorClassName + "\">$0</span>");
                 }
             }
         }

@@ -103,26 +103,26 @@ namespace System.Html {
             if (string.IsNullOrEmpty(html)) {
                 return html;
             }
-            var arr = new char[html.Length];
-            int arrIndex = 0;
+            var buffer = new char[html.Length];
+            int length = 0;
             bool inside = false;
 
             for (int i = 0; i < html.Length; i++) {
-                char let = html[i];
-                if (let == '<') {
+                char c = html[i];
+                if (c == '<') {
                     inside = true;
                     continue;
                 }
-                if (let == '>') {
+                if (c == '>') {
                     inside = false;
                     continue;
                 }
                 if (!inside) {
-                    arr[arrIndex] = let;
-                    arrIndex++;
+                    buffer[length] = c;
+                    length++;
                 }
             }
-            return new string(arr, 0, arrIndex);
+            return new string(buffer, 0, length);
         }
 
         /// <summary>
