@@ -123,8 +123,8 @@ namespace System.Windows.Forms
                     {
 
                         var bitmap = new Bitmap(_imageArea.Width, _imageArea.Height, PixelFormat.Format32bppArgb);
-                        int nr = 0;
-                        // Reads source rows bottom-up and writes them top-down into row nr, which
+                        int targetRow = 0;
+                        // Reads source rows bottom-up and writes them top-down into targetRow, which
                         // mirrors the image vertically.
                         for (var i = img.Height - 1; i >= 0; i--)
                         {
@@ -132,7 +132,7 @@ namespace System.Windows.Forms
                             // down by Opacity/255, e.g. with Opacity 165 and height 100 row 0 gets
                             // (255 - 165) / 255 ≈ 0.35. Rows whose factor drops below zero end the
                             // loop, so a higher Opacity gives a shorter, fainter reflection.
-                            var opacity = ((((255F / img.Height) * (img.Height - nr)) - _opacity) / 255);
+                            var opacity = ((((255F / img.Height) * (img.Height - targetRow)) - _opacity) / 255);
                             if (opacity < 0)
                                 break;
                             for (var k = 0; k < img.Width; k++)
@@ -150,9 +150,9 @@ namespace System.Windows.Forms
 
                                 var col = img.GetPixel(k, i);
                                 if (col.A != 0)
-                                    bitmap.SetPixel(k, nr, Color.FromArgb((int)(opacity * col.A), col.R, col.G, col.B));
+                                    bitmap.SetPixel(k, targetRow, Color.FromArgb((int)(opacity * col.A), col.R, col.G, col.B));
                             }
-                            nr++;
+                            targetRow++;
                         }
 
                         e.Result = bitmap;
@@ -172,7 +172,7 @@ namespace System.Windows.Forms
                 // reflection.
                 _reflectedImage = e.Result as Image;
                 if (InvokeRequired)
-                    Invoke(new EventHandler((a, b) => Refresh()));
+                    Invoke(new EventHandler((o, args) => Refresh()));
                 else
                 {
                     Refresh();
