@@ -200,8 +200,3 @@ namespace Chuletas.Update
         
     }
 }
-
-namespace Chuletas.Update.Forms
-{
-    // The update's windows; DownloadProgressWindow itself is declared in Chuletas.Update.
-}

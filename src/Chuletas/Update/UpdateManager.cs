@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using MultiLang;
-using Chuletas.Update.Forms;
 
 namespace Chuletas.Update
 {
