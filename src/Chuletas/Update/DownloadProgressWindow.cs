@@ -102,7 +102,7 @@ namespace Chuletas.Update
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            e.Graphics.DrawImageUnscaled((Image)Properties.Resources.update_download, 13, 18);
+            e.Graphics.DrawImageUnscaled(Properties.Resources.update_download, 13, 18);
             base.DrawThemeText(e.Graphics, this._statusText, null, this._statusTextBounds, TextFormatFlags.Default);
         }
 
@@ -119,26 +119,22 @@ namespace Chuletas.Update
             if (bytes >= 1073741824) //1024^3
             {
                 decimal filesize = decimal.Divide(bytes, 1073741824);
-                string stringFilesize = String.Format("{0:##.##} GB", filesize);
-                return stringFilesize;
+                return String.Format("{0:##.##} GB", filesize);
             }
             else if (bytes >= 1048576) //1024^2
             {
                 decimal filesize = decimal.Divide(bytes, 1048576);
-                string stringFilesize = String.Format("{0:##.##} MB", filesize);
-                return stringFilesize;
+                return String.Format("{0:##.##} MB", filesize);
             }
             else if (bytes >= 1024)
             {
                 decimal filesize = decimal.Divide(bytes, 1024);
-                string stringFilesize = String.Format("{0:##.##} KB", filesize);
-                return stringFilesize;
+                return String.Format("{0:##.##} KB", filesize);
             }
             else if (bytes > 0 && bytes < 1024)
             {
                 decimal filesize = bytes;
-                string stringFilesize = String.Format("{0:##.##} Bytes", filesize);
-                return stringFilesize;
+                return String.Format("{0:##.##} Bytes", filesize);
             }
             else
             {
