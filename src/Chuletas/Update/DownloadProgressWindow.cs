@@ -25,7 +25,7 @@ namespace Chuletas.Update
         {
             InitializeComponent();
             UseGlass = true;
-            _statusText = MultiLang.ml.ml_string(0x218, "Iniciando descarga...");
+            _statusText = MultiLang.ml.ml_string(536, "Iniciando descarga...");
         }
 
         public bool SupportCancelation
@@ -67,7 +67,7 @@ namespace Chuletas.Update
         private void DownloadProgressChanged(object sender, System.Net.DownloadProgressChangedEventArgs e)
         {
             this.progressBar.Value = e.ProgressPercentage;            
-            StatusText = string.Format(MultiLang.ml.ml_string(0x217, "Descargados {0} de {1} ({2}%)"), ReadableFileSize(e.BytesReceived), ReadableFileSize(e.TotalBytesToReceive), e.ProgressPercentage);
+            StatusText = string.Format(MultiLang.ml.ml_string(535, "Descargados {0} de {1} ({2}%)"), ReadableFileSize(e.BytesReceived), ReadableFileSize(e.TotalBytesToReceive), e.ProgressPercentage);
         }
 
         private void DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
