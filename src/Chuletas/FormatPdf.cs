@@ -20,7 +20,7 @@ namespace Chuletas
 			{
 				object missing = Missing.Value;
 				app = new ApplicationClass { Visible = false };
-				Object filename = (Object)file;
+				Object filename = file;
 				Microsoft.Office.Interop.Word.Document document = app.Documents.Open(ref filename, ref missing,
 														ref missing, ref missing, ref missing, ref missing,
 														ref missing, ref missing, ref missing, ref missing,
@@ -28,8 +28,8 @@ namespace Chuletas
 														ref missing);
 
 
-				Object filefinalname = (Object)path;
-				Object fileformat = (Object)WdSaveFormat.wdFormatPDF;
+				Object filefinalname = path;
+				Object fileformat = WdSaveFormat.wdFormatPDF;
 				document.SaveAs(ref filefinalname, ref fileformat, ref missing, ref missing, ref missing,
 								 ref missing, ref missing, ref missing, ref missing, ref missing, ref missing,
 								 ref missing, ref missing, ref missing, ref missing, ref missing);
