@@ -142,7 +142,7 @@ namespace Chuletas
             {
                 // Spelling uses the original title rather than the cleaned one, so accents and
                 // case reach the spell checker unchanged.
-                var words = Regex.Matches(title, @"\b\w+\b", RegexOptions.Compiled | RegexOptions.CultureInvariant);
+                var words = Regex.Matches(title, @"\b\w+\b", regexSettings);
 
                 var wrongWords = new List<string>();
 
@@ -177,7 +177,7 @@ namespace Chuletas
                 return new DocumentSectionQualityReport(section, ErrorType.Empty);
 
             // Text with no a-z letter, such as digits or symbols only, is reported as letterless.
-            if (!Regex.IsMatch(text, "[a-z]", RegexOptions.Compiled | RegexOptions.CultureInvariant))
+            if (!Regex.IsMatch(text, "[a-z]", regexSettings))
                 return new DocumentSectionQualityReport(section, ErrorType.Letterless);
 
             // Check for inappropriate words
@@ -192,7 +192,7 @@ namespace Chuletas
                 return new DocumentSectionQualityReport(section, ErrorType.RepeatedLetters, _tests.LastMatch);
 
             // Check for words with not enough vowels
-            var match = Regex.Match(text, @"[a-z-[aeiouy]]{" + maxConsonants + ",}", RegexOptions.Compiled | RegexOptions.CultureInvariant);
+            var match = Regex.Match(text, @"[a-z-[aeiouy]]{" + maxConsonants + ",}", regexSettings);
             if (match.Success)
                 return new DocumentSectionQualityReport(section, ErrorType.TooManyConsonants, match.Value);
 
