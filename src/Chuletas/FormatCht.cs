@@ -15,7 +15,7 @@ namespace Chuletas
         public static void Save(Document doc, string path)
         {
             var config = new XmlConfig();
-            config.SetProperty("Version", "6.1.0.16");
+            config.SetProperty("Version", Program.Version);
             config.SetProperty("Titulo", doc.Title);
             // A missing subject or course is stored as 0.
             config.SetProperty("Materia", doc.Subject != null ? doc.Subject.Value : 0);
