@@ -98,27 +98,27 @@ namespace Chuletas.Translator
             // found. Delegates are immutable, so each attempt builds a new list.
             add
             {
-                TranslationCompleteEventHandler handler2;
-                TranslationCompleteEventHandler translationCompletedEvent = this.TranslationCompletedEvent;
+                TranslationCompleteEventHandler expected;
+                TranslationCompleteEventHandler current = this.TranslationCompletedEvent;
                 do
                 {
-                    handler2 = translationCompletedEvent;
-                    TranslationCompleteEventHandler handler3 = (TranslationCompleteEventHandler)System.Delegate.Combine(handler2, value);
-                    translationCompletedEvent = System.Threading.Interlocked.CompareExchange<TranslationCompleteEventHandler>(ref this.TranslationCompletedEvent, handler3, handler2);
-                } while (translationCompletedEvent != handler2);
+                    expected = current;
+                    TranslationCompleteEventHandler updated = (TranslationCompleteEventHandler)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<TranslationCompleteEventHandler>(ref this.TranslationCompletedEvent, updated, expected);
+                } while (current != expected);
             }
             // Same retry loop as add. Removing a handler that is not subscribed leaves the list
             // unchanged, and removing the last one sets the field back to null.
             remove
             {
-                TranslationCompleteEventHandler handler2;
-                TranslationCompleteEventHandler translationCompletedEvent = this.TranslationCompletedEvent;
+                TranslationCompleteEventHandler expected;
+                TranslationCompleteEventHandler current = this.TranslationCompletedEvent;
                 do
                 {
-                    handler2 = translationCompletedEvent;
-                    TranslationCompleteEventHandler handler3 = (TranslationCompleteEventHandler)System.Delegate.Remove(handler2, value);
-                    translationCompletedEvent = System.Threading.Interlocked.CompareExchange<TranslationCompleteEventHandler>(ref this.TranslationCompletedEvent, handler3, handler2);
-                } while (translationCompletedEvent != handler2);
+                    expected = current;
+                    TranslationCompleteEventHandler updated = (TranslationCompleteEventHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<TranslationCompleteEventHandler>(ref this.TranslationCompletedEvent, updated, expected);
+                } while (current != expected);
             }
         }
 
@@ -130,25 +130,25 @@ namespace Chuletas.Translator
             // Same lock-free pattern as TranslationCompleted.
             add
             {
-                DetectionCompleteEventHandler handler2;
-                DetectionCompleteEventHandler detectionCompletedEvent = this.DetectionCompletedEvent;
+                DetectionCompleteEventHandler expected;
+                DetectionCompleteEventHandler current = this.DetectionCompletedEvent;
                 do
                 {
-                    handler2 = detectionCompletedEvent;
-                    DetectionCompleteEventHandler handler3 = (DetectionCompleteEventHandler)System.Delegate.Combine(handler2, value);
-                    detectionCompletedEvent = System.Threading.Interlocked.CompareExchange<DetectionCompleteEventHandler>(ref this.DetectionCompletedEvent, handler3, handler2);
-                } while (detectionCompletedEvent != handler2);
+                    expected = current;
+                    DetectionCompleteEventHandler updated = (DetectionCompleteEventHandler)System.Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<DetectionCompleteEventHandler>(ref this.DetectionCompletedEvent, updated, expected);
+                } while (current != expected);
             }
             remove
             {
-                DetectionCompleteEventHandler handler2;
-                DetectionCompleteEventHandler detectionCompletedEvent = this.DetectionCompletedEvent;
+                DetectionCompleteEventHandler expected;
+                DetectionCompleteEventHandler current = this.DetectionCompletedEvent;
                 do
                 {
-                    handler2 = detectionCompletedEvent;
-                    DetectionCompleteEventHandler handler3 = (DetectionCompleteEventHandler)System.Delegate.Remove(handler2, value);
-                    detectionCompletedEvent = System.Threading.Interlocked.CompareExchange<DetectionCompleteEventHandler>(ref this.DetectionCompletedEvent, handler3, handler2);
-                } while (detectionCompletedEvent != handler2);
+                    expected = current;
+                    DetectionCompleteEventHandler updated = (DetectionCompleteEventHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<DetectionCompleteEventHandler>(ref this.DetectionCompletedEvent, updated, expected);
+                } while (current != expected);
             }
         }
 
