@@ -65,9 +65,9 @@ namespace Chuletas.Update
                         args.Information = UpdateInformation.Deserialize(result);
                     }
                 }
-                catch (Exception e2)
+                catch (Exception ex)
                 {
-                    args.Error = e2;
+                    args.Error = ex;
                 }
                 e.Result = args;
             });
@@ -155,12 +155,12 @@ namespace Chuletas.Update
                 Process.Start(e.UserState.ToString());
                 _setupStarted = true;
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
                 KryptonTaskDialog task = new KryptonTaskDialog();
                 task.WindowTitle = ml.ml_string(769, "Error al actualizar");
                 task.MainInstruction = ml.ml_string(769, "Error al actualizar");
-                task.Content = String.Format(ml.ml_string(768, "Se ha producido un error al descargar o instalar la actualización:\r\n{0}"), e2.Message);
+                task.Content = String.Format(ml.ml_string(768, "Se ha producido un error al descargar o instalar la actualización:\r\n{0}"), ex.Message);
                 task.FooterHyperlink = ml.ml_string(767, "Descargar manualmente la última versión");
                 task.FooterHyperlinkClicked += new EventHandler((a, b) =>
                     {
