@@ -12,25 +12,25 @@ namespace Chuletas
 	{
 		public static void Save(Document doc, string path)
 		{
-			var tmp = new PreviewWebBrowser(GenerationMode.Preview);
-			tmp.Document = doc;
-			while (tmp.ReadyState != WebBrowserReadyState.Complete || tmp.IsBusy)
+			var browser = new PreviewWebBrowser(GenerationMode.Preview);
+			browser.Document = doc;
+			while (browser.ReadyState != WebBrowserReadyState.Complete || browser.IsBusy)
 				Application.DoEvents();
 
-			var size = tmp.DocumentSizePx;
+			var size = browser.DocumentSizePx;
 			var rect = new Rectangle(0, 0, size.Width, size.Height);
-			tmp.Size = size;
+			browser.Size = size;
 
 			//Create an image for every section
 			for (int i = 0; i < doc.Sections.Count; i++)
 			{
-				tmp.CurrentSection = i;
-				tmp.UpdatePreview();
+				browser.CurrentSection = i;
+				browser.UpdatePreview();
 				Application.DoEvents();
 
 				Bitmap img = new Bitmap(size.Width, size.Height);
 
-				tmp.DrawToBitmap(img, rect);
+				browser.DrawToBitmap(img, rect);
 				string filename = ShellUtils.FindEmptyPath(path, ShellUtils.SafeFilename(doc.Title), "jpg");
 				img.Save(filename, ImageFormat.Jpeg);
 				ImageUtilities.SaveJpgWithQuality(img, filename, 100);
@@ -41,7 +41,7 @@ namespace Chuletas
 				ImageUtilities.SaveJpgWithQuality(img, filename, 100);
 				img.Dispose();
 			}
-			tmp.Dispose();
+			browser.Dispose();
 		}
 
 		private static Bitmap TimeImage(Size size, System.DateTime? time = null)
@@ -63,14 +63,14 @@ namespace Chuletas
 				Font font2 = new Font("Arial", size.Width / 9f);
 				SizeF stringSize2 = g.MeasureString(t.ToShortDateString(), font2);
 				g.DrawString(t.ToShortDateString(), font2, Brushes.Cyan, size.Width / 2f - stringSize2.Width / 2f, size.Height / 2f);
-				var circle = Convert.ToSingle(System.Math.PI * (size.Width - 4) / 24 - 0.5);
-				Pen whitePen = new Pen(Color.Cyan, 2);
-				whitePen.DashStyle = DashStyle.Dot;
-				whitePen.DashPattern = new float[] { 1, circle };
-				g.DrawEllipse(whitePen, 2, 2, size.Width - 4, size.Height - 4);
+				var dotGap = Convert.ToSingle(System.Math.PI * (size.Width - 4) / 24 - 0.5);
+				Pen dotPen = new Pen(Color.Cyan, 2);
+				dotPen.DashStyle = DashStyle.Dot;
+				dotPen.DashPattern = new float[] { 1, dotGap };
+				g.DrawEllipse(dotPen, 2, 2, size.Width - 4, size.Height - 4);
 				font.Dispose();
 				font2.Dispose();
-				whitePen.Dispose();
+				dotPen.Dispose();
 			}
 			return bmp;
 		}
