@@ -26,21 +26,21 @@ namespace Chuletas
                 object missing = System.Type.Missing;
                 winword = new Word.ApplicationClass();
                 winword.Visible = false;
-                object readOnly = path;
-                Word.Document docs = winword.Documents.Open(ref readOnly, ref missing, ref missing, ref missing,
+                object fileName = path;
+                Word.Document document = winword.Documents.Open(ref fileName, ref missing, ref missing, ref missing,
                     ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing,
                     ref missing, ref missing, ref missing, ref missing);
                 string tempPath = TempFolder.GetEmptyPath("word", "html");
-                if (docs != null)
+                if (document != null)
                 {
                     object file = tempPath;
                     object format = Word.WdSaveFormat.wdFormatHTML;
 
-                    docs.SaveAs(ref file, ref format, ref missing, ref missing,
+                    document.SaveAs(ref file, ref format, ref missing, ref missing,
                         ref missing, ref missing, ref missing, ref missing, ref missing, ref missing,
                         ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
 
-                    docs.Close(ref missing, ref missing, ref missing);
+                    document.Close(ref missing, ref missing, ref missing);
 
                     if (File.Exists(tempPath))
                     {
