@@ -163,22 +163,22 @@ namespace Chuletas.Web
 					doc.XmlResolver = null;
 					doc.LoadXml(e.Result);
 					var list = doc.SelectNodes("//item");
-					var list2 = new List<WebDocument>(list.Count);
+					var documents = new List<WebDocument>(list.Count);
 					if (list.Count > 0)
 					{
-						foreach (XmlNode n in list)
+						foreach (XmlNode item in list)
 						{
-							list2.Add(
+							documents.Add(
 								new WebDocument
 								{
-									ID = int.Parse(n["id"].InnerText),
-									Title = HtmlAgilityPack.HtmlEntity.DeEntitize(n["title"].InnerText),
-									Url = n["url"].InnerText,
-									Summary = n["description"].InnerText
+									ID = int.Parse(item["id"].InnerText),
+									Title = HtmlAgilityPack.HtmlEntity.DeEntitize(item["title"].InnerText),
+									Url = item["url"].InnerText,
+									Summary = item["description"].InnerText
 								});
 						}
 					}
-					result = list2.ToArray();
+					result = documents.ToArray();
 				}
 				catch (Exception ex)
 				{
@@ -415,16 +415,16 @@ namespace Chuletas.Web
 				RecreateClient();
 				// Variables de la subida
 				UploadValuesCompletedEventArgs uploadOperation = null;
-				var semaphore = new ManualResetEvent(false);
+				var uploadFinished = new ManualResetEvent(false);
 				_webClient.UploadProgressChanged += (sender, e) =>
-				                                    OnUploadProgresChanged(20 + (int) Math.Round(e.ProgressPercentage*0.7f), doc);
+				                                    OnUploadProgressChanged(20 + (int) Math.Round(e.ProgressPercentage*0.7f), doc);
 				_webClient.UploadValuesCompleted += (sender, e) =>
 				                                    {
 				                                    	uploadOperation = e;
-				                                    	semaphore.Set();
+				                                    	uploadFinished.Set();
 				                                    };
 				_webClient.UploadValuesAsync(new Uri(DocumentUploadUrl), "POST", data, doc);
-				semaphore.WaitOne();
+				uploadFinished.WaitOne();
 				// Comprueba errores
 				if (uploadOperation.Error != null)
 				{
@@ -443,7 +443,7 @@ namespace Chuletas.Web
 					throw new UploadDocumentException(ErrorType.None, null, null);
 				}
 				// Reporta el estado final
-				OnUploadProgresChanged(100, doc);
+				OnUploadProgressChanged(100, doc);
 				// Obtiene los datos de la respuesta
 				var statusCode = int.Parse(xml.SelectSingleNode("//status").InnerText);
 				var message = xml.SelectSingleNode("//metadata").InnerText;
@@ -487,7 +487,7 @@ namespace Chuletas.Web
 			// Obtiene el texto del documento
 			string content = doc.FullText;
 			// Progreso mínimo, comenzando la compresión de imágenes
-			OnUploadProgresChanged(5, doc);
+			OnUploadProgressChanged(5, doc);
 			// Comprueba si hay textos HTML con imágenes guardados por versiones viejas
 			if (doc.ContainsMetadata("HtmlBeforeCompression"))
 			{
@@ -513,7 +513,7 @@ namespace Chuletas.Web
 				}
 			}
 			// Progreso tras la compresión de imágenes
-			OnUploadProgresChanged(10, doc);
+			OnUploadProgressChanged(10, doc);
 			// Obtiene la calidad del documento
 			float quality = QualityFactor.Calculate(doc, content);
 			// Crea los datos de la subida
@@ -539,12 +539,12 @@ namespace Chuletas.Web
 				data.Add("mail", UI.LoginData.WebUser);
 				data.Add("pass", UI.LoginData.WebPassword);
 			}
-			OnUploadProgresChanged(20, doc);
+			OnUploadProgressChanged(20, doc);
 			// Retorna los datos
 			return data;
 		}
 
-		private void OnUploadProgresChanged(int progress, Document doc)
+		private void OnUploadProgressChanged(int progress, Document doc)
 		{
 			if (_uploadProgressChanged != null)
 			{
