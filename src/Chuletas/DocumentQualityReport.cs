@@ -15,9 +15,9 @@ namespace Chuletas
         {
             get
             {
-                foreach (var ss in Sections)
+                foreach (var report in Sections)
                 {
-                    if (ss.ErrorType != ErrorType.None)
+                    if (report.ErrorType != ErrorType.None)
                         return false;
                 }
                 return true;
@@ -33,12 +33,12 @@ namespace Chuletas
             get
             {
                 bool canIgnore = false;
-                foreach (var ss in Sections)
+                foreach (var report in Sections)
                 {
-                    if (ss.Section == DocumentSection.Text)
-                        canIgnore = ss.ErrorType != ErrorType.Empty;
+                    if (report.Section == DocumentSection.Text)
+                        canIgnore = report.ErrorType != ErrorType.Empty;
                     else
-                        canIgnore = ss.Success;
+                        canIgnore = report.Success;
                     
                     if (!canIgnore)
                         break;
@@ -74,8 +74,8 @@ namespace Chuletas
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("Document quality report:");
-            foreach (var ss in this.Sections)
-                sb.AppendLine(ss.ToString());
+            foreach (var report in this.Sections)
+                sb.AppendLine(report.ToString());
             return sb.ToString();
         }
     }

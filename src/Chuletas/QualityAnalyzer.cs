@@ -127,10 +127,10 @@ namespace Chuletas
             if (!_tests.DoTest(TestType.BadTitles, cleanTitle))
                 return new DocumentSectionQualityReport(DocumentSection.Title, ErrorType.BadDescription, title);
 
-            double d;
+            double number;
             // A title that parses as a number, such as "123", is rejected even if the Numbers test
             // passes.
-            if (double.TryParse(cleanTitle, out d) || !_tests.DoTest(TestType.Numbers, cleanTitle))
+            if (double.TryParse(cleanTitle, out number) || !_tests.DoTest(TestType.Numbers, cleanTitle))
             {
                 return new DocumentSectionQualityReport(DocumentSection.Title, ErrorType.Number);
             }
@@ -146,10 +146,10 @@ namespace Chuletas
 
                 var wrongWords = new List<string>();
 
-                foreach (Match w in words)
+                foreach (Match word in words)
                 {
-                    if (!spell.Spell(w.Value))
-                        wrongWords.Add(w.Value);
+                    if (!spell.Spell(word.Value))
+                        wrongWords.Add(word.Value);
                 }
                 // Reports a typo when at least half the words, rounded up, are misspelled: 1 wrong
                 // out of 3 is under 2 and passes, while 2 out of 3 fails.

@@ -12,18 +12,18 @@ namespace Chuletas
 			float quality = 0;
 			if (spellChecker != null && string.Compare(doc.Language.Value, spellChecker.Language, true) == 0)
 			{
-				double temp;
+				double number;
 				int correctWords = 0;
-				MatchCollection match = Regex.Matches(HtmlUtilities.RemoveTagsFormat(text), @"\b\w+\b", RegexOptions.Compiled | RegexOptions.CultureInvariant);
+				MatchCollection matches = Regex.Matches(HtmlUtilities.RemoveTagsFormat(text), @"\b\w+\b", RegexOptions.Compiled | RegexOptions.CultureInvariant);
 				var numericRegex = new Regex(@"\d", RegexOptions.Compiled);
-				foreach (Match m in match)
+				foreach (Match m in matches)
 				{
-                    if (numericRegex.Match(m.Value).Success && double.TryParse(m.Value, out temp))
+                    if (numericRegex.Match(m.Value).Success && double.TryParse(m.Value, out number))
                         correctWords++;
                     else if (spellChecker.Spell(m.Value))
 						correctWords++;
 				}
-				quality = 100F / Math.Max(match.Count, 1) * correctWords;
+				quality = 100F / Math.Max(matches.Count, 1) * correctWords;
 			}
 			return quality;
 		}

@@ -35,9 +35,9 @@ namespace Chuletas
         {
             _doc = new XmlDocument { XmlResolver = null };
             _doc.LoadXml(xml);
-            DateTime temp;
-            DateTime.TryParse(_doc.DocumentElement.Attributes["date"].Value, out temp);
-            Version = temp;
+            DateTime date;
+            DateTime.TryParse(_doc.DocumentElement.Attributes["date"].Value, out date);
+            Version = date;
         }
         public bool DoTest(TestType type, string text)
         {
@@ -53,12 +53,12 @@ namespace Chuletas
             var nodes = _doc.SelectNodes(expression);
             if (nodes != null && nodes.Count > 0)
             {
-                foreach (XmlNode i in nodes)
+                foreach (XmlNode node in nodes)
                 {
                     Match match;
                     try
                     {
-                        match = Regex.Match(text, i.InnerText, RegexOptions.Compiled | RegexOptions.CultureInvariant, MatchTimeout);
+                        match = Regex.Match(text, node.InnerText, RegexOptions.Compiled | RegexOptions.CultureInvariant, MatchTimeout);
                     }
                     catch (RegexMatchTimeoutException)
                     {
@@ -80,8 +80,8 @@ namespace Chuletas
         }
         public static void UpdateTestAsync()
         {
-            var uploaderThread = ThreadFactory.Create(new ThreadStart(CheckUpdate), "Check update");
-            uploaderThread.Start();
+            var updateThread = ThreadFactory.Create(new ThreadStart(CheckUpdate), "Check update");
+            updateThread.Start();
         }
 
         private static void CheckUpdate()
@@ -142,14 +142,14 @@ namespace Chuletas
             using (var stream = request.GetResponse().GetResponseStream())
             using (var fileStream = new FileStream(file, FileMode.Create))
             {
-                int readed;
+                int bytesRead;
                 do
                 {
-                    readed = stream.Read(buffer, 0, buffer.Length);
-                    if (readed > 0)
-                        fileStream.Write(buffer, 0, readed);
+                    bytesRead = stream.Read(buffer, 0, buffer.Length);
+                    if (bytesRead > 0)
+                        fileStream.Write(buffer, 0, bytesRead);
                 }
-                while (readed > 0);
+                while (bytesRead > 0);
             }
         }
 
