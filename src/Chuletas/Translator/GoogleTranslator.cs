@@ -39,9 +39,9 @@ namespace Chuletas.Translator
 
         protected override void processTranslation(Translation translation, byte[] response)
         {
-            var s = System.Text.Encoding.UTF8.GetString(response);
+            var json = System.Text.Encoding.UTF8.GetString(response);
             // The cast throws if the reply does not decode to a JSON object.
-            var ht = (Hashtable)JSON.JsonDecode(s);
+            var ht = (Hashtable)JSON.JsonDecode(json);
             translation.ErrorString = ht["responseDetails"] as string;
             // The JSON decoder returns numbers as double, so the status is unboxed as double
             // before it is narrowed to int. Any status other than 200 marks an error, and
@@ -80,8 +80,8 @@ namespace Chuletas.Translator
 
         protected override void processDetection(Detection detection, byte[] response)
         {
-            var s = System.Text.Encoding.UTF8.GetString(response);
-            var ht = (Hashtable)JSON.JsonDecode(s);
+            var json = System.Text.Encoding.UTF8.GetString(response);
+            var ht = (Hashtable)JSON.JsonDecode(json);
             detection.ErrorString = ht["responseDetails"] as string;
             detection.Error = (int)((double)ht["responseStatus"]) != 200;
             var data = (Hashtable)ht["responseData"];

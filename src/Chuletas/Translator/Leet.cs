@@ -35,20 +35,20 @@ namespace Chuletas.Translator
                 {"w","\\/\\/"},
                 {"z","2"}
 			};
-			string tmp = translation.Text;
+			string text = translation.Text;
 			foreach (KeyValuePair<string, string> kvp in mapping)
 			{
 				// Any target other than "leet", including the empty source entry, decodes.
 				if (translation.To.ISO == "leet")
 				{
-					tmp = tmp.Replace(kvp.Key, kvp.Value);
+					text = text.Replace(kvp.Key, kvp.Value);
 				}
 				else
 				{
-					tmp = tmp.Replace(kvp.Value, kvp.Key);
+					text = text.Replace(kvp.Value, kvp.Key);
 				}
 			}
-			translation.TranslatedText = tmp;
+			translation.TranslatedText = text;
 
             if (async)
             {
