@@ -70,8 +70,8 @@ namespace Chuletas
                     try
                     {
                         string src = node.Attributes["src"].Value;
-                        System.Uri test = new System.Uri(src, System.UriKind.RelativeOrAbsolute);
-                        if (!test.IsAbsoluteUri)
+                        System.Uri uri = new System.Uri(src, System.UriKind.RelativeOrAbsolute);
+                        if (!uri.IsAbsoluteUri)
                         {
                             // Relative image paths are resolved against the loaded file's folder,
                             // so they stay valid after the body is copied into a document.

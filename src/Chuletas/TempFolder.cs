@@ -25,7 +25,7 @@ namespace Chuletas
                     } while (Directory.Exists(_tempPath));
 
                     Directory.CreateDirectory(_tempPath);
-                    Application.ApplicationExit += (a, b) => Clean();
+                    Application.ApplicationExit += (sender, e) => Clean();
                 }
 
                 return _tempPath;

@@ -74,10 +74,10 @@ namespace Chuletas
             using (XmlReader xmlReader = XmlReader.Create(path))
             {
                 xmlReader.ReadToFollowing("Name");
-                Template tmp = new Template();
-                tmp._path = path;
-                tmp.Name = xmlReader.ReadElementContentAsString();
-                return tmp;
+                Template template = new Template();
+                template._path = path;
+                template.Name = xmlReader.ReadElementContentAsString();
+                return template;
             }
         }
 

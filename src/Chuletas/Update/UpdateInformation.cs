@@ -24,12 +24,12 @@ namespace Chuletas.Update
         {
             XmlSerializer serializer = new XmlSerializer(typeof(UpdateInformation));
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
-            UpdateInformation informationInfo;
+            UpdateInformation information;
             using (XmlReader reader = XmlReader.Create(new StringReader(manifestSource), settings))
             {
-                informationInfo = serializer.Deserialize(reader) as UpdateInformation;
+                information = serializer.Deserialize(reader) as UpdateInformation;
             }
-            return informationInfo;
+            return information;
         }
 
         public static string Serialize(UpdateInformation information)
