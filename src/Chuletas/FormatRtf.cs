@@ -15,14 +15,14 @@ namespace Chuletas
 		/// </summary>
 		public static Document Load(string path)
 		{
-			Document d = null;
+			Document doc = null;
 			
-			try { d = FormatWord.Load(path); }
+			try { doc = FormatWord.Load(path); }
 			catch
 			{
 			}
 
-			return d ?? new Document(System.Html.HtmlUtilities.Rtf2Html(System.IO.File.ReadAllText(path, Encoding.Default)));
+			return doc ?? new Document(System.Html.HtmlUtilities.Rtf2Html(System.IO.File.ReadAllText(path, Encoding.Default)));
 		}
 	}
 }

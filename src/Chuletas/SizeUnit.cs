@@ -35,9 +35,9 @@ namespace Chuletas
 		public static SizeUnit GetByCssName(string name)
 		{
 			name = name.ToLower();
-			foreach (SizeUnit i in Available)
-				if (string.Compare(name, i.CssName) == 0)
-					return i;
+			foreach (SizeUnit unit in Available)
+				if (string.Compare(name, unit.CssName) == 0)
+					return unit;
 			return null;
 		}
 	}

@@ -43,17 +43,17 @@ namespace Chuletas.ErrorHandling
             }
             catch { }
 
-            using (ErrorReport error = new ErrorReport())
+            using (ErrorReport report = new ErrorReport())
             {
-                error.Load(errorInfo);
+                report.Load(errorInfo);
                 Form mainForm = null;
                 // Indexing fails when no form is open; the dialog is then shown without an owner.
                 try { mainForm = Application.OpenForms[0]; }
                 catch { }
                 if (mainForm != null)
-                    error.ShowDialog(mainForm);
+                    report.ShowDialog(mainForm);
                 else
-                    error.ShowDialog();
+                    report.ShowDialog();
             }
         }
 
