@@ -127,10 +127,10 @@ namespace Chuletas
             if (!_tests.DoTest(TestType.BadTitles, cleanTitle))
                 return new DocumentSectionQualityReport(DocumentSection.Title, ErrorType.BadDescription, title);
 
-            double d;
+            double number;
             // A title that parses as a number, such as "123", is rejected even if the Numbers test
             // passes.
-            if (double.TryParse(cleanTitle, out d) || !_tests.DoTest(TestType.Numbers, cleanTitle))
+            if (double.TryParse(cleanTitle, out number) || !_tests.DoTest(TestType.Numbers, cleanTitle))
             {
                 return new DocumentSectionQualityReport(DocumentSection.Title, ErrorType.Number);
             }
@@ -142,14 +142,14 @@ namespace Chuletas
             {
                 // Spelling uses the original title rather than the cleaned one, so accents and
                 // case reach the spell checker unchanged.
-                var words = Regex.Matches(title, @"\b\w+\b", RegexOptions.Compiled | RegexOptions.CultureInvariant);
+                var words = Regex.Matches(title, @"\b\w+\b", regexSettings);
 
                 var wrongWords = new List<string>();
 
-                foreach (Match w in words)
+                foreach (Match word in words)
                 {
-                    if (!spell.Spell(w.Value))
-                        wrongWords.Add(w.Value);
+                    if (!spell.Spell(word.Value))
+                        wrongWords.Add(word.Value);
                 }
                 // Reports a typo when at least half the words, rounded up, are misspelled: 1 wrong
                 // out of 3 is under 2 and passes, while 2 out of 3 fails.
@@ -177,7 +177,7 @@ namespace Chuletas
                 return new DocumentSectionQualityReport(section, ErrorType.Empty);
 
             // Text with no a-z letter, such as digits or symbols only, is reported as letterless.
-            if (!Regex.IsMatch(text, "[a-z]", RegexOptions.Compiled | RegexOptions.CultureInvariant))
+            if (!Regex.IsMatch(text, "[a-z]", regexSettings))
                 return new DocumentSectionQualityReport(section, ErrorType.Letterless);
 
             // Check for inappropriate words
@@ -192,7 +192,7 @@ namespace Chuletas
                 return new DocumentSectionQualityReport(section, ErrorType.RepeatedLetters, _tests.LastMatch);
 
             // Check for words with not enough vowels
-            var match = Regex.Match(text, @"[a-z-[aeiouy]]{" + maxConsonants + ",}", RegexOptions.Compiled | RegexOptions.CultureInvariant);
+            var match = Regex.Match(text, @"[a-z-[aeiouy]]{" + maxConsonants + ",}", regexSettings);
             if (match.Success)
                 return new DocumentSectionQualityReport(section, ErrorType.TooManyConsonants, match.Value);
 

@@ -25,7 +25,7 @@ namespace Chuletas.Update
         {
             InitializeComponent();
             UseGlass = true;
-            _statusText = MultiLang.ml.ml_string(0x218, "Iniciando descarga...");
+            _statusText = MultiLang.ml.ml_string(536, "Iniciando descarga...");
         }
 
         public bool SupportCancelation
@@ -67,7 +67,7 @@ namespace Chuletas.Update
         private void DownloadProgressChanged(object sender, System.Net.DownloadProgressChangedEventArgs e)
         {
             this.progressBar.Value = e.ProgressPercentage;            
-            StatusText = string.Format(MultiLang.ml.ml_string(0x217, "Descargados {0} de {1} ({2}%)"), ReadableFileSize(e.BytesReceived), ReadableFileSize(e.TotalBytesToReceive), e.ProgressPercentage);
+            StatusText = string.Format(MultiLang.ml.ml_string(535, "Descargados {0} de {1} ({2}%)"), ReadableFileSize(e.BytesReceived), ReadableFileSize(e.TotalBytesToReceive), e.ProgressPercentage);
         }
 
         private void DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
@@ -102,7 +102,7 @@ namespace Chuletas.Update
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            e.Graphics.DrawImageUnscaled((Image)Properties.Resources.update_download, 13, 18);
+            e.Graphics.DrawImageUnscaled(Properties.Resources.update_download, 13, 18);
             base.DrawThemeText(e.Graphics, this._statusText, null, this._statusTextBounds, TextFormatFlags.Default);
         }
 
@@ -119,26 +119,22 @@ namespace Chuletas.Update
             if (bytes >= 1073741824) //1024^3
             {
                 decimal filesize = decimal.Divide(bytes, 1073741824);
-                string stringFilesize = String.Format("{0:##.##} GB", filesize);
-                return stringFilesize;
+                return String.Format("{0:##.##} GB", filesize);
             }
             else if (bytes >= 1048576) //1024^2
             {
                 decimal filesize = decimal.Divide(bytes, 1048576);
-                string stringFilesize = String.Format("{0:##.##} MB", filesize);
-                return stringFilesize;
+                return String.Format("{0:##.##} MB", filesize);
             }
             else if (bytes >= 1024)
             {
                 decimal filesize = decimal.Divide(bytes, 1024);
-                string stringFilesize = String.Format("{0:##.##} KB", filesize);
-                return stringFilesize;
+                return String.Format("{0:##.##} KB", filesize);
             }
             else if (bytes > 0 && bytes < 1024)
             {
                 decimal filesize = bytes;
-                string stringFilesize = String.Format("{0:##.##} Bytes", filesize);
-                return stringFilesize;
+                return String.Format("{0:##.##} Bytes", filesize);
             }
             else
             {
@@ -199,9 +195,4 @@ namespace Chuletas.Update
 
         
     }
-}
-
-namespace Chuletas.Update.Forms
-{
-    // The update's windows; DownloadProgressWindow itself is declared in Chuletas.Update.
 }
