@@ -598,7 +598,7 @@ namespace Chuletas.Tests
                 Click(MenuItem(Get<ComponentFactory.Krypton.Ribbon.KryptonRibbonGroupButton>(main, "bSize").KryptonContextMenu, name));
                 Assert.Equal(new System.Drawing.SizeF(9, 13), main.CurrentDocument.Size);
 
-                Call(main, "DeleteCusotmDocumentSize", null, EventArgs.Empty);
+                Call(main, "DeleteCustomDocumentSize", null, EventArgs.Empty);
             }
 
             Assert.DoesNotContain(NameCollection<DocumentSize>.Available, size => size.Name == name);

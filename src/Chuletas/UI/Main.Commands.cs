@@ -70,7 +70,7 @@ namespace Chuletas.UI
             Properties.Settings.Default.UserTheme = value;
         }
 
-        void cShowPreview_CheckedChanged(object sender, EventArgs e)
+        void bShowPreview_Click(object sender, EventArgs e)
         {
             if (bShowPreview.Checked)
                 ShowDockControl(DockControls.Preview, CurrentLayout.PreviewControl);
@@ -78,7 +78,7 @@ namespace Chuletas.UI
                 HideDockControl(DockControls.Preview);
         }
 
-        void ShowDocumentoInfo(object sender, EventArgs e)
+        void ShowDocumentInfo(object sender, EventArgs e)
         {
             using (DocumentInfo documentWindow = new DocumentInfo(_document))
             {
@@ -180,7 +180,7 @@ namespace Chuletas.UI
 
         #region Page setup tab
 
-        void cPrintBorder_CheckedChanged(object sender, EventArgs e)
+        void cContourBox_CheckedChanged(object sender, EventArgs e)
         {
             _document.ContourBox = cContourBox.Checked;
         }
@@ -251,7 +251,7 @@ namespace Chuletas.UI
             }
         }
 
-        void DeleteCusotmDocumentSize(object sender, System.EventArgs e)
+        void DeleteCustomDocumentSize(object sender, System.EventArgs e)
         {
             string name = KryptonInputBox.Show(this, ml.ml_string(1001, "Nombre del tamaño personalizado"), ml.ml_string(999, "Borrar tamaño personalizado"));
             if (name != null)
@@ -370,7 +370,7 @@ namespace Chuletas.UI
             _editor.Enabled = true;
         }
 
-        void documentsEditor_DocumentClosing(object sender, CancelEventArgs<Document> e)
+        void _documentWorkspace_DocumentClosing(object sender, CancelEventArgs<Document> e)
         {
             if (!CheckDocumentSaved(e.Data)) e.Cancel = true;
         }
@@ -556,7 +556,7 @@ namespace Chuletas.UI
             LoadFile(eventArgs.Data);
         }
 
-        void documentsEditor_DocumentChanged(object sender, EventArgs e)
+        void _documentWorkspace_DocumentChanged(object sender, EventArgs e)
         {
             // Handlers are detached from the outgoing editor and document first. Otherwise a
             // background document would keep driving the ribbon and the status bar, and would

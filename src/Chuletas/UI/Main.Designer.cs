@@ -865,8 +865,8 @@ namespace Chuletas.UI
             resources.ApplyResources(this._documentWorkspace, "_documentWorkspace");
             this._documentWorkspace.Name = "_documentWorkspace";
             this._documentWorkspace.ShowSectionNavigator = true;
-            this._documentWorkspace.DocumentChanged += new System.EventHandler(this.documentsEditor_DocumentChanged);
-            this._documentWorkspace.DocumentClosing += new DocumentClosingHandler(this.documentsEditor_DocumentClosing);
+            this._documentWorkspace.DocumentChanged += new System.EventHandler(this._documentWorkspace_DocumentChanged);
+            this._documentWorkspace.DocumentClosing += new DocumentClosingHandler(this._documentWorkspace_DocumentClosing);
             this._documentWorkspace.SectionClosing += new System.EventHandler<System.CancelEventArgs<int>>(this._documentWorkspace_SectionClosing);
             this._documentWorkspace.BeforeSectionChange += new System.EventHandler(this.BeforeSectionChange);
             this._documentWorkspace.LoadExternalFile += new LoadExternalFileEventHandler(this.EditorLoadExternalFile);
@@ -1013,7 +1013,7 @@ namespace Chuletas.UI
             this.bShowPreview.ImageLarge = global::Chuletas.Properties.Resources.doc_preview;
             this.bShowPreview.ImageSmall = global::Chuletas.Properties.Resources.doc_preview;
             resources.ApplyResources(this.bShowPreview, "bShowPreview");
-            this.bShowPreview.Click += new System.EventHandler(this.cShowPreview_CheckedChanged);
+            this.bShowPreview.Click += new System.EventHandler(this.bShowPreview_Click);
             // 
             // bZoom
             // 
@@ -1040,7 +1040,7 @@ namespace Chuletas.UI
             // cContourBox
             // 
             resources.ApplyResources(this.cContourBox, "cContourBox");
-            this.cContourBox.CheckedChanged += new System.EventHandler(this.cPrintBorder_CheckedChanged);
+            this.cContourBox.CheckedChanged += new System.EventHandler(this.cContourBox_CheckedChanged);
             // 
             // cDoubleSide
             // 
@@ -1390,7 +1390,7 @@ namespace Chuletas.UI
             // 
             kryptonContextMenuItem19.Image = global::Chuletas.Properties.Resources.doc_properties;
             resources.ApplyResources(kryptonContextMenuItem19, "bDocProperties");
-            kryptonContextMenuItem19.Click += new System.EventHandler(this.ShowDocumentoInfo);
+            kryptonContextMenuItem19.Click += new System.EventHandler(this.ShowDocumentInfo);
             // 
             // kryptonContextMenuItem20
             // 
@@ -1807,7 +1807,7 @@ namespace Chuletas.UI
 		kryptonRibbonGroupSeparator2,
 		lines6});
             resources.ApplyResources(this.groupInfo, "groupInfo");
-            this.groupInfo.DialogBoxLauncherClick += new System.EventHandler(this.ShowDocumentoInfo);
+            this.groupInfo.DialogBoxLauncherClick += new System.EventHandler(this.ShowDocumentInfo);
             // 
             // tabHelp
             // 

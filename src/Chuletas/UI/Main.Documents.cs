@@ -133,7 +133,7 @@ namespace Chuletas.UI
         {
             bSize.KryptonContextMenu = WithActions(UIHelpers.CreateKryptonMenu(DocumentSize.Available, (item, value) => _document.ApplySize(value)),
                 new KryptonContextMenuItem(ml.ml_string(1605, "Guardar el tamaño actual..."), null, SaveCurrentDocumentSize),
-                new KryptonContextMenuItem(ml.ml_string(999, "Borrar tamaño personalizado"), null, DeleteCusotmDocumentSize));
+                new KryptonContextMenuItem(ml.ml_string(999, "Borrar tamaño personalizado"), null, DeleteCustomDocumentSize));
         }
 
         /// <summary>
