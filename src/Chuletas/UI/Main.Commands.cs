@@ -135,18 +135,18 @@ namespace Chuletas.UI
             if (!CheckLanguageSpecified()) return;
 
             DoOperation<string, string[]>(ml.ml_string(563, "Calculando palabras clave del documento..."),
-                delegate(object sender1, DoOperationEventArgs<string, string[]> doWorkEventArgs)
+                delegate(object operation, DoOperationEventArgs<string, string[]> doWorkEventArgs)
                 {
                     // The language check above should ensure a language is set, but an empty
                     // string is passed if it is still null.
                     HtmlKeywords generator = new HtmlKeywords { Language = _document.Language != null ? _document.Language.Value : string.Empty };
                     doWorkEventArgs.Result = generator.GetKeywords(doWorkEventArgs.Argument);
                 },
-                delegate(object sender1, OperationCompletedEventArgs<string[]> e1)
+                delegate(object operation, OperationCompletedEventArgs<string[]> completedEventArgs)
                 {
                     // A null result leaves the current tags unchanged.
-                    if (e1.Result != null)
-                        docTags.Text = string.Join(", ", e1.Result);
+                    if (completedEventArgs.Result != null)
+                        docTags.Text = string.Join(", ", completedEventArgs.Result);
                 },
                 _editor.BodyHTML);
         }

@@ -49,14 +49,14 @@ namespace Chuletas.UI
         {
             // Ends the font preview through a 5 ms Forms timer, on a later UI tick, rather than
             // inside the close event itself.
-            var t = new Timer { Interval = 5 };
-            t.Tick += (a, b) =>
+            var timer = new Timer { Interval = 5 };
+            timer.Tick += (a, b) =>
             {
                 // Disabling here makes the timer fire only once.
-                t.Enabled = false;
+                timer.Enabled = false;
                 _editor.EndLivePreview(true);
             };
-            t.Enabled = true;
+            timer.Enabled = true;
         }
 
         private readonly UploadQueue _uploadQueue = new UploadQueue();

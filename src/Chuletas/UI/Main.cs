@@ -170,8 +170,8 @@ namespace Chuletas.UI
 			// a last run 25 days ago qualifies, but one 10 days ago does not.
 			bool executedAfterYear = !isFirstExecution && (DateTime.Now.Month > 8 && (DateTime.Now - lastConfig).Days > DateTime.Now.Day);
 			if (isFirstExecution || executedAfterYear) {
-				using (Welcome wel = new Welcome()) {
-					wel.ShowDialog();
+				using (Welcome welcome = new Welcome()) {
+					welcome.ShowDialog();
 				}
 			}
 			// Stamped before the UI is built, so the next start sees this run even though the
@@ -195,9 +195,9 @@ namespace Chuletas.UI
 		
 		void ShowAppOptions(object sender, EventArgs e)
 		{
-			using (Settings set = new Settings()) {
-				set.Owner = this;
-				set.ShowDialog(this);
+			using (Settings settings = new Settings()) {
+				settings.Owner = this;
+				settings.ShowDialog(this);
 			}
 		}
 
@@ -318,9 +318,9 @@ namespace Chuletas.UI
 				kryptonRibbon.SelectedContext = ribbonContext;
 				// Fixed priority for which contextual tab gets focus when several apply:
 				// abbreviation, hyperlink, image, then table.
-				foreach (Context cs in new Context[] { Context.Abbreviation, Context.Hyperlink, Context.Image, Context.Table }) {
-					if (contexts.Contains(cs.ToString())) {
-						kryptonRibbon.SelectedTab = _contextualDesigners[cs].Tab;
+				foreach (Context context in new Context[] { Context.Abbreviation, Context.Hyperlink, Context.Image, Context.Table }) {
+					if (contexts.Contains(context.ToString())) {
+						kryptonRibbon.SelectedTab = _contextualDesigners[context].Tab;
 						break;
 					}
 				}
