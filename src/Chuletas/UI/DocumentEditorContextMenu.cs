@@ -29,14 +29,14 @@ namespace Chuletas.UI
       private void ShowMenu(object sender, CancelEventArgs cancelEventArgs)
       {
          Items.Clear();
-         var ele = _editor.ActiveElement;
+         var element = _editor.ActiveElement;
 
          //Are we editing a misspelled word? There is no element until the page has loaded.
-         if (ele != null && string.Compare(ele.TagName, "span", true) == 0 && ele.GetAttribute("className") == "spellerror")
+         if (element != null && string.Compare(element.TagName, "span", true) == 0 && element.GetAttribute("className") == "spellerror")
          {
             // Suggestions for a marked misspelling go at the top, ahead of the standard edit
             // commands.
-            LoadSpellSuggestionsForError(ele);
+            LoadSpellSuggestionsForError(element);
          }
 
          //Basic cut and paste stuff
@@ -112,9 +112,9 @@ namespace Chuletas.UI
                foreach (var suggestion in suggestions)
                {
                   Items.Add(new ToolStripMenuItem(suggestion, null, 
-                     (sender1, e) =>
+                     (sender, e) =>
                         {
-                           var item = (ToolStripMenuItem)sender1;
+                           var item = (ToolStripMenuItem)sender;
                            // Setting OuterText replaces the whole error span with plain text,
                            // which also removes the spell-error markup.
                            activeElement.OuterText = item.Text;
@@ -166,18 +166,18 @@ namespace Chuletas.UI
                         worker.Cancel();
                   };
                worker.DoWork += doWork;
-               worker.OperationCompleted += (sender1, e1) =>
+               worker.OperationCompleted += (sender, e) =>
                   {
                      // The whole menu is cleared when it closes, so the item may already be
                      // disposed when the background result arrives.
                      if (item.IsDisposed)
                         return;
-                     if(!e1.Success || e1.Result == null)
+                     if(!e.Success || e.Result == null)
                         return;
                      // The placeholder is replaced only when there is a non-null result. A
                      // cancelled or failed load keeps showing the loading text.
                      item.DropDownItems.Clear();
-                     item.DropDownItems.AddRange(e1.Result);
+                     item.DropDownItems.AddRange(e.Result);
                      item.Tag = true;
                      // Reopens the dropdown so the new items are shown without the user hovering
                      // again.
@@ -229,7 +229,7 @@ namespace Chuletas.UI
                _editor.SafeControlInvoke(editor =>
                   {
                      Items.Add(new ToolStripSeparator());
-                     Items.Add(new ToolStripMenuItem(MultiLang.ml.ml_string(493, "Añadir al diccionario"), null, (sender2, args) => spell.Add(selectedText)));
+                     Items.Add(new ToolStripMenuItem(MultiLang.ml.ml_string(493, "Añadir al diccionario"), null, (item, args) => spell.Add(selectedText)));
                   });
             }
             else
@@ -286,26 +286,26 @@ namespace Chuletas.UI
          }
          else
          {
-            var tempList = WebLanguage.Available;
-            for (int index = 0; index < tempList.Length; index++)
+            var languages = WebLanguage.Available;
+            for (int index = 0; index < languages.Length; index++)
             {
-               WebLanguage destLang = tempList[index];
+               WebLanguage destLang = languages[index];
                // Skips the source language itself, compared without regard to case. Each other
                // language gives two entries, source to target and target to source.
                if (string.Compare(origLang, destLang.Value, true) != 0)
                {
-                  var script = new ToolStripMenuItem(String.Format("{0} - {1}", origWebLang.Name, destLang.Name));
+                  var pairItem = new ToolStripMenuItem(String.Format("{0} - {1}", origWebLang.Name, destLang.Name));
                   // Each language pair gets its own lazily loaded submenu. The argument array
                   // holds the source code first and the target code second.
-                  LoadAsyncItems(script, LoadTranslation, new[] { origWebLang.Value, destLang.Value });
-                  list.Add(script);
-                  script = new ToolStripMenuItem(String.Format("{1} - {0}", origWebLang.Name, destLang.Name));
-                  LoadAsyncItems(script, LoadTranslation, new[] { destLang.Value, origWebLang.Value });
-                  list.Add(script);
+                  LoadAsyncItems(pairItem, LoadTranslation, new[] { origWebLang.Value, destLang.Value });
+                  list.Add(pairItem);
+                  pairItem = new ToolStripMenuItem(String.Format("{1} - {0}", origWebLang.Name, destLang.Name));
+                  LoadAsyncItems(pairItem, LoadTranslation, new[] { destLang.Value, origWebLang.Value });
+                  list.Add(pairItem);
                   // The separator is left out after the last language in the list. It is still
                   // added when the last language is skipped as the source, which leaves a trailing
                   // separator.
-                  if (index < tempList.Length - 1)
+                  if (index < languages.Length - 1)
                   {
                      list.Add(new ToolStripSeparator());
                   }
@@ -317,36 +317,36 @@ namespace Chuletas.UI
 
       private void LoadTranslation(object sender, DoOperationEventArgs<string[], ToolStripItem[]> e)
       {
-         var t = e.Argument;
+         var languagePair = e.Argument;
          // Passes the selection as HTML so formatting survives translation. The result is inserted
          // back as HTML.
          var selectText = GetSelection(true);
-         Translation text;
+         Translation translation;
          using (var translator = Chuletas.Translator.Translator.Default)
          {
-            text = translator.Translate(selectText, t[0], t[1], ContentType.Html);
+            translation = translator.Translate(selectText, languagePair[0], languagePair[1], ContentType.Html);
          }
          // A failed translation is shown as a single item carrying the error text, so the submenu
          // is still marked as loaded.
-         if (text.Error)
+         if (translation.Error)
          {
-            e.Result = new[] { new ToolStripMenuItem(string.Format(MultiLang.ml.ml_string(488, "Error: {0}"), text.ErrorString)) };
+            e.Result = new[] { new ToolStripMenuItem(string.Format(MultiLang.ml.ml_string(488, "Error: {0}"), translation.ErrorString)) };
             return;
          }
          // The caption shows the translation without tags, while Tag keeps the HTML that
          // ApplyTranslation writes back.
-         var script = new ToolStripMenuItem(HtmlUtilities.RemoveTags(text.TranslatedText)) { Tag = text.TranslatedText };
-         script.Click += ApplyTranslation;
-         e.Result = new[] { script };
+         var item = new ToolStripMenuItem(HtmlUtilities.RemoveTags(translation.TranslatedText)) { Tag = translation.TranslatedText };
+         item.Click += ApplyTranslation;
+         e.Result = new[] { item };
       }
 
-      private void ApplyTranslation(object sender1, EventArgs e1)
+      private void ApplyTranslation(object sender, EventArgs e)
       {
          try
          {
             // Errors from setting the HTML are reported in a message box and not passed on to the
             // caller.
-            _editor.SelectedHTML = ((ToolStripMenuItem)sender1).Tag.ToString();
+            _editor.SelectedHTML = ((ToolStripMenuItem)sender).Tag.ToString();
          }
          catch (Exception ex)
          {
@@ -365,7 +365,7 @@ namespace Chuletas.UI
       /// </summary>
       private string GetSelection(bool returnHtml = false)
       {
-         var @delegate = new Get<string>(() =>
+         var readSelection = new Get<string>(() =>
             {
                if (string.IsNullOrEmpty(_editor.SelectedText))
                {
@@ -385,8 +385,8 @@ namespace Chuletas.UI
          // The loaders call this from worker threads, and editor state must be read on its own
          // thread. Invoke waits until the delegate has finished.
          return _editor.InvokeRequired
-                   ? _editor.Invoke(@delegate).ToString()
-                   : @delegate.Invoke();
+                   ? _editor.Invoke(readSelection).ToString()
+                   : readSelection.Invoke();
       }
 
       /// <summary>
