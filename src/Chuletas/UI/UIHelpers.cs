@@ -16,17 +16,17 @@ namespace Chuletas.UI
         /// Runs the delegate on the control's thread. It is skipped entirely when the control has
         /// no handle or is already disposed.
         /// </summary>
-        public static void UpdateUI(Control c, Action @delegate)
+        public static void UpdateUI(Control control, Action action)
         {
-            if (c.IsHandleCreated && !c.IsDisposed)
+            if (control.IsHandleCreated && !control.IsDisposed)
             {
-                if (c.InvokeRequired)
+                if (control.InvokeRequired)
                 {
-                    c.Invoke(@delegate);
+                    control.Invoke(action);
                 }
                 else
                 {
-                    @delegate();
+                    action();
                 }
             }
         }
@@ -35,10 +35,10 @@ namespace Chuletas.UI
         {
             EventHandler itemClick = (sender, e) =>
             {
-                var b = (KryptonContextMenuItem)sender;
+                var item = (KryptonContextMenuItem)sender;
                 // Each item carries its value in Tag; the null entry has no Tag, so its handler
                 // gets default(T).
-                clickHandler(b, b.Tag == null ? default(T) : (T)b.Tag);
+                clickHandler(item, item.Tag == null ? default(T) : (T)item.Tag);
             };
 
             var menu = new KryptonContextMenuItems();
@@ -85,8 +85,8 @@ namespace Chuletas.UI
 
             EventHandler handler = (sender, e) =>
             {
-                var a = (ToolStripMenuItem)sender;
-                clickHandler(a, a.Tag == null ? default(T) : (T)a.Tag);
+                var item = (ToolStripMenuItem)sender;
+                clickHandler(item, item.Tag == null ? default(T) : (T)item.Tag);
             };
 
             if (!string.IsNullOrEmpty(nullElementText))
@@ -129,11 +129,11 @@ namespace Chuletas.UI
 
         public static void SelectMenuItem<T>(KryptonContextMenuCollection menu, T item)
         {
-            foreach (var p in menu)
+            foreach (var entry in menu)
             {
-                if (p is KryptonContextMenuItems)
+                if (entry is KryptonContextMenuItems)
                 {
-                    var items = (KryptonContextMenuItems)p;
+                    var items = (KryptonContextMenuItems)entry;
                     for (int i = 0; i < items.Items.Count; i++)
                     {
                         var mi = items.Items[i] as KryptonContextMenuItem;
@@ -156,8 +156,8 @@ namespace Chuletas.UI
                 {
                     // Every entry is cast to ToolStripMenuItem, so the strip must hold only menu
                     // items, for example one built by CreateMenu.
-                    var a = (ToolStripMenuItem)mi;
-                    a.Checked = a.Tag == null ? item == null : a.Tag.Equals(item);
+                    var menuItem = (ToolStripMenuItem)mi;
+                    menuItem.Checked = menuItem.Tag == null ? item == null : menuItem.Tag.Equals(item);
                 }
         }
 
@@ -171,11 +171,11 @@ namespace Chuletas.UI
         {
             // Every combo entry is cast to T, so the list must hold only T values. With no match
             // the selection is cleared.
-            foreach (T p in comboBox.Items)
+            foreach (T entry in comboBox.Items)
             {
-                if (p.Equals(item))
+                if (entry.Equals(item))
                 {
-                    comboBox.SelectedItem = p;
+                    comboBox.SelectedItem = entry;
                     return;
                 }
             }
@@ -188,34 +188,34 @@ namespace Chuletas.UI
 
             // Only Lines and Triple containers are scanned; items in other container kinds keep
             // their state.
-            foreach (KryptonRibbonGroupContainer c in group.Items)
+            foreach (KryptonRibbonGroupContainer container in group.Items)
             {
-                if (c is KryptonRibbonGroupLines)
+                if (container is KryptonRibbonGroupLines)
                 {
-                    items.AddRange(((KryptonRibbonGroupLines)c).Items);
+                    items.AddRange(((KryptonRibbonGroupLines)container).Items);
                 }
-                if (c is KryptonRibbonGroupTriple)
+                if (container is KryptonRibbonGroupTriple)
                 {
-                    items.AddRange(((KryptonRibbonGroupTriple)c).Items);
+                    items.AddRange(((KryptonRibbonGroupTriple)container).Items);
                 }
             }
 
-            foreach (var i in items)
+            foreach (var item in items)
             {
-                if (i is KryptonRibbonGroupButton)
-                    ((KryptonRibbonGroupButton)i).Enabled = value;
-                else if (i is KryptonRibbonGroupComboBox)
-                    ((KryptonRibbonGroupComboBox)i).Enabled = value;
-                else if (i is KryptonRibbonGroupCluster)
+                if (item is KryptonRibbonGroupButton)
+                    ((KryptonRibbonGroupButton)item).Enabled = value;
+                else if (item is KryptonRibbonGroupComboBox)
+                    ((KryptonRibbonGroupComboBox)item).Enabled = value;
+                else if (item is KryptonRibbonGroupCluster)
                 {
-                    foreach (var j in ((KryptonRibbonGroupCluster)i).Items)
+                    foreach (var clusterItem in ((KryptonRibbonGroupCluster)item).Items)
                     {
                         // Only plain and colour cluster buttons are switched; other item kinds are
                         // left unchanged.
-                        if (j is KryptonRibbonGroupClusterButton)
-                            ((KryptonRibbonGroupClusterButton)j).Enabled = value;
-                        else if (j is KryptonRibbonGroupClusterColorButton)
-                            ((KryptonRibbonGroupClusterColorButton)j).Enabled = value;
+                        if (clusterItem is KryptonRibbonGroupClusterButton)
+                            ((KryptonRibbonGroupClusterButton)clusterItem).Enabled = value;
+                        else if (clusterItem is KryptonRibbonGroupClusterColorButton)
+                            ((KryptonRibbonGroupClusterColorButton)clusterItem).Enabled = value;
                     }
                 }
             }
