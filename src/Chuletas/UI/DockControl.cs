@@ -30,9 +30,9 @@ namespace Chuletas.UI
         /// <summary>
         /// Chaining to this() creates backPanel and the parent hook before _workspace is set.
         /// </summary>
-        public DockControl(DocumentWorkspace editor):this()
+        public DockControl(DocumentWorkspace workspace):this()
         {
-            _workspace = editor;
+            _workspace = workspace;
         }
 
         /// <summary>

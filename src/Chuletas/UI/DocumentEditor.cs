@@ -171,8 +171,8 @@ namespace Chuletas.UI {
         public override string FormatHtml(string html) {
             if(String.IsNullOrEmpty(html)) { return html; }
 
-            HtmlFormatter f = new HtmlFormatter();
-            return "<pre>" + f.ProcessHtml(html) + "</pre>";
+            HtmlFormatter formatter = new HtmlFormatter();
+            return "<pre>" + formatter.ProcessHtml(html) + "</pre>";
         }
 
         private void OnDoingOperation(Operation operation) {
@@ -404,11 +404,11 @@ namespace Chuletas.UI {
             if(!String.IsNullOrEmpty(html)) {
                 HtmlAgilityPack.HtmlDocument hDoc = new HtmlAgilityPack.HtmlDocument();
                 hDoc.LoadHtml(html);
-                HtmlCleaner h = new HtmlCleaner {
+                HtmlCleaner cleaner = new HtmlCleaner {
                     DisableFontSizes = (mode == PasteMode.IgnoreFontSizes),
                     ImagePath = TempFolder.TempPath
                 };
-                h.Clean(hDoc);
+                cleaner.Clean(hDoc);
                 // Embedded Base64 images are moved to temp files the same way as when a document
                 // is loaded.
                 HtmlImages.DecodeBase64Images(hDoc, TempFolder.TempPath);

@@ -125,29 +125,29 @@ namespace Chuletas.UI
                 TreeNode node = null;
                 TreeNode parent = null;
                 string tag = element.TagName.ToLower();
-                Match m = tag[0] == 'h' ? titleRe.Match(tag) : null;
+                Match match = tag[0] == 'h' ? titleRe.Match(tag) : null;
                 int imageIndex = 0;
 
-                if (m != null && m.Success)
+                if (match != null && match.Success)
                 {
                     // es un título
-                    int titleCount = int.Parse(m.Groups[1].Value);
+                    int level = int.Parse(match.Groups[1].Value);
                     string header = StringNullOrWhite(element.InnerText) ?
-                        String.Format(MultiLang.ml.ml_string(533, "Título {0}"), titleCount) :
+                        String.Format(MultiLang.ml.ml_string(533, "Título {0}"), level) :
                         element.InnerText;
 
                     node = new TreeNode(header) { Tag = element };
-                    imageIndex = 2 + titleCount;
+                    imageIndex = 2 + level;
 
                     // los títulos funcionan diferente que los nodos para poder 
                     // encontrar el nodo padre que se asignarán las siguientes cosas
-                    headerCache.Add(node, titleCount);
+                    headerCache.Add(node, level);
                     // Walks up from the last heading to the nearest one with a lower level.
                     // Example: for h1, h2, h2, the second h2 skips the first (2 is not below 2)
                     // and lands under h1. With no such heading it becomes a root.
                     for (parent = parentNode; parent != null; parent = parent.Parent)
                     {
-                        if (headerCache.ContainsKey(parent) && headerCache[parent] < titleCount)
+                        if (headerCache.ContainsKey(parent) && headerCache[parent] < level)
                             break;
                     }
                     // Every heading becomes the parent of the elements that follow it.

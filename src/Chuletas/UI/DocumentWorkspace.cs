@@ -267,10 +267,10 @@ namespace Chuletas.UI
         {
             // Cancel starts as false, and the host's answer is copied back so it can stop the tab
             // from closing.
-            var a = new CancelEventArgs<Document>(false, ((DocumentEditor)e.Data).Document);
+            var closingArgs = new CancelEventArgs<Document>(false, ((DocumentEditor)e.Data).Document);
             if (DocumentClosing != null)
-                DocumentClosing(this, a);
-            e.Cancel = a.Cancel;
+                DocumentClosing(this, closingArgs);
+            e.Cancel = closingArgs.Cancel;
         }
 
         void OnDocumentClosed(object sender, EventArgs<object> args)

@@ -58,13 +58,13 @@ namespace Chuletas.UI
         {
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
 
-            byte[] valor = md5.ComputeHash(((new UTF8Encoding()).GetBytes(text)));
+            byte[] hash = md5.ComputeHash(((new UTF8Encoding()).GetBytes(text)));
 
-            string s = string.Empty;
-            foreach (byte b in valor)
-                s += b.ToString("X2");
+            string hex = string.Empty;
+            foreach (byte b in hash)
+                hex += b.ToString("X2");
 
-            return s.ToLower(); 
+            return hex.ToLower(); 
         }
 
         public static bool CredentialsAvailable()

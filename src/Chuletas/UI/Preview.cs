@@ -97,9 +97,9 @@ namespace Chuletas.UI
                         // The window grows by the gap between the page and the browser, plus room
                         // for a scroll bar. With pages 500x700, a browser 400x600, a form 420x650
                         // and a 17 px bar, the form becomes 537x750.
-                        Size pages_size = _previewBrowser.DocumentSizePx;
-                        frm.Size = new Size(frm.Width + (pages_size.Width - _previewBrowser.Width) + SystemInformation.VerticalScrollBarWidth,
-                            frm.Height + (pages_size.Height - _previewBrowser.Height));
+                        Size pagesSize = _previewBrowser.DocumentSizePx;
+                        frm.Size = new Size(frm.Width + (pagesSize.Width - _previewBrowser.Width) + SystemInformation.VerticalScrollBarWidth,
+                            frm.Height + (pagesSize.Height - _previewBrowser.Height));
                     }
                     break;
                 case "FixedSize":
@@ -145,7 +145,7 @@ namespace Chuletas.UI
         /// The floating-only section is re-evaluated on every opening. The value submenus are built
         /// once, on the first opening, using bZoom's item count as the guard.
         /// </summary>
-        void LoadContextMenuItems(object sender2, System.ComponentModel.CancelEventArgs e)
+        void LoadContextMenuItems(object sender, System.ComponentModel.CancelEventArgs e)
         {
             floatingSettingsItems.Visible = IsFloating;
             if (bZoom.Items.Count == 0)
@@ -155,8 +155,8 @@ namespace Chuletas.UI
                 bZoom.Items.Add(UIHelpers.CreateKryptonMenuItems(Constants.ZoomValues, (item, value) => _document.Zoom = value, _document.Zoom));
                 bSpacing.Items.Add(UIHelpers.CreateKryptonMenuItems(Constants.SpacingValues, 
                     (item, value) => _document.Spacing = value, _document.Spacing, ml.ml_string(601, "Desactivado")));
-                bSize.Items.Add(UIHelpers.CreateKryptonMenuItems(NameCollection<DocumentSize>.Available, (sender, value) => _document.ApplySize(value)));
-                bTemplate.Items.Add(UIHelpers.CreateKryptonMenuItems<Template>(NameCollection<Template>.Available, (sender, value) => _document.Template = value,
+                bSize.Items.Add(UIHelpers.CreateKryptonMenuItems(NameCollection<DocumentSize>.Available, (item, value) => _document.ApplySize(value)));
+                bTemplate.Items.Add(UIHelpers.CreateKryptonMenuItems<Template>(NameCollection<Template>.Available, (item, value) => _document.Template = value,
                     _document.Template, ml.ml_string(599, "Ninguna")));
             }
         }
