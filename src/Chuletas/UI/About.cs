@@ -10,9 +10,9 @@ namespace Chuletas.UI
         {
             InitializeComponent();
             // Strings come from ml.ml_string by numeric id, with the Spanish text as fallback.
-            Text = string.Format(ml.ml_string(890, "Acerca de {0}"), "Chuletas");
-            titleLabel.Text = "Chuletas";
-            labelVersion.Text = string.Format(ml.ml_string(469, "Versión {0} ({1})"), "6.1", "6.1.0.16");
+            Text = string.Format(ml.ml_string(890, "Acerca de {0}"), UIHelpers.AppName);
+            titleLabel.Text = UIHelpers.AppName;
+            labelVersion.Text = string.Format(ml.ml_string(469, "Versión {0} ({1})"), Program.VersionName, Program.Version);
             linkProgramUrl.Text = "http://app.example";
             linkProgramUrl.Url = "http://app.example";
             linkMail.Text = "admin@mail.example";

@@ -61,7 +61,7 @@ namespace Chuletas.UI
             // Set here because InitializeComponent leaves Url null.
             this.userGuide.Url = "http://cheatsheets.example/guia-de-uso/";
             // The program name goes in as an argument, so translated strings need not contain it.
-            this.Text = this.Title = string.Format(ml.ml_string(859, "¡Bienvenid@ a {0}!"), "Chuletas");
+            this.Text = this.Title = string.Format(ml.ml_string(859, "¡Bienvenid@ a {0}!"), UIHelpers.AppName);
 
             // The lists are filled before the selections below, which can only pick items already
             // present.
@@ -136,7 +136,7 @@ namespace Chuletas.UI
             switch (currentLayout.Type)
             {
                 case LayoutType.Chuletas6:
-                    labelLayoutDescription.Text = string.Format(ml.ml_string(854, "Interfaz por defecto de {0}. Usa esta opción si no sabes cual escoger."), "Chuletas");
+                    labelLayoutDescription.Text = string.Format(ml.ml_string(854, "Interfaz por defecto de {0}. Usa esta opción si no sabes cual escoger."), UIHelpers.AppName);
                     break;
                 case LayoutType.Chuletas5:
                      labelLayoutDescription.Text = ml.ml_string(817, "Interfaz empleada en la anterior versión, en la que todas las ventanas son flotantes.");
@@ -145,7 +145,7 @@ namespace Chuletas.UI
                     labelLayoutDescription.Text = ml.ml_string(816, "Interfaz similar al antiguo Chuletator: solamente el editor de texto, la previsualización de la chuleta y un botón para añadir texto de colores.");
                     break;
                 case LayoutType.TextEditor:
-                    labelLayoutDescription.Text = string.Format(ml.ml_string(855, "Utiliza este modo de trabajo si vas a usar {0} como un editor de texto normal. Oculta todos los botones relacionados con chuletas."), "Chuletas");
+                    labelLayoutDescription.Text = string.Format(ml.ml_string(855, "Utiliza este modo de trabajo si vas a usar {0} como un editor de texto normal. Oculta todos los botones relacionados con chuletas."), UIHelpers.AppName);
                     break;
             }
         }
