@@ -363,7 +363,7 @@ namespace Chuletas.UI
 
             for (int i = 0; i < sectionNavigator.Pages.Count - 1; i++)
             {
-                sectionNavigator.Pages[i].Text = string.Format(MultiLang.ml.ml_string(915, "Parte {0}"), i + 1); ;
+                sectionNavigator.Pages[i].Text = string.Format(MultiLang.ml.ml_string(915, "Parte {0}"), i + 1);
                 sectionNavigator.Pages[i].ToolTipTitle = string.Format(MultiLang.ml.ml_string(919, "Parte {0} del documento"), i + 1);
             }
 
