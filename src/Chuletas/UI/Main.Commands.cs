@@ -523,13 +523,13 @@ namespace Chuletas.UI
                         Text = string.Format("{0} - {1}", !string.IsNullOrEmpty(_document.Title) ? _document.Title : ml.ml_string(578, "Sín título"), UIHelpers.AppName);
                         break;
                     case "Subject":
-                        UIHelpers.SelectComboBoxItem(docSubject, _document.Subject as WebSubject);
+                        UIHelpers.SelectComboBoxItem(docSubject, _document.Subject);
                         break;
                     case "Course":
-                        UIHelpers.SelectComboBoxItem(docCourse, _document.Course as WebCourse);
+                        UIHelpers.SelectComboBoxItem(docCourse, _document.Course);
                         break;
                     case "Language":
-                        UIHelpers.SelectComboBoxItem(docLanguage, _document.Language as WebLanguage);
+                        UIHelpers.SelectComboBoxItem(docLanguage, _document.Language);
                         break;
                 }
             }
