@@ -28,8 +28,8 @@ namespace Chuletas.UI
 
             // Both labels share one handler, which reads the link from the sender's Tag, so the
             // link must be kept in Tag as a string.
-            _statusLabel.Click += _statusLinkClicked;
-            _extraLabel.Click += _statusLinkClicked;
+            _statusLabel.Click += StatusLinkClicked;
+            _extraLabel.Click += StatusLinkClicked;
 
             // Starts hidden; any value of zero or below hides the progress label.
             Progress = -1;
@@ -191,7 +191,7 @@ namespace Chuletas.UI
             Progress = progress;
         }
 
-        private void _statusLinkClicked(object sender, EventArgs e)
+        private void StatusLinkClicked(object sender, EventArgs e)
         {
             // An empty or null Tag means the label is not a link and the click is ignored.
             var link = ((ToolStripStatusLabel)sender).Tag as string;
