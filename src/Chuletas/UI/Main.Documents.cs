@@ -49,14 +49,14 @@ namespace Chuletas.UI
         {
             // Ends the font preview through a 5 ms Forms timer, on a later UI tick, rather than
             // inside the close event itself.
-            var t = new Timer { Interval = 5 };
-            t.Tick += (a, b) =>
+            var timer = new Timer { Interval = 5 };
+            timer.Tick += (a, b) =>
             {
                 // Disabling here makes the timer fire only once.
-                t.Enabled = false;
+                timer.Enabled = false;
                 _editor.EndLivePreview(true);
             };
-            t.Enabled = true;
+            timer.Enabled = true;
         }
 
         private readonly UploadQueue _uploadQueue = new UploadQueue();
@@ -133,7 +133,7 @@ namespace Chuletas.UI
         {
             bSize.KryptonContextMenu = WithActions(UIHelpers.CreateKryptonMenu(DocumentSize.Available, (item, value) => _document.ApplySize(value)),
                 new KryptonContextMenuItem(ml.ml_string(1605, "Guardar el tamaño actual..."), null, SaveCurrentDocumentSize),
-                new KryptonContextMenuItem(ml.ml_string(999, "Borrar tamaño personalizado"), null, DeleteCusotmDocumentSize));
+                new KryptonContextMenuItem(ml.ml_string(999, "Borrar tamaño personalizado"), null, DeleteCustomDocumentSize));
         }
 
         /// <summary>

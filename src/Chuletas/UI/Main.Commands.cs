@@ -70,7 +70,7 @@ namespace Chuletas.UI
             Properties.Settings.Default.UserTheme = value;
         }
 
-        void cShowPreview_CheckedChanged(object sender, EventArgs e)
+        void bShowPreview_Click(object sender, EventArgs e)
         {
             if (bShowPreview.Checked)
                 ShowDockControl(DockControls.Preview, CurrentLayout.PreviewControl);
@@ -78,7 +78,7 @@ namespace Chuletas.UI
                 HideDockControl(DockControls.Preview);
         }
 
-        void ShowDocumentoInfo(object sender, EventArgs e)
+        void ShowDocumentInfo(object sender, EventArgs e)
         {
             using (DocumentInfo documentWindow = new DocumentInfo(_document))
             {
@@ -135,18 +135,18 @@ namespace Chuletas.UI
             if (!CheckLanguageSpecified()) return;
 
             DoOperation<string, string[]>(ml.ml_string(563, "Calculando palabras clave del documento..."),
-                delegate(object sender1, DoOperationEventArgs<string, string[]> doWorkEventArgs)
+                delegate(object operation, DoOperationEventArgs<string, string[]> doWorkEventArgs)
                 {
                     // The language check above should ensure a language is set, but an empty
                     // string is passed if it is still null.
                     HtmlKeywords generator = new HtmlKeywords { Language = _document.Language != null ? _document.Language.Value : string.Empty };
                     doWorkEventArgs.Result = generator.GetKeywords(doWorkEventArgs.Argument);
                 },
-                delegate(object sender1, OperationCompletedEventArgs<string[]> e1)
+                delegate(object operation, OperationCompletedEventArgs<string[]> completedEventArgs)
                 {
                     // A null result leaves the current tags unchanged.
-                    if (e1.Result != null)
-                        docTags.Text = string.Join(", ", e1.Result);
+                    if (completedEventArgs.Result != null)
+                        docTags.Text = string.Join(", ", completedEventArgs.Result);
                 },
                 _editor.BodyHTML);
         }
@@ -180,7 +180,7 @@ namespace Chuletas.UI
 
         #region Page setup tab
 
-        void cPrintBorder_CheckedChanged(object sender, EventArgs e)
+        void cContourBox_CheckedChanged(object sender, EventArgs e)
         {
             _document.ContourBox = cContourBox.Checked;
         }
@@ -251,7 +251,7 @@ namespace Chuletas.UI
             }
         }
 
-        void DeleteCusotmDocumentSize(object sender, System.EventArgs e)
+        void DeleteCustomDocumentSize(object sender, System.EventArgs e)
         {
             string name = KryptonInputBox.Show(this, ml.ml_string(1001, "Nombre del tamaño personalizado"), ml.ml_string(999, "Borrar tamaño personalizado"));
             if (name != null)
@@ -370,7 +370,7 @@ namespace Chuletas.UI
             _editor.Enabled = true;
         }
 
-        void documentsEditor_DocumentClosing(object sender, CancelEventArgs<Document> e)
+        void _documentWorkspace_DocumentClosing(object sender, CancelEventArgs<Document> e)
         {
             if (!CheckDocumentSaved(e.Data)) e.Cancel = true;
         }
@@ -523,13 +523,13 @@ namespace Chuletas.UI
                         Text = string.Format("{0} - {1}", !string.IsNullOrEmpty(_document.Title) ? _document.Title : ml.ml_string(578, "Sín título"), UIHelpers.AppName);
                         break;
                     case "Subject":
-                        UIHelpers.SelectComboBoxItem(docSubject, _document.Subject as WebSubject);
+                        UIHelpers.SelectComboBoxItem(docSubject, _document.Subject);
                         break;
                     case "Course":
-                        UIHelpers.SelectComboBoxItem(docCourse, _document.Course as WebCourse);
+                        UIHelpers.SelectComboBoxItem(docCourse, _document.Course);
                         break;
                     case "Language":
-                        UIHelpers.SelectComboBoxItem(docLanguage, _document.Language as WebLanguage);
+                        UIHelpers.SelectComboBoxItem(docLanguage, _document.Language);
                         break;
                 }
             }
@@ -556,7 +556,7 @@ namespace Chuletas.UI
             LoadFile(eventArgs.Data);
         }
 
-        void documentsEditor_DocumentChanged(object sender, EventArgs e)
+        void _documentWorkspace_DocumentChanged(object sender, EventArgs e)
         {
             // Handlers are detached from the outgoing editor and document first. Otherwise a
             // background document would keep driving the ribbon and the status bar, and would
