@@ -215,7 +215,7 @@ namespace Chuletas.Tests
         public void DateTimeMenuInsertsTheChosenFormat(int index)
         {
             var workspace = Workspace(out var doc);
-            var menu = new DateTimeMenu { Editor = workspace };
+            var menu = new DateTimeMenu { Workspace = workspace };
 
             var strip = menu.CreateStrip(null);
             string chosen = strip.Items[index].Text;

@@ -17,7 +17,7 @@ namespace Chuletas.UI
             Opening += LoadItems;
         }
 
-        public DocumentWorkspace Editor { get; set; }
+        public DocumentWorkspace Workspace { get; set; }
 
         private void LoadItems(object sender, CancelEventArgs e)
         {
@@ -26,7 +26,7 @@ namespace Chuletas.UI
             foreach (string format in Formats)
             {
                 string text = now.ToString(format);
-                items.Items.Add(new KryptonContextMenuItem(text, null, (s, a) => Editor.CurrentEditor.InsertText(text, false)));
+                items.Items.Add(new KryptonContextMenuItem(text, null, (s, a) => Workspace.CurrentEditor.InsertText(text, false)));
             }
             Items.Clear();
             Items.Add(items);

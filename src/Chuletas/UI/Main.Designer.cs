@@ -857,7 +857,7 @@ namespace Chuletas.UI
             // 
             // insertDateTime
             // 
-            insertDateTime.Editor = this._documentWorkspace;
+            insertDateTime.Workspace = this._documentWorkspace;
             // 
             // _documentWorkspace
             // 
