@@ -9,13 +9,13 @@ namespace Chuletas.UI
 {
     internal partial class FontSelector : BaseForm
     {
-        private DocumentWorkspace _editor;
+        private DocumentWorkspace _workspace;
 
-        public FontSelector(DocumentWorkspace editor)
+        public FontSelector(DocumentWorkspace workspace)
             : base()
         {
             InitializeComponent();
-            _editor = editor;
+            _workspace = workspace;
 
             // Only families with a Regular style are listed, because UpdatePreview builds a Font
             // in the default Regular style.
@@ -43,8 +43,8 @@ namespace Chuletas.UI
                     fontList.Items.AddRange(e.Result);
 
                     // Reference
-                    sizeList.SelectedItem = _editor.CurrentEditor.SelectionFontSize;
-                    fontList.SelectedItem = _editor.CurrentEditor.SelectionFontName;
+                    sizeList.SelectedItem = _workspace.CurrentEditor.SelectionFontSize;
+                    fontList.SelectedItem = _workspace.CurrentEditor.SelectionFontName;
 
                     // If the selection's font or size is not in the lists, nothing is selected
                     // there. Only the font falls back to the first entry, and the size stays
@@ -63,11 +63,11 @@ namespace Chuletas.UI
         {
             // An unselected list leaves the editor's font name or size unchanged.
             if (fontList.SelectedItem != null)
-                _editor.CurrentEditor.SelectionFontName = fontList.SelectedItem as string;
+                _workspace.CurrentEditor.SelectionFontName = fontList.SelectedItem as string;
 
             // The cast relies on sizeList holding only the int values added on load.
             if (sizeList.SelectedItem != null)
-                _editor.CurrentEditor.SelectionFontSize = (int)sizeList.SelectedItem;
+                _workspace.CurrentEditor.SelectionFontSize = (int)sizeList.SelectedItem;
 
             Close();
         }

@@ -12,7 +12,7 @@ namespace Chuletas.UI
 	/// </summary>
 	internal class Summarizer : BaseForm
 	{
-		private readonly DocumentWorkspace _editor;
+		private readonly DocumentWorkspace _workspace;
 		private readonly BackgroundOperation<HtmlSummarizationResult> _worker = new BackgroundOperation<HtmlSummarizationResult>
 		                                                                        	{
 		                                                                        		Delay = 500
@@ -33,15 +33,15 @@ namespace Chuletas.UI
 		private KryptonLabel summaryStatistics;
 		private KryptonButton bAccept;
 
-		public Summarizer(DocumentWorkspace editor)
+		public Summarizer(DocumentWorkspace workspace)
 		{
 			InitializeComponent();
-			_editor = editor;
-			previewWebBrowser.Style = _editor.CurrentEditor.Style;
-			// Shows the percentage label and starts the first preview; it must run after _editor
+			_workspace = workspace;
+			previewWebBrowser.Style = _workspace.CurrentEditor.Style;
+			// Shows the percentage label and starts the first preview; it must run after _workspace
 			// is assigned because UpdateSummary reads it.
 			percentage_ValueChanged(this, EventArgs.Empty);
-			keywords.Text = _editor.CurrentDocument.Tags;
+			keywords.Text = _workspace.CurrentDocument.Tags;
 		}
 
 		private void percentage_ValueChanged(object sender, EventArgs e)
@@ -68,11 +68,11 @@ namespace Chuletas.UI
 			var summarizer = new SweSum
 			                 	{
 			                 		Percent = 100 - percentage.Value,
-			                 		Language = (_editor.CurrentDocument.Language != null) ? _editor.CurrentDocument.Language.Value : null
+			                 		Language = (_workspace.CurrentDocument.Language != null) ? _workspace.CurrentDocument.Language.Value : null
 			                 	};
 			// Editor HTML and keywords are read here on the UI thread, so the DoWork delegate
 			// never touches controls.
-			string bodyHTML = _editor.CurrentEditor.BodyHTML;
+			string bodyHTML = _workspace.CurrentEditor.BodyHTML;
 			string userKeywords = keywords.Text;
 
 			// Handlers are re-added on every call; clearing first keeps a run from completing into
@@ -123,7 +123,7 @@ namespace Chuletas.UI
 				// The empty check also keeps the ratio below from dividing by a zero editor
 				// length.
 				if (string.IsNullOrEmpty(previewWebBrowser.Text) ||
-				    string.IsNullOrEmpty(_editor.CurrentEditor.Text))
+				    string.IsNullOrEmpty(_workspace.CurrentEditor.Text))
 				{
 					summaryStatistics.Text = string.Empty;
 				}
@@ -131,7 +131,7 @@ namespace Chuletas.UI
 				{
 					// A 300-character preview of a 1200-character document shows "300 (25%)".
 					summaryStatistics.Text = string.Format("{0} ({1}%)", previewWebBrowser.Text.Length,
-					                                       Math.Round(((double) previewWebBrowser.Text.Length/_editor.CurrentEditor.TextLength)*100));
+					                                       Math.Round(((double) previewWebBrowser.Text.Length/_workspace.CurrentEditor.TextLength)*100));
 				}
 			}
 			catch (Exception ex)
@@ -145,8 +145,8 @@ namespace Chuletas.UI
 
 		private void bAccept_Click(object sender, EventArgs e)
 		{
-			_editor.CurrentDocument.Tags = keywords.Text;
-			_editor.CurrentEditor.BodyHTML = previewWebBrowser.BodyHTML;
+			_workspace.CurrentDocument.Tags = keywords.Text;
+			_workspace.CurrentEditor.BodyHTML = previewWebBrowser.BodyHTML;
 			Close();
 		}
 

@@ -15,7 +15,7 @@ namespace Chuletas.UI
     /// </summary>
     internal class SynonymReplace : BaseForm
     {
-        private readonly DocumentWorkspace _editor;
+        private readonly DocumentWorkspace _workspace;
         private int _index;
         /// <summary>
         /// Maps replaced text to the chosen synonym, so later occurrences of the same text are
@@ -25,18 +25,18 @@ namespace Chuletas.UI
         private Synonyms _synonyms;
         private List<string> _words;
 
-        public SynonymReplace (DocumentWorkspace editor)
+        public SynonymReplace (DocumentWorkspace workspace)
         {
             InitializeComponent();
-            _editor = editor;
-            previewWebBrowser.Style = _editor.CurrentEditor.Style;
+            _workspace = workspace;
+            previewWebBrowser.Style = _workspace.CurrentEditor.Style;
             // Captured on the UI thread before the background delegate runs.
-            var html = _editor.CurrentEditor.SelectionLength > 0
-                       ? _editor.CurrentEditor.SelectedHTML
-                       : _editor.CurrentEditor.BodyHTML;
+            var html = _workspace.CurrentEditor.SelectionLength > 0
+                       ? _workspace.CurrentEditor.SelectedHTML
+                       : _workspace.CurrentEditor.BodyHTML;
             DoBackgroundOperation (MultiLang.ml.ml_string (743, "Cargando diccionario de sinónimos..."), delegate (object sender, DoOperationEventArgs<object, object> e)
                                    {
-                                       _synonyms = Synonyms.Load (_editor.CurrentDocument.Language.Value);
+                                       _synonyms = Synonyms.Load (_workspace.CurrentDocument.Language.Value);
                                        if (e.CancellationPending) return;
                                        _words = new List<string>();
                                        var doc = new HtmlAgilityPack.HtmlDocument();
@@ -166,13 +166,13 @@ namespace Chuletas.UI
         {
             // Decided by the editor selection at Accept time, matching how the text was chosen
             // when the dialog opened.
-            if (_editor.CurrentEditor.SelectionLength > 0)
+            if (_workspace.CurrentEditor.SelectionLength > 0)
             {
-                _editor.CurrentEditor.SelectedHTML = previewWebBrowser.BodyHTML;
+                _workspace.CurrentEditor.SelectedHTML = previewWebBrowser.BodyHTML;
             }
             else
             {
-                _editor.CurrentEditor.BodyHTML = previewWebBrowser.BodyHTML;
+                _workspace.CurrentEditor.BodyHTML = previewWebBrowser.BodyHTML;
             }
             Close();
         }

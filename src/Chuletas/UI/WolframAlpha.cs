@@ -30,10 +30,10 @@ namespace Chuletas.UI
         private KryptonContextMenu webBrowserMenu;
         private KryptonWrapLabel labelInfo;
 
-        public WolframAlpha(DocumentWorkspace editor)
+        public WolframAlpha(DocumentWorkspace workspace)
         {
             InitializeComponent();
-            _workspace = editor;
+            _workspace = workspace;
 
             // Set a small icon to indicate URL
             webBrowserMenuOpenNavigator.Image = KryptonUrlLinkLabel.GetDefaultBrowserIcon();
