@@ -179,7 +179,7 @@ namespace Chuletas.UI
 			}
 		}
 
-		private void UpdateChartEventHander(object sender, EventArgs e)
+		private void UpdateChartEventHandler(object sender, EventArgs e)
 		{
 			// Turning the timer off and on restarts its 500 ms interval, so a burst of edits
 			// causes one rebuild, 500 ms after the last change.
@@ -430,7 +430,7 @@ namespace Chuletas.UI
 			resources.GetString("cChartType.Items4"),
 			resources.GetString("cChartType.Items5")});
 			this.cChartType.Name = "cChartType";
-			this.cChartType.SelectedIndexChanged += new System.EventHandler(this.UpdateChartEventHander);
+			this.cChartType.SelectedIndexChanged += new System.EventHandler(this.UpdateChartEventHandler);
 			// 
 			// bBackColor
 			// 
@@ -446,7 +446,7 @@ namespace Chuletas.UI
 			this.bBackColor.Values.ExtraText = resources.GetString("bBackColor.Values.ExtraText");
 			this.bBackColor.Values.ImageTransparentColor = ((System.Drawing.Color)(resources.GetObject("bBackColor.Values.ImageTransparentColor")));
 			this.bBackColor.Values.Text = resources.GetString("bBackColor.Values.Text");
-			this.bBackColor.SelectedColorChanged += new System.EventHandler<ComponentFactory.Krypton.Toolkit.ColorEventArgs>(this.UpdateChartEventHander);
+			this.bBackColor.SelectedColorChanged += new System.EventHandler<ComponentFactory.Krypton.Toolkit.ColorEventArgs>(this.UpdateChartEventHandler);
 			// 
 			// cShowLegend
 			// 
@@ -457,13 +457,13 @@ namespace Chuletas.UI
 			this.cShowLegend.Values.ExtraText = resources.GetString("cShowLegend.Values.ExtraText");
 			this.cShowLegend.Values.ImageTransparentColor = ((System.Drawing.Color)(resources.GetObject("cShowLegend.Values.ImageTransparentColor")));
 			this.cShowLegend.Values.Text = resources.GetString("cShowLegend.Values.Text");
-			this.cShowLegend.CheckedChanged += new System.EventHandler(this.UpdateChartEventHander);
+			this.cShowLegend.CheckedChanged += new System.EventHandler(this.UpdateChartEventHandler);
 			// 
 			// title
 			// 
 			resources.ApplyResources(this.title, "title");
 			this.title.Name = "title";
-			this.title.TextChanged += new System.EventHandler(this.UpdateChartEventHander);
+			this.title.TextChanged += new System.EventHandler(this.UpdateChartEventHandler);
 			// 
 			// cShowGrid
 			// 
@@ -472,7 +472,7 @@ namespace Chuletas.UI
 			this.cShowGrid.Values.ExtraText = resources.GetString("cShowGrid.Values.ExtraText");
 			this.cShowGrid.Values.ImageTransparentColor = ((System.Drawing.Color)(resources.GetObject("cShowGrid.Values.ImageTransparentColor")));
 			this.cShowGrid.Values.Text = resources.GetString("cShowGrid.Values.Text");
-			this.cShowGrid.CheckedChanged += new System.EventHandler(this.UpdateChartEventHander);
+			this.cShowGrid.CheckedChanged += new System.EventHandler(this.UpdateChartEventHandler);
 			// 
 			// data
 			// 
@@ -494,7 +494,7 @@ namespace Chuletas.UI
 			this.data.View = System.Windows.Forms.View.Details;
 			this.data.SubItemClicked += new System.Windows.Forms.SubItemEventHandler(this.StartEditing);
 			this.data.SubItemEndEditing += new System.Windows.Forms.SubItemEndEditingEventHandler(this.EndDataEditing);
-			this.data.SubItemEdited += new System.Windows.Forms.SubItemEndEditingEventHandler(this.UpdateChartEventHander);
+			this.data.SubItemEdited += new System.Windows.Forms.SubItemEndEditingEventHandler(this.UpdateChartEventHandler);
 			this.data.SelectedIndexChanged += new System.EventHandler(this.UpdateEditButtons);
 			// 
 			// bAddRow
@@ -539,7 +539,7 @@ namespace Chuletas.UI
 			0,
 			0,
 			0});
-			this.chartWidth.ValueChanged += new System.EventHandler(this.UpdateChartEventHander);
+			this.chartWidth.ValueChanged += new System.EventHandler(this.UpdateChartEventHandler);
 			// 
 			// chartHeight
 			// 
@@ -560,7 +560,7 @@ namespace Chuletas.UI
 			0,
 			0,
 			0});
-			this.chartHeight.ValueChanged += new System.EventHandler(this.UpdateChartEventHander);
+			this.chartHeight.ValueChanged += new System.EventHandler(this.UpdateChartEventHandler);
 			// 
 			// bCancel
 			// 
@@ -589,7 +589,7 @@ namespace Chuletas.UI
 			this.cShowAxis.Values.ExtraText = resources.GetString("cShowAxis.Values.ExtraText");
 			this.cShowAxis.Values.ImageTransparentColor = ((System.Drawing.Color)(resources.GetObject("cShowAxis.Values.ImageTransparentColor")));
 			this.cShowAxis.Values.Text = resources.GetString("cShowAxis.Values.Text");
-			this.cShowAxis.CheckedChanged += new System.EventHandler(this.UpdateChartEventHander);
+			this.cShowAxis.CheckedChanged += new System.EventHandler(this.UpdateChartEventHandler);
 			// 
 			// colorEditor
 			// 

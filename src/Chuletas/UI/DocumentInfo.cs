@@ -376,7 +376,7 @@ namespace Chuletas.UI
                     break;
                 case EditorType.Link:
                     control = new KryptonLinkLabel { Text = defaultValue as string, Left = 5 };
-                    ((KryptonLinkLabel) control).LinkClicked += (a, b) => LinkCliked(section);
+                    ((KryptonLinkLabel) control).LinkClicked += (a, b) => LinkClicked(section);
                     break;
                 case EditorType.ComboBox:
                     // Items and SelectedItem are set before SelectedIndexChanged is attached, so
@@ -507,7 +507,7 @@ namespace Chuletas.UI
         }
 
 
-        private void LinkCliked(DocumentSection section)
+        private void LinkClicked(DocumentSection section)
         {
             if (section == DocumentSection.Text)
             {

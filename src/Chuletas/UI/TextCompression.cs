@@ -21,7 +21,7 @@ namespace Chuletas.UI
         /// Variable-Constante que contiene un objeto <see cref="TextCompressor"/> que implementa
         /// las funcionalidades de compresión de texto.
         /// </summary>
-        private readonly TextCompressor _compresssor;
+        private readonly TextCompressor _compressor;
 
         /// <summary>
         /// Variable-Constante que corresponde al entorno de trabajo actual.
@@ -92,7 +92,7 @@ namespace Chuletas.UI
             _worker.OperationCompleted += this.CompressCompleted;
 
             // The language is read once, from the document open when the window was built.
-            _compresssor = new TextCompressor
+            _compressor = new TextCompressor
             {
                 Language = _workspace.CurrentDocument.Language.Value
             };
@@ -156,7 +156,7 @@ namespace Chuletas.UI
                     // Level still holds the level shown before this move, so it is High only
                     // when sliding down from 4. Only then is the join that 4 forced undone, and a
                     // manual tick survives moving up from 2.
-                    if (_compresssor.Level == CompressionLevel.High)
+                    if (_compressor.Level == CompressionLevel.High)
                     {
                         cJoinWords.Checked = false;
                     }
@@ -165,8 +165,8 @@ namespace Chuletas.UI
 
             // Level and JoinWords are set here on the UI thread, so they match what is shown even
             // before the delayed preview run reaches CompressHtml.
-            _compresssor.Level = compressionLevel;
-            _compresssor.JoinWords = cJoinWords.Checked;
+            _compressor.Level = compressionLevel;
+            _compressor.JoinWords = cJoinWords.Checked;
             _worker.Run(compressionLevel, true);
         }
 
@@ -191,8 +191,8 @@ namespace Chuletas.UI
         /// <param name="e"><see cref="EventArgs"/> que contiene los datos del suceso.</param>
         private void CompressHtml(object sender, DoOperationEventArgs<CompressionLevel, string> e)
         {
-            _compresssor.Level = e.Argument;
-            e.Result = _compresssor.CompressHtml(this._bodyHtml);
+            _compressor.Level = e.Argument;
+            e.Result = _compressor.CompressHtml(this._bodyHtml);
         }
 
         /// <summary>
@@ -240,11 +240,11 @@ namespace Chuletas.UI
             this.ControlBox = false;
 
             // The document is compressed with the Level and JoinWords shown in the window; a
-            // preview still waiting its delay is cancelled so it does not use _compresssor too.
+            // preview still waiting its delay is cancelled so it does not use _compressor too.
             _worker.Cancel();
             this.DoBackgroundOperation(
                     ml.ml_string(749, "Comprimiendo texto..."),
-                    (a, b) => DocumentTextCompression.CompressDocument(this._workspace.CurrentDocument, _compresssor),
+                    (a, b) => DocumentTextCompression.CompressDocument(this._workspace.CurrentDocument, _compressor),
                     (a, b) =>
                         {
                             _workspace.CurrentEditor.UpdateText();
