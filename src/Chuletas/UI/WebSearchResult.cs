@@ -17,7 +17,7 @@ namespace Chuletas.UI
     internal class WebSearchResult : UserControl
     {
         private readonly WebDocument _doc;
-        private EventHandler<DownloadDocumentEventArgs> DownloadDocument_;
+        private EventHandler<DownloadDocumentEventArgs> _downloadDocument;
         private IContainer components;
         private KryptonWrapLabel titleLabel;
         private KryptonWrapLabel summaryLabel;
@@ -36,10 +36,10 @@ namespace Chuletas.UI
                 EventHandler<DownloadDocumentEventArgs> snapshot;
                 do
                 {
-                    snapshot = DownloadDocument_;
+                    snapshot = _downloadDocument;
                     handler = (EventHandler<DownloadDocumentEventArgs>)Delegate.Combine(snapshot, value);
                 }
-                while (System.Threading.Interlocked.CompareExchange(ref DownloadDocument_, handler, snapshot) != snapshot);
+                while (System.Threading.Interlocked.CompareExchange(ref _downloadDocument, handler, snapshot) != snapshot);
             }
             remove
             {
@@ -47,10 +47,10 @@ namespace Chuletas.UI
                 EventHandler<DownloadDocumentEventArgs> snapshot;
                 do
                 {
-                    snapshot = DownloadDocument_;
+                    snapshot = _downloadDocument;
                     handler = (EventHandler<DownloadDocumentEventArgs>)Delegate.Remove(snapshot, value);
                 }
-                while (System.Threading.Interlocked.CompareExchange(ref DownloadDocument_, handler, snapshot) != snapshot);
+                while (System.Threading.Interlocked.CompareExchange(ref _downloadDocument, handler, snapshot) != snapshot);
             }
         }
 
@@ -73,8 +73,8 @@ namespace Chuletas.UI
         private void DownloadDocument_Click(object sender, EventArgs e)
         {
             // Invoke de event handlers in the order they were added to the event.
-            if (DownloadDocument_ != null)
-                DownloadDocument_(this, new DownloadDocumentEventArgs(_doc));
+            if (_downloadDocument != null)
+                _downloadDocument(this, new DownloadDocumentEventArgs(_doc));
         }
 
         private void PaintControl(object sender, PaintEventArgs e)
