@@ -26,7 +26,7 @@ namespace Chuletas.UI
             foreach (string format in Formats)
             {
                 string text = now.ToString(format);
-                items.Items.Add(new KryptonContextMenuItem(text, null, (s, a) => Workspace.CurrentEditor.InsertText(text, false)));
+                items.Items.Add(new KryptonContextMenuItem(text, null, (s, args) => Workspace.CurrentEditor.InsertText(text, false)));
             }
             Items.Clear();
             Items.Add(items);

@@ -169,18 +169,18 @@ namespace Chuletas.UI
                 string progressText = ml.ml_string(501, "Analizando documento...");
                 var image = Resources.document;
 
-                DoBackgroundOperation<DocumentQualityReport>(progressText, image, (sender1, e1) =>
+                DoBackgroundOperation<DocumentQualityReport>(progressText, image, (worker, args) =>
                 {
-                    e1.Result = _analyzer.AnalyzeDocument(_document, StrictMode);
+                    args.Result = _analyzer.AnalyzeDocument(_document, StrictMode);
                 },
-                (sender1, e1) =>
+                (worker, args) =>
                 {
-                    if (!e1.Cancelled)
+                    if (!args.Cancelled)
                     {
-                        if (e1.Error != null)
-                            ShowErrorMessage(String.Format(ml.ml_string(518,"Se ha producido un error:\r\n{0}"), e1.Error.Message));
+                        if (args.Error != null)
+                            ShowErrorMessage(String.Format(ml.ml_string(518,"Se ha producido un error:\r\n{0}"), args.Error.Message));
                         else
-                            Report = e1.Result;
+                            Report = args.Result;
                     }
                 });
             }
@@ -372,11 +372,11 @@ namespace Chuletas.UI
                     // Text is set in the initializer before TextChanged is attached, so loading
                     // the stored title starts no analysis.
                     control = new KryptonTextBox { Text = defaultValue as string, Width = 200, Left = 5 };
-                    ((KryptonTextBox)control).TextChanged += (a, b) => ValueChanged(section);
+                    ((KryptonTextBox)control).TextChanged += (sender, e) => ValueChanged(section);
                     break;
                 case EditorType.Link:
                     control = new KryptonLinkLabel { Text = defaultValue as string, Left = 5 };
-                    ((KryptonLinkLabel) control).LinkClicked += (a, b) => LinkClicked(section);
+                    ((KryptonLinkLabel) control).LinkClicked += (sender, e) => LinkClicked(section);
                     break;
                 case EditorType.ComboBox:
                     // Items and SelectedItem are set before SelectedIndexChanged is attached, so
@@ -390,14 +390,14 @@ namespace Chuletas.UI
                     };
                     ((KryptonComboBox)control).Items.AddRange(possibleValues);
                     ((KryptonComboBox)control).SelectedItem = defaultValue;
-                    ((KryptonComboBox)control).SelectedIndexChanged += (a, b) => ValueChanged(section);
+                    ((KryptonComboBox)control).SelectedIndexChanged += (sender, e) => ValueChanged(section);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("editor");
             }
 
             control.Top = label.Height + 2;
-            control.GotFocus += (a, b) => ShowDescription(section);
+            control.GotFocus += (sender, e) => ShowDescription(section);
 
             errorProvider.SetIconPadding(control, 5);
             successProvider.SetIconPadding(control, 5);
@@ -411,9 +411,9 @@ namespace Chuletas.UI
 
             // Hovering anywhere in the section, over the label, the editor or the panel, shows its
             // description.
-            label.MouseEnter += (a, b) => ShowDescription(section);
-            control.MouseEnter += (a, b) => ShowDescription(section);
-            panel.MouseEnter += (a, b) => ShowDescription(section);
+            label.MouseEnter += (sender, e) => ShowDescription(section);
+            control.MouseEnter += (sender, e) => ShowDescription(section);
+            panel.MouseEnter += (sender, e) => ShowDescription(section);
 
             sectionsPanel.Controls.Add(panel);
             // Top-docked controls lay out from the back of the z-order. Bringing each new panel to
@@ -448,7 +448,7 @@ namespace Chuletas.UI
                 Delay = section == DocumentSection.Title ? 500 : 0
             };
 
-            worker.BeforeDoWork += (a, b) =>
+            worker.BeforeDoWork += (sender, e) =>
             {
                 CurrentStatus = Status.Analyzing;
                 // Every BeforeDoWork must be matched by one OperationCompleted decrement, or the

@@ -104,7 +104,7 @@ namespace Chuletas.UI
 
         #region MathML Editor events
 
-        private void LoadControls(object o, DoOperationEventArgs<object, KryptonContextMenuItem[]> e)
+        private void LoadControls(object sender, DoOperationEventArgs<object, KryptonContextMenuItem[]> e)
         {
             // Initialize control
             _mathMLeditor = new MathMLControl.MathMLControl
@@ -137,17 +137,17 @@ namespace Chuletas.UI
             // Add examples
             List<KryptonContextMenuItem> newItems = new List<KryptonContextMenuItem>();
             KryptonContextMenuItem newMnuItem;
-            foreach (Equation m in Equation.Available)
+            foreach (Equation equation in Equation.Available)
             {
                 // The Equation is kept in Tag so LoadExample can load its MathML.
-                newMnuItem = new KryptonContextMenuItem(m.Name) { Tag = m };
+                newMnuItem = new KryptonContextMenuItem(equation.Name) { Tag = equation };
                 newMnuItem.Click += new EventHandler(LoadExample);
                 newItems.Add(newMnuItem);
             }
             e.Result = newItems.ToArray(); // the result will be processed in LoadCompleted()
         }
 
-        private void LoadCompleted(object o, OperationCompletedEventArgs<KryptonContextMenuItem[]> e)
+        private void LoadCompleted(object sender, OperationCompletedEventArgs<KryptonContextMenuItem[]> e)
         {
             // On failure the control is never shown and the examples menu stays empty.
             if (!e.Success) return;

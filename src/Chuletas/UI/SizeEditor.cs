@@ -26,8 +26,8 @@ namespace Chuletas.UI
         {
             get
             {
-                foreach (SizeUnit cUnit in unitType.Items)
-                    if (cUnit.CssName == "%")
+                foreach (SizeUnit unit in unitType.Items)
+                    if (unit.CssName == "%")
                         return true;
                 
                 return false;

@@ -21,7 +21,7 @@ namespace Chuletas.UI {
         /// </summary>
         public void Load() {
             SymbolsDefinition definition = SymbolsDefinition.Load();
-            SolidBrush b = new SolidBrush(Color.Black);
+            SolidBrush brush = new SolidBrush(Color.Black);
             Rectangle imageSize = new Rectangle(0, 0, 32, 32);
             StringFormat center = new StringFormat {
                 Alignment = StringAlignment.Center,
@@ -55,7 +55,7 @@ namespace Chuletas.UI {
                     Bitmap image = new Bitmap(imageSize.Width, imageSize.Height);
                     using(Graphics g = Graphics.FromImage(image)) {
                         g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
-                        g.DrawString(symbol.Key, bigFont, b, imageSize, center);
+                        g.DrawString(symbol.Key, bigFont, brush, imageSize, center);
                     }
                     // The image is keyed by the symbol's display name, not the symbol itself.
                     images.Images.Add(symbol.Value, image);

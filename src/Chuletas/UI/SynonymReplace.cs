@@ -65,7 +65,7 @@ namespace Chuletas.UI
                                    }, StartReplacement);
         }
 
-        private void StartReplacement (object sender1, OperationCompletedEventArgs<object> e)
+        private void StartReplacement (object sender, OperationCompletedEventArgs<object> e)
         {
             // On failure or cancellation the preview stays empty and no words are walked, so Skip
             // and the list are turned off as at the end of the text.

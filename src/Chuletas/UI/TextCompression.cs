@@ -199,18 +199,18 @@ namespace Chuletas.UI
         /// Cuando haya terminado la compresión del texto editado, se comprueba que haya
         /// funcionado correctamente y se oculta el icono de espera.
         /// </summary>
-        /// <param name="sender1">Control que provocó el suceso.</param>
-        /// <param name="e1"><see cref="EventArgs"/> que contiene los datos del suceso.</param>
-        private void CompressCompleted(object sender1, OperationCompletedEventArgs<string> e1)
+        /// <param name="sender">Control que provocó el suceso.</param>
+        /// <param name="e"><see cref="EventArgs"/> que contiene los datos del suceso.</param>
+        private void CompressCompleted(object sender, OperationCompletedEventArgs<string> e)
         {
             // Output of failed or cancelled runs is never shown.
-            if (!e1.Success || e1.Cancelled)
+            if (!e.Success || e.Cancelled)
             {
                 return;
             }
 
             loadingPicture.Visible = false;
-            previewWebBrowser.BodyHTML = e1.Result;
+            previewWebBrowser.BodyHTML = e.Result;
 
             // Empty text on either side shows no size, which also keeps the division below away
             // from an empty editor.
@@ -244,8 +244,8 @@ namespace Chuletas.UI
             _worker.Cancel();
             this.DoBackgroundOperation(
                     ml.ml_string(749, "Comprimiendo texto..."),
-                    (a, b) => DocumentTextCompression.CompressDocument(this._workspace.CurrentDocument, _compressor),
-                    (a, b) =>
+                    (worker, args) => DocumentTextCompression.CompressDocument(this._workspace.CurrentDocument, _compressor),
+                    (worker, args) =>
                         {
                             _workspace.CurrentEditor.UpdateText();
                             this.Close();

@@ -32,7 +32,7 @@ namespace Chuletas.UI
 
             // The designer's Dispose only disposes the designer's components, so the WebSync is
             // disposed here along with the control.
-            Disposed += (a, b) => _webSync.Dispose();
+            Disposed += (sender, e) => _webSync.Dispose();
 
             // Runs the text handler once so that, with the box still empty, the search button
             // starts disabled and the web link hidden.

@@ -151,9 +151,9 @@ namespace Chuletas.UI
 
     internal class DownloadDocumentEventArgs : EventArgs
     {
-        public DownloadDocumentEventArgs(WebDocument d)
+        public DownloadDocumentEventArgs(WebDocument document)
         {
-            Document = d;
+            Document = document;
         }
         public WebDocument Document { get; private set; }
     }

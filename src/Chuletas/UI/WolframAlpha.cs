@@ -90,20 +90,20 @@ namespace Chuletas.UI
                            { ml.ml_string(831, "Enfermedades"), "colon cancer"},
                        };
 
-            var example_items = new List<KryptonContextMenuItemBase>();
+            var exampleItems = new List<KryptonContextMenuItemBase>();
             foreach (KeyValuePair<string, string> item in items)
             {
                 if (item.Value == null)
-                    example_items.Add(new KryptonContextMenuHeading(item.Key));
+                    exampleItems.Add(new KryptonContextMenuHeading(item.Key));
                 else
-                    example_items.Add(new KryptonContextMenuItem(item.Key, null, (sender, e) =>
+                    exampleItems.Add(new KryptonContextMenuItem(item.Key, null, (sender, e) =>
                     {
                         queryText.Text = ((KryptonContextMenuItem)sender).Tag.ToString();
                         bDoQuery.PerformClick();
                     }) { Tag = item.Value});
             }
 
-            menuExamplesItems.Items.AddRange(example_items.ToArray());
+            menuExamplesItems.Items.AddRange(exampleItems.ToArray());
         }
 
         private void wolframLogo_Click(object sender, EventArgs e)
@@ -185,12 +185,12 @@ namespace Chuletas.UI
                 string downloadPath = TempFolder.GetEmptyPath("WolframImg", "gif");
                 WebClient client = new WebClient();
                 HtmlElement currentElement = _selectedElement;
-                client.DownloadFileCompleted += delegate(object sender1, AsyncCompletedEventArgs e1)
+                client.DownloadFileCompleted += delegate(object downloader, AsyncCompletedEventArgs args)
                     {
                         try
                         {
                             // Did an error occur
-                            if ((e1.Error != null) || (e1.Cancelled))
+                            if ((args.Error != null) || (args.Cancelled))
                                 return;
 
                             // Get the extension of the downloaded GIF file
