@@ -160,7 +160,7 @@ namespace Chuletas.UI
             }
         }
 
-        private void DocumentInfo_Shown(object sender, EventArgs e)
+        private void DocumentInfo_Load(object sender, EventArgs e)
         {
             // Analysis runs only when the caller did not supply a Report. On error the message is
             // shown and Report stays null.
@@ -662,7 +662,7 @@ namespace Chuletas.UI
             this.UseGlass = true;
             this.FormClosing += new FormClosingEventHandler(this.DocumentInfo_FormClosing);
             this.FormClosed += new FormClosedEventHandler(this.DocumentInfo_FormClosed);
-            this.Load += new EventHandler(this.DocumentInfo_Shown);
+            this.Load += new EventHandler(this.DocumentInfo_Load);
             ((ISupportInitialize)(waitingImage)).EndInit();
             this.analyzingPanel.ResumeLayout(false);
             this.analyzingPanel.PerformLayout();
