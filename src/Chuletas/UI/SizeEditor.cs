@@ -37,7 +37,7 @@ namespace Chuletas.UI
                 // The list is rebuilt, so the previous unit is put back afterwards.
                 object selected = unitType.SelectedItem;
                 unitType.Items.Clear();
-                unitType.Items.AddRange((object[])(value ? SizeUnit.Available : SizeUnit.AvailableAbsoluteUnits));
+                unitType.Items.AddRange(value ? SizeUnit.Available : SizeUnit.AvailableAbsoluteUnits);
                 unitType.SelectedItem = selected;
 
                 // A value of 0 is accepted only while relative units are offered.
