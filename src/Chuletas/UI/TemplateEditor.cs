@@ -121,7 +121,7 @@ namespace Chuletas.UI
         {
             saveFileDialog.Filter = System.Windows.Forms.FileDialogHelper.GetSaveFilter(new Dictionary<string, string>()
                 {
-                    {string.Format(MultiLang.ml.ml_string(857, "Plantillas de {0}"), "Chuletas"), "*.xml"}
+                    {string.Format(MultiLang.ml.ml_string(857, "Plantillas de {0}"), Program.ProgramName), "*.xml"}
                 });
             if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
