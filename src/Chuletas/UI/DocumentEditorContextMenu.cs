@@ -32,7 +32,7 @@ namespace Chuletas.UI
          var element = _editor.ActiveElement;
 
          //Are we editing a misspelled word? There is no element until the page has loaded.
-         if (element != null && string.Compare(element.TagName, "span", true) == 0 && element.GetAttribute("className") == "spellerror")
+         if (element != null && string.Compare(element.TagName, "span", true) == 0 && element.GetAttribute("className") == HtmlSpellChecker.SpellErrorClassName)
          {
             // Suggestions for a marked misspelling go at the top, ahead of the standard edit
             // commands.
