@@ -14,7 +14,7 @@ namespace Chuletas.Web
     {
         private Dictionary<Document, string> Queue
         {
-            get { return _queue ?? (_queue = new Dictionary<Document, string>()); }
+            get { return _queue; }
         }
         // Made at once, not on first use, so the upload threads share one dictionary and lock on it.
         private Dictionary<Document, string> _queue = new Dictionary<Document, string>();
