@@ -167,8 +167,8 @@ namespace Chuletas.Tests
             using (var window = new SizeEditor { SelectedSize = new SizeF(0, 40), Unit = SizeUnit.GetByCssName("px") })
             {
                 window.Show();
-                ((CheckBox)window.Controls.Find("lockAspect", true)[0]).Checked = true;
-                ((NumericUpDown)window.Controls.Find("widthValue", true)[0]).Value = 60;
+                Find<CheckBox>(window, "lockAspect").Checked = true;
+                Find<NumericUpDown>(window, "widthValue").Value = 60;
                 Click(window, "bAccept");
 
                 Assert.Equal(DialogResult.OK, window.DialogResult);
@@ -180,8 +180,8 @@ namespace Chuletas.Tests
             using (var window = new SizeEditor { SelectedSize = new SizeF(1000, 10), Unit = SizeUnit.GetByCssName("px") })
             {
                 window.Show();
-                ((CheckBox)window.Controls.Find("lockAspect", true)[0]).Checked = true;
-                ((NumericUpDown)window.Controls.Find("heightValue", true)[0]).Value = 200;
+                Find<CheckBox>(window, "lockAspect").Checked = true;
+                Find<NumericUpDown>(window, "heightValue").Value = 200;
 
                 Assert.Equal(new SizeF(10000, 100), window.SelectedSize);
                 window.Close();

@@ -35,11 +35,6 @@ namespace Chuletas.Tests
             return workspace;
         }
 
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
         private static string Inserted(Document doc)
         {
             Assert.StartsWith("<p>Hola</p>", doc.Sections[0]);

@@ -22,11 +22,6 @@ namespace Chuletas.Tests
             return workspace;
         }
 
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
         [Fact]
         public void CompressionPreviewsEachLevelAndRewritesEverySection()
         {
