@@ -25,7 +25,7 @@ namespace Chuletas
                     } while (Directory.Exists(_tempPath));
 
                     Directory.CreateDirectory(_tempPath);
-                    Application.ApplicationExit += (sender, e) => Clean();
+                    AppDomain.CurrentDomain.ProcessExit += (sender, e) => Clean();
                 }
 
                 return _tempPath;
